@@ -1,0 +1,9 @@
+using DG.Tweening;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+public class powerUPMovements : MonoBehaviour
+{
+  
+
+}

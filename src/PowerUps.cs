@@ -1,0 +1,584 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+public class PowerUps : MonoBehaviour
+{
+    public static PowerUps instance;
+    public Button shieldButton ;
+    public Image shieldFillerImg ;
+    public Text shieldValue ;
+    public Text shieldTime ;
+
+    public Button magnetButton ;
+    public Image magnetFillerImg ;
+    public Text magnetValue ;
+    public Text magnetTime ;
+    
+    public Button flyButton ;
+    public Image flyFillerImg ;
+    public Text flyValue ;
+    public Text flyTime ;
+
+	public Button p4Button ;
+	public Image p4FillerImg ;
+	public Text p4Value ;
+	public Text p4Time ;
+    
+    public GameObject displayMsg ;
+    public GameObject displayMsgDiamond ;
+
+    private int temp;
+    private float temp1;
+
+    public Sprite buttonDisable;
+
+	public int lifeNeeded;
+
+	public Text SSLife;
+	public Text SSCoin;
+	public Text SSDiamond;
+	public Text SSBuffalo;
+
+	public GameObject buyBoxPanel;
+
+	public GameObject coinMsgpanel;
+	public GameObject diamondMsgPanel;
+	public GameObject lifeMsgPanel;
+	
+
+
+	[ Header("Timer variables")]
+	public GameObject TimerMsg;
+
+	[Header("Timer variables")]
+	public GameObject internetError;
+	public Text timercount;
+	private string fetchedDate;
+	private string fetchedTime;
+	public string[] mydate;
+	public string[] mytime;
+
+	private string _url="http://timeserver.example/datetime.php";
+	private string _timeData;
+
+	private string TimeCount;
+	public int timeDiff;
+	public int totalSec;
+
+	private Coroutine TimerCount;
+
+	public bool isBoxPanelactive=false;
+	private void Awake()
+	{
+		instance = this;
+
+		// These reads discard their results, so no defaults are written here; every later GetInt
+		// must repeat its own default, and the diamond default is 4 here and in some reads but 3
+		// in others.
+		PlayerPrefs.GetInt("totalCoin",0);
+		PlayerPrefs.GetInt("totalDiamond",4);
+		PlayerPrefs.GetInt("totalBuffalo",10);
+		PlayerPrefs.GetInt("totalHeart",3);
+	}
+    private void Start()
+    {
+		Debug.Log("boxflag = "+PlayerPrefs.GetInt("BoxFlag",0) );
+
+        shieldValue.text = PlayerPrefs.GetInt("shieldBuyValue",200).ToString();
+        shieldFillerImg.fillAmount = PlayerPrefs.GetFloat("shieldFillerValue",0);
+        shieldTime.text = PlayerPrefs.GetInt("shieldTime",5).ToString() + " sec";
+
+        magnetValue.text = PlayerPrefs.GetInt("magnetBuyValue",200).ToString();
+        magnetFillerImg.fillAmount = PlayerPrefs.GetFloat("magnetFillerValue",0);
+        magnetTime.text = PlayerPrefs.GetInt("magnetTime",5).ToString() + " sec";
+
+        flyValue.text = PlayerPrefs.GetInt("flyBuyValue",200).ToString();
+        flyFillerImg.fillAmount = PlayerPrefs.GetFloat("flyFillerValue",0);
+        flyTime.text = PlayerPrefs.GetInt("flyTime",5).ToString() + " sec";
+
+		p4Value.text = PlayerPrefs.GetInt("p4BuyValue",200).ToString();
+		p4FillerImg.fillAmount = PlayerPrefs.GetFloat("p4FillerValue",0);
+		p4Time.text = PlayerPrefs.GetInt("burgerTime",5).ToString() + " sec";
+
+		// Shop header counters are filled from prefs once here; every purchase must refresh them
+		// itself or via updateShopScreenStats.
+		SSLife.text = string.Empty + PlayerPrefs.GetInt("totalHeart",3).ToString();
+		SSCoin.text = PlayerPrefs.GetInt("totalCoin",0).ToString();
+		SSDiamond.text = string.Empty + PlayerPrefs.GetInt("totalDiamond",3).ToString();
+		SSBuffalo.text = string.Empty + PlayerPrefs.GetInt("totalBuffalo",10).ToString();
+
+
+        // Price starts at 200 and doubles per upgrade, so 51200 is reached after 8 buys (200 *
+        // 2^8); that matches the eight 1/8 steps of the filler bar, so a maxed item shows a full
+        // bar and a duration of 13 sec.
+        if(PlayerPrefs.GetInt("shieldBuyValue")==51200)
+        {
+            shieldButton.interactable = false;
+            shieldButton.image.sprite = buttonDisable;
+        }
+        if(PlayerPrefs.GetInt("magnetBuyValue")==51200)
+        {
+            magnetButton.interactable = false;
+            magnetButton.image.sprite = buttonDisable;
+        }
+        if(PlayerPrefs.GetInt("flyBuyValue")==51200)
+        {
+            flyButton.interactable = false;
+            flyButton.image.sprite = buttonDisable;
+        }
+		if(PlayerPrefs.GetInt("p4BuyValue")==51200)
+		{
+			p4Button.interactable = false;
+			p4Button.image.sprite = buttonDisable;
+		}
+    }
+
+	void Update()
+	{
+		if(isBoxPanelactive)
+		{
+			// Any click or single touch while the box panel is shown closes it and rolls the
+			// reward, so the first tap after opening decides the prize.
+			if(Input.GetMouseButton(0) || Input.touchCount==1)
+			{
+				buyBoxPanel.SetActive(false);
+				isBoxPanelactive=false;
+				BoxPowerSelection();
+			}
+		}
+	}
+
+	public void BoxPowerSelection()
+	{
+		// The int overload of Random.Range excludes the upper bound, so results are 0, 1 or 2, one
+		// per case below, each with a one-in-three chance.
+		int temp=UnityEngine.Random.Range(0,3);
+
+		switch(temp)
+		{
+		case 0:
+			Debug.Log("you got 200 coins");
+			coinMsgpanel.gameObject.SetActive(true);
+			PlayerPrefs.SetInt("totalCoin",PlayerPrefs.GetInt("totalCoin",0)+200);
+			break;
+		case 1:
+			Debug.Log("you got 3 diamonds");
+			diamondMsgPanel.gameObject.SetActive(true);
+			PlayerPrefs.SetInt("totalDiamond",PlayerPrefs.GetInt("totalDiamond",4)+3);
+			break;
+		case 2:
+			Debug.Log("you got 1 Life");
+			lifeMsgPanel.gameObject.SetActive(true);
+			PlayerPrefs.SetInt("totalHeart",PlayerPrefs.GetInt("totalHeart",3)+1);
+			break;
+		}
+	}
+    public void updateShield()
+    {
+       if(PlayerPrefs.GetInt("totalCoin",0) >= PlayerPrefs.GetInt("shieldBuyValue",200))
+       {
+           // update timBar
+            temp1 = PlayerPrefs.GetFloat("shieldFillerValue");
+            // Each upgrade adds one eighth of the bar; after 8 upgrades the stored value is 1.0,
+            // the full fill amount.
+            temp1 += 1.0f/8.0f;
+            PlayerPrefs.SetFloat("shieldFillerValue",temp1);
+            // The image is advanced by the same step rather than reloaded from prefs, so the bar
+            // and the saved value stay equal only while both start from the value set in Start.
+            shieldFillerImg.fillAmount += 1.0f/8.0f;
+
+            // update time
+            temp = PlayerPrefs.GetInt("shieldTime",5);
+            temp++;
+            PlayerPrefs.SetInt("shieldTime",temp);
+            shieldTime.text = PlayerPrefs.GetInt("shieldTime",5).ToString() + " sec";
+            // change total coin
+            temp = PlayerPrefs.GetInt("totalCoin",0);
+            // This reads the price before the doubling further down; moving the doubling above
+            // this line would charge twice the displayed price.
+            temp -= PlayerPrefs.GetInt("shieldBuyValue",200);
+            PlayerPrefs.SetInt("totalCoin",temp);
+
+            // update shield ui
+            temp = PlayerPrefs.GetInt("shieldBuyValue",200);
+            temp *= 2;
+            PlayerPrefs.SetInt("shieldBuyValue",temp);
+            shieldValue.text = PlayerPrefs.GetInt("shieldBuyValue").ToString();
+
+		    StartCoroutine(updateShopScreenStats());
+            // check prefs incs and then disable load out and button
+
+            if(PlayerPrefs.GetInt("shieldBuyValue") >= 51200)
+            {
+                shieldButton.interactable = false;
+                shieldButton.image.sprite = buttonDisable;
+            }
+       }
+       else
+       {
+           displayMsg.SetActive(true);
+       }
+    }
+
+    public void updateMagnet()
+    {
+       if(PlayerPrefs.GetInt("totalCoin",0) >= PlayerPrefs.GetInt("magnetBuyValue",200))
+       {
+            temp1 = PlayerPrefs.GetFloat("magnetFillerValue");
+            temp1 += 1.0f/8.0f;
+            PlayerPrefs.SetFloat("magnetFillerValue",temp1);
+            magnetFillerImg.fillAmount += 1.0f/8.0f;
+            temp = PlayerPrefs.GetInt("totalCoin",0);
+            temp -= PlayerPrefs.GetInt("magnetBuyValue",200);
+            PlayerPrefs.SetInt("totalCoin",temp);
+            // update time
+            temp = PlayerPrefs.GetInt("magnetTime",5);
+            temp++;
+            PlayerPrefs.SetInt("magnetTime",temp);
+            magnetTime.text = PlayerPrefs.GetInt("magnetTime",5).ToString() + " sec";
+            // update magnet ui
+            temp = PlayerPrefs.GetInt("magnetBuyValue",200);
+            temp *= 2;
+            PlayerPrefs.SetInt("magnetBuyValue",temp);
+            magnetValue.text = PlayerPrefs.GetInt("magnetBuyValue").ToString();
+
+		    StartCoroutine(updateShopScreenStats());
+            // check prefs incs and then disable load out and button
+            if(PlayerPrefs.GetInt("magnetBuyValue") >= 51200)
+            {
+                magnetButton.interactable = false;
+                magnetButton.image.sprite = buttonDisable;
+            }
+       }
+       else
+       {
+           displayMsg.SetActive(true);
+       }
+    }
+
+    public void updateFly()
+    {
+       if(PlayerPrefs.GetInt("totalCoin",0) >= PlayerPrefs.GetInt("flyBuyValue",200))
+       {
+            temp1 = PlayerPrefs.GetFloat("flyFillerValue");
+            temp1 += 1.0f/8.0f;
+            PlayerPrefs.SetFloat("flyFillerValue",temp1);
+            flyFillerImg.fillAmount += 1.0f/8.0f;
+            temp = PlayerPrefs.GetInt("totalCoin",0);
+            temp -= PlayerPrefs.GetInt("flyBuyValue",200);
+            PlayerPrefs.SetInt("totalCoin",temp);
+            // update time
+            temp = PlayerPrefs.GetInt("flyTime",5);
+            temp++;
+            PlayerPrefs.SetInt("flyTime",temp);
+            flyTime.text = PlayerPrefs.GetInt("flyTime",5).ToString() + " sec";
+            // update fly ui
+            temp = PlayerPrefs.GetInt("flyBuyValue",200);
+            temp *= 2;
+            PlayerPrefs.SetInt("flyBuyValue",temp);
+            flyValue.text = PlayerPrefs.GetInt("flyBuyValue").ToString();
+
+		    StartCoroutine(updateShopScreenStats());
+            // check prefs incs and then disable load out and button
+            if(PlayerPrefs.GetInt("flyBuyValue") >= 51200)
+            {
+                flyButton.interactable = false;
+                flyButton.image.sprite = buttonDisable;
+            }
+       }
+       else
+       {
+           displayMsg.SetActive(true);
+       }
+    }
+	
+	public void updateP4()
+	{
+		if(PlayerPrefs.GetInt("totalCoin",0) >= PlayerPrefs.GetInt("p4BuyValue",200))
+		{
+			temp1 = PlayerPrefs.GetFloat("p4FillerValue");
+			temp1 += 1.0f/8.0f;
+			PlayerPrefs.SetFloat("p4FillerValue",temp1);
+			p4FillerImg.fillAmount += 1.0f/8.0f;
+			temp = PlayerPrefs.GetInt("totalCoin",0);
+			temp -= PlayerPrefs.GetInt("p4BuyValue",200);
+			PlayerPrefs.SetInt("totalCoin",temp);
+			// update time
+			temp = PlayerPrefs.GetInt("burgerTime",5);
+			temp++;
+			PlayerPrefs.SetInt("burgerTime",temp);
+			p4Time.text = PlayerPrefs.GetInt("burgerTime",5).ToString() + " sec";
+			// update p4 ui
+			temp = PlayerPrefs.GetInt("p4BuyValue",200);
+			temp *= 2;
+			PlayerPrefs.SetInt("p4BuyValue",temp);
+			p4Value.text = PlayerPrefs.GetInt("p4BuyValue").ToString();
+
+			StartCoroutine(updateShopScreenStats());
+			// check prefs incs and then disable load out and button
+			if(PlayerPrefs.GetInt("p4BuyValue") >= 51200)
+			{
+				p4Button.interactable = false;
+				p4Button.image.sprite = buttonDisable;
+			}
+		}
+		else
+		{
+			displayMsg.SetActive(true);
+		}
+	}
+
+	public IEnumerator updateShopScreenStats()
+	{
+		Debug.Log("Dhaniya");
+		SSLife.text = string.Empty + PlayerPrefs.GetInt("totalHeart",3).ToString();
+		SSCoin.text = PlayerPrefs.GetInt("totalCoin",0).ToString();
+		SSDiamond.text = string.Empty + PlayerPrefs.GetInt("totalDiamond",4).ToString();
+
+		yield return null;
+	}
+
+	public void BuyLife()
+	{
+		// A life and a ride each cost 2 diamonds; the check and the charge both use the same
+		// default so a first-time player is compared and charged from the same starting count.
+		if(PlayerPrefs.GetInt("totalDiamond",3)>=2)
+		{
+			temp = PlayerPrefs.GetInt("totalHeart",3);
+			temp++;
+			PlayerPrefs.SetInt("totalHeart",temp);
+			// The text is set from the local value just saved, avoiding another prefs read.
+			SSLife.text = string.Empty+temp.ToString();
+
+			temp=PlayerPrefs.GetInt("totalDiamond",3);
+			temp-=2;
+			PlayerPrefs.SetInt("totalDiamond",temp);
+			SSDiamond.text = string.Empty + temp.ToString();
+		}
+		else
+		{
+			displayMsgDiamond.SetActive(true);
+		}
+	}
+
+	public void BuyBuffaloRide()
+	{
+		if(PlayerPrefs.GetInt("totalDiamond",3)>=2)
+		{
+			temp = PlayerPrefs.GetInt("totalBuffalo",10);
+			temp++;
+			PlayerPrefs.SetInt("totalBuffalo",temp);
+			SSBuffalo.text =  string.Empty + temp.ToString();
+
+			temp=PlayerPrefs.GetInt("totalDiamond",3);
+			temp-=2;
+			PlayerPrefs.SetInt("totalDiamond",temp);
+			SSDiamond.text = string.Empty + temp.ToString();
+		}
+		else
+		{
+			displayMsgDiamond.SetActive(true);
+		}
+	}
+
+	/// <summary>
+	/// Only the diamond balance is checked here; no diamonds are taken in this method, and
+	/// MysteryBoxstats only starts the time fetch.
+	/// </summary>
+	public void BuyBox()
+	{
+		if(PlayerPrefs.GetInt("totalDiamond",3)>=2)
+		{
+			MysteryBoxstats();
+		}
+		else
+		{
+			displayMsgDiamond.SetActive(true);
+		}
+	}
+
+
+	public IEnumerator fetchDateandTime()
+	{
+		yield return new WaitForEndOfFrame();
+		WWW www=new WWW(_url);
+		yield return www;
+
+		_timeData=www.text;
+		Debug.Log("url date "+ www.text);
+
+		// The server reply is expected as date and time joined by '/', the date split by '-' and
+		// the time by ':'; a reply without '/' makes words[1] throw and ends the coroutine.
+		string[] words = _timeData.Split('/');
+		fetchedDate = words[0];
+		fetchedTime = words[1];
+		mydate=fetchedDate.Split('-');
+		Debug.Log(" month "+mydate[0]);
+		Debug.Log(" date "+mydate[1]);
+		Debug.Log("get  month value:"+PlayerPrefs.GetInt("month",0));
+		Debug.Log("get  date value:"+PlayerPrefs.GetInt("date",0));
+
+		mytime=fetchedTime.Split(':');
+		Debug.Log(" Hours "+mytime[0]);
+		Debug.Log(" min "+mytime[1]);
+		Debug.Log(" sec "+mytime[2]);
+
+		// Time of day in seconds, e.g. 14:30:05 gives 14*3600 + 30*60 + 5 = 52205.
+		totalSec= int.Parse(mytime[0])*3600+int.Parse(mytime[1])*60+int.Parse(mytime[2])*1;
+
+	
+		// Seconds since the saved click time within a day; negative when the current time of day
+		// is earlier than the saved one.
+		timeDiff=totalSec-PlayerPrefs.GetInt("clickTime",0);
+
+		Debug.Log("totalSec:"+totalSec);
+		Debug.Log("timeDiff:"+timeDiff);
+		Debug.Log("clicktime:"+PlayerPrefs.GetInt("clickTime",0));
+	}
+
+	
+	public void MysteryBoxstats()
+	{
+
+	  StartCoroutine(getTime());
+
+	}
+	
+	public IEnumerator getTime()
+	{
+		yield return new WaitForEndOfFrame();
+		WWW www=new WWW(_url);
+		yield return www;
+
+		_timeData=www.text;
+		string[] words = _timeData.Split('/');
+		fetchedDate = words[0];
+		fetchedTime = words[1];
+		Debug.Log("date:"+words[0]);
+		Debug.Log("time:"+words[1]);
+	}
+
+	private IEnumerator displayDailyBOX()
+	{
+		mydate=fetchedDate.Split('-');
+		mytime=fetchedTime.Split(':');
+		totalSec= int.Parse(mytime[0])*3600+int.Parse(mytime[1])*60+int.Parse(mytime[2])*1;
+		timeDiff=totalSec-PlayerPrefs.GetInt("clickTime",0);
+
+		Debug.Log(" ********* condition check for  timer *********");
+		Debug.Log("month:"+mydate[0]);
+		Debug.Log("mytime:"+mytime[0]);
+		Debug.Log("totalSec:"+totalSec);
+		Debug.Log("timeDiff:"+timeDiff);
+		Debug.Log("get  total time value:"+PlayerPrefs.GetInt("clickTime",0));
+		Debug.Log("mydate:"+mydate[1]);
+		Debug.Log("get  month value:"+PlayerPrefs.GetInt("month",0));
+		Debug.Log("get  date value:"+PlayerPrefs.GetInt("date",0));
+
+		int datediff=int.Parse(mydate[1])-PlayerPrefs.GetInt("month",0);
+		Debug.Log("datediff:"+datediff);
+
+		Debug.Log("boxflag value before checking "+PlayerPrefs.GetInt("BoxFlag",0));
+		// Box is granted when more than one day has passed, or the month or year has advanced by
+		// at least one against the saved values.
+		if((int.Parse(mydate[1])-PlayerPrefs.GetInt("date",0)>1) ||(int.Parse(mydate[0])-PlayerPrefs.GetInt("month",0)>=1) ||(int.Parse(mydate[2])-PlayerPrefs.GetInt("year",0)>=1))
+		{
+			Debug.Log("welcome again for getting mystrybox");
+			displayBox();
+		}
+		else if(int.Parse(mydate[1])-PlayerPrefs.GetInt("date",0)==1 && timeDiff>=0)
+		{
+			Debug.Log("welcome again for getting mystrybox");
+			displayBox();
+		}
+		else
+		{
+			Debug.Log("you already have  mysterybox for a day");
+			// Marks that today's box was already given, then starts counting up from timeDiff.
+			PlayerPrefs.SetInt("BoxFlag",1);
+			TimerCount = StartCoroutine(TimerCalc());
+		}
+		yield return null;
+	}
+
+	private IEnumerator TimerCalc()
+	{
+		// Splits timeDiff into h:m:s, e.g. 3725 gives 1 hour, 2 minutes, 5 seconds.
+		int hours = Mathf.RoundToInt(timeDiff) /3600 ;
+		int r = Mathf.RoundToInt(timeDiff) % 3600 ;
+		int mins = Mathf.RoundToInt(r) / 60 ;
+		int secs = Mathf.RoundToInt(r) % 60 ;
+
+		Debug.Log("hours"+hours);
+		Debug.Log("mins"+mins);
+		Debug.Log("secs"+secs);
+
+		// This loop never ends by itself; it is kept as TimerCount so it can be stopped with
+		// StopCoroutine.
+		for(;;)
+		{
+			secs++;
+			// Seconds roll into minutes and minutes into hours; at 23:59:59 the values are left in
+			// place, so secs keeps climbing past 60.
+			if(secs==60)
+			{
+				if(mins==59)
+				{
+					if(hours==23)
+					{
+						Debug.Log("24 hours completed");
+					}
+					else
+					{
+						hours++;
+						mins=0;
+						secs=0;
+					}
+				}
+				else
+				{	
+					mins++;
+					secs=0;
+				}
+			}
+			TimeCount=hours.ToString()+":"+mins.ToString()+":"+secs.ToString();
+			Debug.Log("Timercount:"+TimeCount);
+			// Ticks every 0.3 s, so this counter runs faster than real time.
+			yield return new WaitForSeconds(0.3f);
+		}
+	
+	}
+	
+	public void displayBox()
+	{
+		PlayerPrefs.SetInt("prizeValue",1);
+	}
+
+	public void checkLifeAvailablity()
+	{
+		Debug.Log("needed" + lifeNeeded);
+		Debug.Log("actual" + PlayerPrefs.GetInt("totalHeart",3));
+		
+		// Fewer hearts than needed opens the ad-based revive and drives the timer bar with the
+		// video filler; otherwise the heart revive uses the life filler and shows how many hearts
+		// it will cost.
+		if (PlayerPrefs.GetInt ("totalHeart", 3) < lifeNeeded) {
+			// purchase
+			GamePlayUIController.instance.revivingPopupScreen.gameObject.SetActive (true);
+			GamePlayUIController.instance.revivePopup.gameObject.SetActive (false);
+			GamePlayUIController.instance.reviveAdsPopup.gameObject.SetActive (true);
+			GamePlayUIController.instance.hearttimerFiller = GamePlayUIController.instance.videofiller;
+		} else {
+			// use heart
+			GamePlayUIController.instance.revivingPopupScreen.gameObject.SetActive (true);
+			GamePlayUIController.instance.revivePopup.gameObject.SetActive (true);
+			GamePlayUIController.instance.hearttimerFiller = GamePlayUIController.instance.lifefiller;
+			GamePlayUIController.instance.reviveAdsPopup.gameObject.SetActive (false);
+			GamePlayUIController.instance.heartNeeded.text = string.Empty + lifeNeeded;
+		}
+	}
+}
