@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using UnityEngine;
 
+public delegate void LevelProgressionEvent(int level);
+
 /// <summary>
 /// Raises difficulty one step every timeToUpgradeNewLevel seconds while a game runs.
 /// </summary>

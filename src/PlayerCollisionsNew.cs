@@ -4,6 +4,17 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
+public enum HitDirection
+{
+	None,
+	Top,
+	Bottom,
+	Forward,
+	Back,
+	Left,
+	Right
+}
+
 public class PlayerCollisionsNew : MonoBehaviour
 {
 	public void OnTriggerEnter(Collider other)
@@ -196,7 +207,7 @@ public class PlayerCollisionsNew : MonoBehaviour
 			Debug.Log ("box trigered"); 
 			PlayerPrefs.SetInt ("prizeValue", 1);
 			PlayerPrefs.SetInt ("BoxFlag", 1);
-			StartCoroutine (UIControls.UIinstance.fetchDateandTime ());
+			StartCoroutine (PowerUps.instance.fetchDateandTime ());
 
 			Track.isboxcollected = true;
 			// Destroys every active box, so no further box can be triggered in this scene.

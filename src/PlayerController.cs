@@ -6,11 +6,11 @@ using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using EZCameraShake;
-using GartaNix.ElementsPowers;
-using GartaNix.Player.Buffalo;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
+
+public delegate void GamePlayEvent();
 
 /// <summary>
 /// Drives the runner hero: swipe and tap input, lane moves, jump and slide, the rideable buffalo,

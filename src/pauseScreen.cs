@@ -309,8 +309,23 @@ public class pauseScreen : UIPanel {
 	public void OnResumePressed()
 	{
 		ClosePanel();
+		Time.timeScale = 1f;
 		missions.MisInstancse.missionMsg.transform.position = missions.MisInstancse.MsgInitPos.position;
 		missions.MisInstancse.missionMsg.gameObject.SetActive (false);
+	}
+
+	/// <summary>
+	/// The Music and Volume buttons each turn their setting between 1 (on) and 0 (off); Update
+	/// then shows the matching icon.
+	/// </summary>
+	public void OnClickMusic()
+	{
+		PlayerPrefs.SetInt ("music", PlayerPrefs.GetInt ("music", 1) == 1 ? 0 : 1);
+	}
+
+	public void OnClickVolume()
+	{
+		PlayerPrefs.SetInt ("volume", PlayerPrefs.GetInt ("volume", 1) == 1 ? 0 : 1);
 	}
 
 	/// <summary>

@@ -1,0 +1,255 @@
+// Stand-in for Unity's legacy Animation, AnimationState and AnimationClip (UnityEngine): named clips
+// with a length and wrap mode, played, queued and stopped (no blending, nothing drawn).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum WrapMode
+    {
+        Default = 0,
+        Once = 1,
+        Loop = 2,
+        PingPong = 4,
+        ClampForever = 8
+    }
+
+    public enum QueueMode
+    {
+        CompleteOthers = 0,
+        PlayNow = 2
+    }
+
+    public enum PlayMode
+    {
+        StopSameLayer = 0,
+        StopAll = 4
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length = 1f;
+        public WrapMode wrapMode = WrapMode.Default;
+    }
+
+    [Serializable]
+    public class AnimationState
+    {
+        public string name;
+        public AnimationClip clip;
+        public float speed = 1f;
+        public float time;
+        public float weight;
+        public bool enabled;
+        public WrapMode wrapMode;
+
+        public float length
+        {
+            get { return clip == null ? 0f : clip.length; }
+        }
+
+        public float normalizedTime
+        {
+            get { return length > 0f ? time / length : 0f; }
+            set { time = value * length; }
+        }
+
+        internal bool Loops
+        {
+            get { return wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever; }
+        }
+    }
+
+    public class Animation : Behaviour, IEnumerable, ITicked
+    {
+        public AnimationClip clip;
+        public bool playAutomatically = true;
+        public WrapMode wrapMode = WrapMode.Default;
+        public List<AnimationState> states = new List<AnimationState>();
+        public List<string> queue = new List<string>();
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            AnimationState state = states.FirstOrDefault(s => s.name == newName);
+            if (state == null)
+            {
+                state = new AnimationState { name = newName };
+                states.Add(state);
+            }
+            state.clip = clip;
+            state.wrapMode = clip.wrapMode == WrapMode.Default ? wrapMode : clip.wrapMode;
+            if (this.clip == null)
+            {
+                this.clip = clip;
+            }
+        }
+
+        public AnimationState this[string name]
+        {
+            get { return states.FirstOrDefault(s => s.name == name); }
+        }
+
+        public int GetClipCount()
+        {
+            return states.Count;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return states.ToList().GetEnumerator();
+        }
+
+        public bool isPlaying
+        {
+            get { return states.Any(s => s.enabled); }
+        }
+
+        public bool IsPlaying(string name)
+        {
+            AnimationState state = this[name];
+            return state != null && state.enabled;
+        }
+
+        public bool Play()
+        {
+            return clip != null && Play(states.First(s => s.clip == clip).name);
+        }
+
+        public bool Play(string animation)
+        {
+            return Play(animation, PlayMode.StopSameLayer);
+        }
+
+        public bool Play(string animation, PlayMode mode)
+        {
+            AnimationState state = this[animation];
+            if (state == null)
+            {
+                Debug.Log("The animation state " + animation + " could not be played because it couldn't be found!");
+                return false;
+            }
+            foreach (AnimationState other in states)
+            {
+                other.enabled = false;
+            }
+            queue.Clear();
+            state.enabled = true;
+            state.time = 0f;
+            state.weight = 1f;
+            return true;
+        }
+
+        public void CrossFade(string animation)
+        {
+            Play(animation);
+        }
+
+        public void CrossFade(string animation, float fadeLength)
+        {
+            Play(animation);
+        }
+
+        public void CrossFade(string animation, float fadeLength, PlayMode mode)
+        {
+            Play(animation, mode);
+        }
+
+        public AnimationState PlayQueued(string animation)
+        {
+            return PlayQueued(animation, QueueMode.CompleteOthers);
+        }
+
+        public AnimationState PlayQueued(string animation, QueueMode queue)
+        {
+            AnimationState state = this[animation];
+            if (state == null)
+            {
+                return null;
+            }
+            if (queue == QueueMode.PlayNow || !isPlaying)
+            {
+                Play(animation);
+            }
+            else
+            {
+                this.queue.Add(animation);
+            }
+            return state;
+        }
+
+        public AnimationState CrossFadeQueued(string animation)
+        {
+            return PlayQueued(animation);
+        }
+
+        public AnimationState CrossFadeQueued(string animation, float fadeLength)
+        {
+            return PlayQueued(animation);
+        }
+
+        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue)
+        {
+            return PlayQueued(animation, queue);
+        }
+
+        public void Stop()
+        {
+            foreach (AnimationState state in states)
+            {
+                state.enabled = false;
+                state.time = 0f;
+            }
+            queue.Clear();
+        }
+
+        public void Stop(string name)
+        {
+            AnimationState state = this[name];
+            if (state != null)
+            {
+                state.enabled = false;
+                state.time = 0f;
+            }
+        }
+
+        void OnEnable()
+        {
+            if (playAutomatically && clip != null && !isPlaying)
+            {
+                Play();
+            }
+        }
+
+        /// <summary>Advances each playing state; one that does not loop stops at its end and the queued one starts.</summary>
+        void ITicked.Tick()
+        {
+            if (!enabled)
+            {
+                return;
+            }
+            foreach (AnimationState state in states)
+            {
+                if (!state.enabled)
+                {
+                    continue;
+                }
+                state.time += Time.deltaTime * state.speed;
+                if (!state.Loops && state.length >= 0f && state.time >= state.length)
+                {
+                    state.enabled = false;
+                    state.time = 0f;
+                }
+            }
+            if (!isPlaying && queue.Count > 0)
+            {
+                string next = queue[0];
+                queue.RemoveAt(0);
+                List<string> rest = queue.ToList();
+                Play(next);
+                queue.AddRange(rest);
+            }
+        }
+    }
+}

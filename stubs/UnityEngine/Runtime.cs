@@ -1,0 +1,526 @@
+// Stand-in for Unity's runtime services (UnityEngine): Time, Input, Screen, Application, Debug,
+// PlayerPrefs and the script attributes, for running the game's scripts without Unity.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float timeScale = 1f;
+        public static float fixedDeltaTime = 0.02f;
+        public static float maximumDeltaTime = 0.3333333f;
+        static float scaledDelta;
+        static float unscaledDelta;
+        static float scaledTime;
+        static float unscaledTotal;
+        static int frames;
+
+        public static float deltaTime
+        {
+            get { return scaledDelta; }
+        }
+
+        public static float unscaledDeltaTime
+        {
+            get { return unscaledDelta; }
+        }
+
+        public static float smoothDeltaTime
+        {
+            get { return scaledDelta; }
+        }
+
+        public static float time
+        {
+            get { return scaledTime; }
+        }
+
+        public static float timeSinceLevelLoad
+        {
+            get { return scaledTime; }
+        }
+
+        public static float unscaledTime
+        {
+            get { return unscaledTotal; }
+        }
+
+        public static float realtimeSinceStartup
+        {
+            get { return unscaledTotal; }
+        }
+
+        public static int frameCount
+        {
+            get { return frames; }
+        }
+
+        internal static void Advance(float dt)
+        {
+            frames++;
+            unscaledDelta = dt;
+            scaledDelta = dt * timeScale;
+            unscaledTotal += dt;
+            scaledTime += scaledDelta;
+        }
+
+        internal static void Reset()
+        {
+            timeScale = 1f;
+            scaledDelta = unscaledDelta = scaledTime = unscaledTotal = 0f;
+            frames = 0;
+        }
+    }
+
+    public enum TouchPhase
+    {
+        Began,
+        Moved,
+        Stationary,
+        Ended,
+        Canceled
+    }
+
+    public struct Touch
+    {
+        public int fingerId;
+        public Vector2 position;
+        public Vector2 deltaPosition;
+        public TouchPhase phase;
+        public int tapCount;
+    }
+
+    public enum KeyCode
+    {
+        None = 0,
+        Backspace = 8,
+        Tab = 9,
+        Return = 13,
+        Escape = 27,
+        Space = 32,
+        A = 97,
+        D = 100,
+        S = 115,
+        W = 119,
+        UpArrow = 273,
+        DownArrow = 274,
+        RightArrow = 275,
+        LeftArrow = 276
+    }
+
+    /// <summary>Input as the host sets it for the next frame.</summary>
+    public static class Input
+    {
+        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        internal static readonly bool[] buttonsDown = new bool[3];
+        internal static readonly bool[] buttonsHeld = new bool[3];
+        internal static readonly bool[] buttonsUp = new bool[3];
+        internal static readonly List<Touch> touches = new List<Touch>();
+        public static Vector3 mousePosition;
+
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return keysDown.Contains(key);
+        }
+
+        public static bool GetKey(KeyCode key)
+        {
+            return keysDown.Contains(key);
+        }
+
+        public static bool GetMouseButtonDown(int button)
+        {
+            return buttonsDown[button];
+        }
+
+        public static bool GetMouseButton(int button)
+        {
+            return buttonsHeld[button];
+        }
+
+        public static bool GetMouseButtonUp(int button)
+        {
+            return buttonsUp[button];
+        }
+
+        public static int touchCount
+        {
+            get { return touches.Count; }
+        }
+
+        public static Touch GetTouch(int index)
+        {
+            return touches[index];
+        }
+
+        internal static void EndFrame()
+        {
+            keysDown.Clear();
+            touches.Clear();
+            Array.Clear(buttonsDown, 0, 3);
+            Array.Clear(buttonsUp, 0, 3);
+        }
+
+        internal static void Clear()
+        {
+            EndFrame();
+            Array.Clear(buttonsHeld, 0, 3);
+            mousePosition = Vector3.zero;
+        }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class Screen
+    {
+        public static int width = 1080;
+        public static int height = 1920;
+        public static int sleepTimeout = SleepTimeout.SystemSetting;
+    }
+
+    public enum RuntimePlatform
+    {
+        WindowsEditor = 7,
+        Android = 11,
+        IPhonePlayer = 8
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork
+    }
+
+    public static class Application
+    {
+        public static int targetFrameRate = -1;
+        public static bool isLoadingLevel
+        {
+            get { return false; }
+        }
+
+        public static bool isShowingSplashScreen
+        {
+            get { return false; }
+        }
+
+        public static RuntimePlatform platform
+        {
+            get { return RuntimePlatform.Android; }
+        }
+
+        public static bool isEditor
+        {
+            get { return false; }
+        }
+
+        public static string persistentDataPath
+        {
+            get { return Path.GetTempPath(); }
+        }
+
+        public static event Action quitting;
+
+        internal static bool quitRequested;
+
+        public static void Quit()
+        {
+            quitRequested = true;
+            if (quitting != null)
+            {
+                quitting();
+            }
+        }
+
+        public static void OpenURL(string url)
+        {
+            Debug.Log("OpenURL: " + url);
+        }
+    }
+
+    public enum LogType
+    {
+        Error,
+        Assert,
+        Warning,
+        Log,
+        Exception
+    }
+
+    public static class Debug
+    {
+        /// <summary>Where the log goes: the console, unless the host points it elsewhere.</summary>
+        internal static Action<LogType, string> sink = (type, message) => Console.WriteLine(message);
+
+        public static void Log(object message)
+        {
+            sink(LogType.Log, Format(message));
+        }
+
+        public static void Log(object message, Object context)
+        {
+            Log(message);
+        }
+
+        public static void LogFormat(string format, params object[] args)
+        {
+            sink(LogType.Log, string.Format(format, args));
+        }
+
+        public static void LogWarning(object message)
+        {
+            sink(LogType.Warning, Format(message));
+        }
+
+        public static void LogWarning(object message, Object context)
+        {
+            LogWarning(message);
+        }
+
+        public static void LogError(object message)
+        {
+            sink(LogType.Error, Format(message));
+        }
+
+        public static void LogError(object message, Object context)
+        {
+            LogError(message);
+        }
+
+        public static void LogException(Exception exception)
+        {
+            sink(LogType.Exception, exception.GetType().Name + ": " + exception.Message + Environment.NewLine + exception.StackTrace);
+        }
+
+        [Conditional("UNITY_ASSERTIONS")]
+        public static void DrawLine(Vector3 start, Vector3 end)
+        {
+        }
+
+        static string Format(object message)
+        {
+            if (message == null)
+            {
+                return "Null";
+            }
+            return message is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : message.ToString();
+        }
+    }
+
+    /// <summary>Kept in memory; the host may give it a file that keeps it between runs.</summary>
+    public static class PlayerPrefs
+    {
+        internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        internal static string file;
+
+        public static int GetInt(string key)
+        {
+            return GetInt(key, 0);
+        }
+
+        public static int GetInt(string key, int defaultValue)
+        {
+            object v;
+            return values.TryGetValue(key, out v) && v is int i ? i : defaultValue;
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            values[key] = value;
+        }
+
+        public static float GetFloat(string key)
+        {
+            return GetFloat(key, 0f);
+        }
+
+        public static float GetFloat(string key, float defaultValue)
+        {
+            object v;
+            return values.TryGetValue(key, out v) && v is float f ? f : defaultValue;
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            values[key] = value;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            object v;
+            return values.TryGetValue(key, out v) && v is string s ? s : defaultValue;
+        }
+
+        public static void SetString(string key, string value)
+        {
+            values[key] = value;
+        }
+
+        public static bool HasKey(string key)
+        {
+            return values.ContainsKey(key);
+        }
+
+        public static void DeleteKey(string key)
+        {
+            values.Remove(key);
+        }
+
+        public static void DeleteAll()
+        {
+            values.Clear();
+        }
+
+        public static void Save()
+        {
+            if (file == null)
+            {
+                return;
+            }
+            List<string> lines = new List<string>();
+            foreach (KeyValuePair<string, object> pair in values)
+            {
+                string kind = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
+                string text = pair.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : pair.Value.ToString();
+                lines.Add(kind + "\t" + pair.Key + "\t" + text);
+            }
+            File.WriteAllLines(file, lines);
+        }
+
+        internal static void Load(string path)
+        {
+            file = path;
+            values.Clear();
+            if (path == null || !File.Exists(path))
+            {
+                return;
+            }
+            foreach (string line in File.ReadAllLines(path))
+            {
+                string[] parts = line.Split('\t');
+                if (parts.Length != 3)
+                {
+                    continue;
+                }
+                if (parts[0] == "i")
+                {
+                    values[parts[1]] = int.Parse(parts[2], CultureInfo.InvariantCulture);
+                }
+                else if (parts[0] == "f")
+                {
+                    values[parts[1]] = float.Parse(parts[2], CultureInfo.InvariantCulture);
+                }
+                else
+                {
+                    values[parts[1]] = parts[2];
+                }
+            }
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class HeaderAttribute : Attribute
+    {
+        public readonly string header;
+
+        public HeaderAttribute(string header)
+        {
+            this.header = header;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class TooltipAttribute : Attribute
+    {
+        public readonly string tooltip;
+
+        public TooltipAttribute(string tooltip)
+        {
+            this.tooltip = tooltip;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class RangeAttribute : Attribute
+    {
+        public readonly float min;
+        public readonly float max;
+
+        public RangeAttribute(float min, float max)
+        {
+            this.min = min;
+            this.max = max;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class SpaceAttribute : Attribute
+    {
+        public SpaceAttribute()
+        {
+        }
+
+        public SpaceAttribute(float height)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0;
+        public Type m_Type1;
+
+        public RequireComponent(Type requiredComponent)
+        {
+            m_Type0 = requiredComponent;
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2)
+        {
+            m_Type0 = requiredComponent;
+            m_Type1 = requiredComponent2;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName)
+        {
+        }
+
+        public AddComponentMenu(string menuName, int order)
+        {
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DisallowMultipleComponent : Attribute
+    {
+    }
+}

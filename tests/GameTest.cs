@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using DG.Tweening;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Each test starts a fresh player (empty PlayerPrefs, fixed Random seed) and drives the
+    /// example's scenes with its typed commands.
+    /// </summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly List<string> Log = new List<string>();
+        protected readonly StringWriter Output = new StringWriter();
+
+        protected GameTest()
+        {
+            DOTween.KillAll();
+            Scenes.Start(null);
+            UnityEngine.Random.InitState(12345);
+            Commands.Output = Output;
+            EngineHost.Log = (type, message) => Log.Add(message);
+        }
+
+        /// <summary>Runs typed commands, one a line.</summary>
+        protected void Run(params string[] lines)
+        {
+            foreach (string line in lines)
+            {
+                Commands.Execute(line);
+            }
+        }
+
+        protected static T Find<T>(string name) where T : Component
+        {
+            GameObject go = FindObject(name);
+            return go == null ? null : go.GetComponent<T>();
+        }
+
+        /// <summary>An object of the scene by name, active or not.</summary>
+        protected static GameObject FindObject(string name)
+        {
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            {
+                GameObject hit = Search(t.root, name);
+                if (hit != null)
+                {
+                    return hit;
+                }
+            }
+            return null;
+        }
+
+        static GameObject Search(Transform t, string name)
+        {
+            if (t.name == name)
+            {
+                return t.gameObject;
+            }
+            foreach (Transform child in t)
+            {
+                GameObject hit = Search(child, name);
+                if (hit != null)
+                {
+                    return hit;
+                }
+            }
+            return null;
+        }
+
+        public void Dispose()
+        {
+            DOTween.KillAll();
+            Commands.Output = Console.Out;
+        }
+    }
+}
