@@ -65,7 +65,7 @@ public class MysteryBoxTimeStatics : MonoBehaviour
 			Debug.Log("welcome again for getting mystrybox");
 			PlayerPrefs.SetInt("BoxFlag", 0);
 		}
-		else if (int.Parse(mydate[1]) - PlayerPrefs.GetInt("date", 0) == 1 && timeDiff >= 0)
+		else if (int.Parse(mydate[1]) - PlayerPrefs.GetInt("GetBoxDate", 0) == 1 && timeDiff >= 0)
 		{
 			Debug.Log("welcome again for getting mystrybox");
 			PlayerPrefs.SetInt("BoxFlag", 0);

@@ -429,6 +429,12 @@ public class PowerUps : MonoBehaviour
 
 		// Time of day in seconds, e.g. 14:30:05 gives 14*3600 + 30*60 + 5 = 52205.
 		totalSec= int.Parse(mytime[0])*3600+int.Parse(mytime[1])*60+int.Parse(mytime[2])*1;
+		// The collected box's day, month, year and time of day, which MysteryBoxTimeStatics
+		// compares on a later start.
+		PlayerPrefs.SetInt("GetBoxDate", int.Parse(mydate[1]));
+		PlayerPrefs.SetInt("BoxMonth", int.Parse(mydate[0]));
+		PlayerPrefs.SetInt("BoxYear", int.Parse(mydate[2]));
+		PlayerPrefs.SetInt("Totalsec", totalSec);
 
 	
 		// Seconds since the saved click time within a day; negative when the current time of day
@@ -460,6 +466,7 @@ public class PowerUps : MonoBehaviour
 		fetchedTime = words[1];
 		Debug.Log("date:"+words[0]);
 		Debug.Log("time:"+words[1]);
+		StartCoroutine(displayDailyBOX());
 	}
 
 	private IEnumerator displayDailyBOX()

@@ -18,6 +18,6 @@ public class Utilities
         DOTween.To(()=> _x,(float x)=> _x = x,1f,_time).SetEase(Ease.Linear).OnComplete(()=> {
             if(callback!=null)
                 callback();
-        }).SetUpdate(ignoreTimeScale);
+        }).SetUpdate(ignoreTimeScale).SetId(tweenerName);
     }
 }
