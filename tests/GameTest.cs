@@ -22,6 +22,7 @@ namespace Tests
         protected GameTest()
         {
             DOTween.KillAll();
+            ChartboostSDK.Chartboost.Reset();
             Scenes.Start(null);
             UnityEngine.Random.InitState(12345);
             Commands.Output = Output;
@@ -34,6 +35,16 @@ namespace Tests
             foreach (string line in lines)
             {
                 Commands.Execute(line);
+            }
+        }
+
+        /// <summary>Hides the obstacles on the road and spawns no more, for a run that must last.</summary>
+        protected static void ClearTheRoad()
+        {
+            PlayerController.instance.shouldShowObstacles = false;
+            foreach (Track track in TrackManager.instance.usedTracks)
+            {
+                track.Level1Obstacles.ForEach(obstacle => obstacle.SetActive(false));
             }
         }
 

@@ -41,7 +41,6 @@ namespace DG.Tweening
 
     public static class DOTween
     {
-        private static readonly List<Tween> tweens = new List<Tween>();
         private static DOTweenComponent driver;
 
         public static Tween To(Func<float> getter, Action<float> setter, float endValue, float duration)
@@ -70,7 +69,7 @@ namespace DG.Tweening
             {
                 return;
             }
-            foreach (Tween tween in tweens.ToArray())
+            foreach (Tween tween in LiveTweens())
             {
                 if (ReferenceEquals(tween.target, targetOrId) || Equals(tween.id, targetOrId))
                 {
@@ -81,7 +80,7 @@ namespace DG.Tweening
 
         public static void KillAll(bool complete = false)
         {
-            foreach (Tween tween in tweens.ToArray())
+            foreach (Tween tween in LiveTweens())
             {
                 tween.Kill(complete);
             }
@@ -109,8 +108,8 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// Registers a new tween, creating the hidden driver object on first use (and again after a
-        /// loss).
+        /// Registers a new tween with the hidden driver object, created on first use and again once
+        /// destroyed (its tweens go with it).
         /// </summary>
         internal static Tween Add(Tween tween)
         {
@@ -120,38 +119,13 @@ namespace DG.Tweening
                 UnityEngine.Object.DontDestroyOnLoad(holder);
                 driver = holder.AddComponent<DOTweenComponent>();
             }
-            tweens.Add(tween);
+            driver.tweens.Add(tween);
             return tween;
         }
 
-        /// <summary>
-        /// One frame for every live tween, on scaled or unscaled time as each is set. A tween whose
-        /// target is destroyed, or that throws, is killed.
-        /// </summary>
-        internal static void Update()
+        private static Tween[] LiveTweens()
         {
-            foreach (Tween tween in tweens.ToArray())
-            {
-                if (!tween.isActive || tween.isComplete)
-                {
-                    continue;
-                }
-                if (tween.target is UnityEngine.Object target && target == null)
-                {
-                    tween.Kill(false);
-                    continue;
-                }
-                try
-                {
-                    tween.Step(tween.isIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime);
-                }
-                catch (Exception e)
-                {
-                    tween.Kill(false);
-                    Debug.LogError("DOTween: a tween failed and was killed: " + e);
-                }
-            }
-            tweens.RemoveAll(tween => !tween.isActive);
+            return driver == null ? new Tween[0] : driver.tweens.ToArray();
         }
     }
 
@@ -419,13 +393,38 @@ namespace DG.Tweening.Core
     }
 
     /// <summary>
-    /// The component on the hidden DontDestroyOnLoad object: its Update advances every tween.
+    /// The component on the hidden DontDestroyOnLoad object. It holds the tweens, and its Update
+    /// advances each one on scaled or unscaled time as it is set. A tween whose target is destroyed,
+    /// or that throws, is killed.
     /// </summary>
     public class DOTweenComponent : MonoBehaviour
     {
+        internal readonly List<Tween> tweens = new List<Tween>();
+
         private void Update()
         {
-            DOTween.Update();
+            foreach (Tween tween in tweens.ToArray())
+            {
+                if (!tween.isActive || tween.isComplete)
+                {
+                    continue;
+                }
+                if (tween.target is UnityEngine.Object target && target == null)
+                {
+                    tween.Kill(false);
+                    continue;
+                }
+                try
+                {
+                    tween.Step(tween.isIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime);
+                }
+                catch (Exception e)
+                {
+                    tween.Kill(false);
+                    Debug.LogError("DOTween: a tween failed and was killed: " + e);
+                }
+            }
+            tweens.RemoveAll(tween => !tween.isActive);
         }
     }
 }

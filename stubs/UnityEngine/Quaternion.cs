@@ -206,7 +206,8 @@ namespace UnityEngine
                 degrees += 360.0;
             }
             float result = (float)degrees;
-            return result >= 360f ? 0f : result;
+            // Rounding can give 360, and -0 must read as 0.
+            return result >= 360f || result == 0f ? 0f : result;
         }
 
         public static Quaternion Inverse(Quaternion rotation)
