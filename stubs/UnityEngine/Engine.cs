@@ -278,8 +278,10 @@ namespace UnityEngine
             while (fixedAccumulator >= Time.fixedDeltaTime)
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
+                Time.inFixedStep = true;
                 ForEachBehaviour(b => Messages.Send(b, "FixedUpdate"));
                 Physics.Step(Time.fixedDeltaTime);
+                Time.inFixedStep = false;
             }
             foreach (MonoBehaviour b in Live())
             {

@@ -18,10 +18,12 @@ namespace UnityEngine
         static float scaledTime;
         static float unscaledTotal;
         static int frames;
+        internal static bool inFixedStep;
 
+        /// <summary>The frame's scaled time, or the fixed step inside FixedUpdate and physics.</summary>
         public static float deltaTime
         {
-            get { return scaledDelta; }
+            get { return inFixedStep ? fixedDeltaTime : scaledDelta; }
         }
 
         public static float unscaledDeltaTime
