@@ -16,8 +16,9 @@ public class BuffaloBrickCollection : MonoBehaviour {
                 }
             }
 
-        // Contains matches any tag with "obs" or "danger" in it, ridden or not.
-        if (other.tag.Contains("obs") || other.tag.Contains("danger"))
+        // Contains matches any tag with "obs" or "danger" in it. Only a ride ends here: a buffalo
+        // without its rider must not call GetOffBuffalo, whose DOKill would stop its DieWithBuffalo charge.
+        if (PlayerController.instance.isPlayerRidingBuffalo && (other.tag.Contains("obs") || other.tag.Contains("danger")))
         {
             
             PlayerController.instance.GetOffBuffalo();

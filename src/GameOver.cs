@@ -69,7 +69,7 @@ public class GameOver : UIPanel
         {
             LoadingScreen.SetActive(true);
             System .GC .Collect();
-            SceneManager.LoadSceneAsync(1);
+            // The loading screen (adScript) loads scene 1 itself, once its bar is full.
         }
        
      
