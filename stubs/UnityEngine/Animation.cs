@@ -24,8 +24,7 @@ namespace UnityEngine
 
     public enum PlayMode
     {
-        StopSameLayer = 0,
-        StopAll = 4
+        StopSameLayer = 0
     }
 
     public class AnimationClip : Object
@@ -48,12 +47,6 @@ namespace UnityEngine
         public float length
         {
             get { return clip == null ? 0f : clip.length; }
-        }
-
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 0f; }
-            set { time = value * length; }
         }
 
         internal bool Loops
@@ -89,11 +82,6 @@ namespace UnityEngine
         public AnimationState this[string name]
         {
             get { return states.FirstOrDefault(s => s.name == name); }
-        }
-
-        public int GetClipCount()
-        {
-            return states.Count;
         }
 
         public IEnumerator GetEnumerator()
@@ -151,11 +139,6 @@ namespace UnityEngine
             Play(animation);
         }
 
-        public void CrossFade(string animation, float fadeLength, PlayMode mode)
-        {
-            Play(animation, mode);
-        }
-
         public AnimationState PlayQueued(string animation)
         {
             return PlayQueued(animation, QueueMode.CompleteOthers);
@@ -184,16 +167,6 @@ namespace UnityEngine
             return PlayQueued(animation);
         }
 
-        public AnimationState CrossFadeQueued(string animation, float fadeLength)
-        {
-            return PlayQueued(animation);
-        }
-
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue)
-        {
-            return PlayQueued(animation, queue);
-        }
-
         public void Stop()
         {
             foreach (AnimationState state in states)
@@ -202,16 +175,6 @@ namespace UnityEngine
                 state.time = 0f;
             }
             queue.Clear();
-        }
-
-        public void Stop(string name)
-        {
-            AnimationState state = this[name];
-            if (state != null)
-            {
-                state.enabled = false;
-                state.time = 0f;
-            }
         }
 
         void OnEnable()

@@ -22,14 +22,6 @@ namespace UnityEngine
             inTangent = 0f;
             outTangent = 0f;
         }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
     }
 
     /// <summary>
@@ -51,23 +43,6 @@ namespace UnityEngine
         public AnimationCurve(params Keyframe[] keys)
         {
             m_Keys = Sorted(keys);
-        }
-
-        /// <summary>A copy of the keys; setting replaces them all (sorted by time).</summary>
-        public Keyframe[] keys
-        {
-            get { return (Keyframe[])Keys.Clone(); }
-            set { m_Keys = Sorted(value); }
-        }
-
-        public int length
-        {
-            get { return Keys.Length; }
-        }
-
-        public Keyframe this[int index]
-        {
-            get { return Keys[index]; }
         }
 
         private Keyframe[] Keys
@@ -94,52 +69,6 @@ namespace UnityEngine
                 sorted.Insert(i, k);
             }
             return sorted.ToArray();
-        }
-
-        /// <summary>Adds a key with flat tangents; returns its index, or -1 if a key already has that time.</summary>
-        public int AddKey(float time, float value)
-        {
-            return AddKey(new Keyframe(time, value));
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            Keyframe[] old = Keys;
-            int index = 0;
-            while (index < old.Length && old[index].time < key.time)
-            {
-                index++;
-            }
-            if (index < old.Length && old[index].time == key.time)
-            {
-                return -1;
-            }
-            List<Keyframe> list = new List<Keyframe>(old);
-            list.Insert(index, key);
-            m_Keys = list.ToArray();
-            return index;
-        }
-
-        /// <summary>Replaces the key at index; returns the key's new index once sorted.</summary>
-        public int MoveKey(int index, Keyframe key)
-        {
-            List<Keyframe> list = new List<Keyframe>(Keys);
-            list.RemoveAt(index);
-            m_Keys = list.ToArray();
-            int added = AddKey(key);
-            if (added < 0)
-            {
-                // Another key holds that time: put the old one back.
-                m_Keys = Sorted(list.ToArray());
-            }
-            return added;
-        }
-
-        public void RemoveKey(int index)
-        {
-            List<Keyframe> list = new List<Keyframe>(Keys);
-            list.RemoveAt(index);
-            m_Keys = list.ToArray();
         }
 
         public float Evaluate(float time)
@@ -183,36 +112,6 @@ namespace UnityEngine
             float h01 = -2f * s3 + 3f * s2;
             float h11 = s3 - s2;
             return h00 * a.value + h10 * dt * m0 + h01 * b.value + h11 * dt * m1;
-        }
-
-        /// <summary>A straight line from (timeStart, valueStart) to (timeEnd, valueEnd).</summary>
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd)
-            {
-                return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            }
-            float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(
-                new Keyframe(timeStart, valueStart, 0f, slope),
-                new Keyframe(timeEnd, valueEnd, slope, 0f));
-        }
-
-        /// <summary>An S-curve from (timeStart, valueStart) to (timeEnd, valueEnd), flat at both ends.</summary>
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd)
-            {
-                return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            }
-            return new AnimationCurve(
-                new Keyframe(timeStart, valueStart, 0f, 0f),
-                new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return Linear(timeStart, value, timeEnd, value);
         }
     }
 }

@@ -52,10 +52,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -75,42 +71,11 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return predicate(); }
-        }
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
         readonly IEnumerator routine;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal readonly string methodName;
         internal bool finished;
         object waitingFor;
         float resumeAt;
@@ -121,9 +86,6 @@ namespace UnityEngine
             this.owner = owner;
             this.routine = routine;
             stack.Push(routine);
-            string typeName = routine.GetType().Name;
-            int end = typeName.IndexOf('>');
-            methodName = typeName.StartsWith("<") && end > 1 ? typeName.Substring(1, end - 1) : typeName;
         }
 
         internal bool Runs(IEnumerator r)

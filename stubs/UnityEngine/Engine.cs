@@ -461,11 +461,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.owner == (object)owner && i.method == method);
-        }
-
         internal static void RunInvokes()
         {
             foreach (Invocation i in invokes.ToList())

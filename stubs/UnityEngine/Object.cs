@@ -60,11 +60,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
-        }
-
         public static void Destroy(Object obj)
         {
             Destroy(obj, 0f);
@@ -75,14 +70,6 @@ namespace UnityEngine
             if (!IsNull(obj))
             {
                 Engine.ScheduleDestroy(obj, t);
-            }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj))
-            {
-                Engine.DestroyNow(obj);
             }
         }
 
@@ -138,50 +125,6 @@ namespace UnityEngine
         {
             return (T)Cloner.Clone(original, null);
         }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return Instantiate(original, parent, false);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            T copy = (T)Cloner.Clone(original, parent, !instantiateInWorldSpace);
-            return copy;
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return Instantiate(original, position, rotation, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, false, position, rotation);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, false, position, rotation);
-        }
-    }
-
-    public enum HideFlags
-    {
-        None = 0,
-        HideInHierarchy = 1,
-        HideAndDontSave = 61
-    }
-
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
     }
 
     public sealed class GameObject : Object
@@ -191,11 +134,6 @@ namespace UnityEngine
         internal bool keptOnLoad;
         public string tag = "Untagged";
         public int layer;
-        public HideFlags hideFlags;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, new Type[0])
         {
@@ -306,11 +244,6 @@ namespace UnityEngine
             return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false).FirstOrDefault();
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return GetComponentsInChildren<T>(false);
@@ -375,14 +308,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (MonoBehaviour b in GetComponents<MonoBehaviour>())
-            {
-                Messages.Send(b, methodName, value == null ? new object[0] : new[] { value });
-            }
-        }
-
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Engine.AllObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
@@ -391,11 +316,6 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag)
         {
             return FindGameObjectsWithTag(tag).FirstOrDefault();
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
         }
 
         public static GameObject Find(string name)
@@ -446,16 +366,6 @@ namespace UnityEngine
             return owner.GetComponent(type);
         }
 
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return owner.GetComponentInChildren<T>();
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return owner.GetComponentsInChildren<T>();
@@ -464,16 +374,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return owner.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return owner.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.SendMessage(methodName, value, options);
         }
     }
 
@@ -513,8 +413,6 @@ namespace UnityEngine
         internal bool onEnableCalled;
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-        public bool useGUILayout = true;
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null)
@@ -525,11 +423,6 @@ namespace UnityEngine
             coroutines.Add(co);
             Scheduler.Begin(co);
             return co;
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)Messages.Call(this, methodName, new object[0]));
         }
 
         public void StopCoroutine(Coroutine routine)
@@ -545,17 +438,6 @@ namespace UnityEngine
             foreach (Coroutine co in coroutines.ToList())
             {
                 if (co.Runs(routine))
-                {
-                    co.Stop();
-                }
-            }
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in coroutines.ToList())
-            {
-                if (co.methodName == methodName)
                 {
                     co.Stop();
                 }
@@ -588,16 +470,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             Scheduler.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Scheduler.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

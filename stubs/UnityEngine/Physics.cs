@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         Force = 0,
         Impulse = 1,
-        VelocityChange = 2,
         Acceleration = 5
     }
 
@@ -67,7 +66,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity = Vector3.zero;
-        public Vector3 angularVelocity = Vector3.zero;
         public bool useGravity = true;
         public bool isKinematic;
         public float mass = 1f;

@@ -1,6 +1,4 @@
 // Stand-in for Unity's Random (UnityEngine), for building and running the game's scripts without Unity.
-using System;
-
 namespace UnityEngine
 {
     /// <summary>
@@ -59,59 +57,6 @@ namespace UnityEngine
                     }
                 }
             }
-        }
-
-        /// <summary>A point inside (or on) the circle of radius 1.</summary>
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 p = new Vector2(Signed(), Signed());
-                    if (p.sqrMagnitude <= 1f)
-                    {
-                        return p;
-                    }
-                }
-            }
-        }
-
-        /// <summary>A point on the sphere of radius 1.</summary>
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 p = new Vector3(Signed(), Signed(), Signed());
-                    float sqr = p.sqrMagnitude;
-                    if (sqr <= 1f && sqr > 1e-4f)
-                    {
-                        return p / (float)Math.Sqrt(sqr);
-                    }
-                }
-            }
-        }
-
-        /// <summary>A uniformly distributed random rotation.</summary>
-        public static Quaternion rotation
-        {
-            get
-            {
-                double u1 = generator.NextDouble();
-                double u2 = generator.NextDouble() * 2.0 * Math.PI;
-                double u3 = generator.NextDouble() * 2.0 * Math.PI;
-                double a = Math.Sqrt(1.0 - u1);
-                double b = Math.Sqrt(u1);
-                return new Quaternion((float)(a * Math.Sin(u2)), (float)(a * Math.Cos(u2)),
-                    (float)(b * Math.Sin(u3)), (float)(b * Math.Cos(u3)));
-            }
-        }
-
-        public static Quaternion rotationUniform
-        {
-            get { return rotation; }
         }
 
         private static float Signed()

@@ -118,19 +118,9 @@ namespace UnityEngine
     {
         bool playing;
 
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
-
         public void Play()
         {
             playing = true;
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
     }
 

@@ -2,7 +2,6 @@
 // PlayerPrefs and the script attributes, for running the game's scripts without Unity.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 
@@ -12,7 +11,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
-        public static float maximumDeltaTime = 0.3333333f;
         static float scaledDelta;
         static float unscaledDelta;
         static float scaledTime;
@@ -31,24 +29,9 @@ namespace UnityEngine
             get { return unscaledDelta; }
         }
 
-        public static float smoothDeltaTime
-        {
-            get { return scaledDelta; }
-        }
-
         public static float time
         {
             get { return scaledTime; }
-        }
-
-        public static float timeSinceLevelLoad
-        {
-            get { return scaledTime; }
-        }
-
-        public static float unscaledTime
-        {
-            get { return unscaledTotal; }
         }
 
         public static float realtimeSinceStartup
@@ -82,32 +65,20 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Stationary,
         Ended,
         Canceled
     }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
         public int tapCount;
     }
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
         Escape = 27,
-        Space = 32,
-        A = 97,
-        D = 100,
-        S = 115,
-        W = 119,
         UpArrow = 273,
         DownArrow = 274,
         RightArrow = 275,
@@ -125,11 +96,6 @@ namespace UnityEngine
         public static Vector3 mousePosition;
 
         public static bool GetKeyDown(KeyCode key)
-        {
-            return keysDown.Contains(key);
-        }
-
-        public static bool GetKey(KeyCode key)
         {
             return keysDown.Contains(key);
         }
@@ -188,20 +154,6 @@ namespace UnityEngine
         public static int sleepTimeout = SleepTimeout.SystemSetting;
     }
 
-    public enum RuntimePlatform
-    {
-        WindowsEditor = 7,
-        Android = 11,
-        IPhonePlayer = 8
-    }
-
-    public enum NetworkReachability
-    {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
-    }
-
     public static class Application
     {
         public static int targetFrameRate = -1;
@@ -213,21 +165,6 @@ namespace UnityEngine
         public static bool isShowingSplashScreen
         {
             get { return false; }
-        }
-
-        public static RuntimePlatform platform
-        {
-            get { return RuntimePlatform.Android; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        public static string persistentDataPath
-        {
-            get { return Path.GetTempPath(); }
         }
 
         public static event Action quitting;
@@ -242,17 +179,11 @@ namespace UnityEngine
                 quitting();
             }
         }
-
-        public static void OpenURL(string url)
-        {
-            Debug.Log("OpenURL: " + url);
-        }
     }
 
     public enum LogType
     {
         Error,
-        Assert,
         Warning,
         Log,
         Exception
@@ -268,11 +199,6 @@ namespace UnityEngine
             sink(LogType.Log, Format(message));
         }
 
-        public static void Log(object message, Object context)
-        {
-            Log(message);
-        }
-
         public static void LogFormat(string format, params object[] args)
         {
             sink(LogType.Log, string.Format(format, args));
@@ -283,29 +209,14 @@ namespace UnityEngine
             sink(LogType.Warning, Format(message));
         }
 
-        public static void LogWarning(object message, Object context)
-        {
-            LogWarning(message);
-        }
-
         public static void LogError(object message)
         {
             sink(LogType.Error, Format(message));
         }
 
-        public static void LogError(object message, Object context)
-        {
-            LogError(message);
-        }
-
         public static void LogException(Exception exception)
         {
             sink(LogType.Exception, exception.GetType().Name + ": " + exception.Message + Environment.NewLine + exception.StackTrace);
-        }
-
-        [Conditional("UNITY_ASSERTIONS")]
-        public static void DrawLine(Vector3 start, Vector3 end)
-        {
         }
 
         static string Format(object message)
@@ -354,32 +265,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value)
         {
             values[key] = value;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            object v;
-            return values.TryGetValue(key, out v) && v is string s ? s : defaultValue;
-        }
-
-        public static void SetString(string key, string value)
-        {
-            values[key] = value;
-        }
-
-        public static bool HasKey(string key)
-        {
-            return values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            values.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            values.Clear();
         }
 
         public static void Save()
@@ -434,11 +319,6 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class HeaderAttribute : Attribute
     {
@@ -461,27 +341,10 @@ namespace UnityEngine
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute
-    {
-        public readonly float min;
-        public readonly float max;
-
-        public RangeAttribute(float min, float max)
-        {
-            this.min = min;
-            this.max = max;
-        }
-    }
-
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public sealed class SpaceAttribute : Attribute
     {
         public SpaceAttribute()
-        {
-        }
-
-        public SpaceAttribute(float height)
         {
         }
     }
@@ -496,12 +359,6 @@ namespace UnityEngine
         {
             m_Type0 = requiredComponent;
         }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -510,19 +367,5 @@ namespace UnityEngine
         public AddComponentMenu(string menuName)
         {
         }
-
-        public AddComponentMenu(string menuName, int order)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute
-    {
     }
 }

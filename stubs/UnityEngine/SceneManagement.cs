@@ -14,11 +14,6 @@ namespace UnityEngine
         {
             get { return done; }
         }
-
-        public float progress
-        {
-            get { return done ? 1f : 0.9f; }
-        }
     }
 }
 
@@ -66,11 +61,6 @@ namespace UnityEngine.SceneManagement
             AsyncOperation operation = new AsyncOperation();
             loading.Add(new KeyValuePair<AsyncOperation, int>(operation, sceneBuildIndex));
             return operation;
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            return LoadSceneAsync(IndexOf(sceneName));
         }
 
         /// <summary>At the end of a frame, an asynchronous load whose activation is allowed completes.</summary>

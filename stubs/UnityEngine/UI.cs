@@ -23,16 +23,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(Action call)
-        {
-            listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         public void Invoke()
         {
             foreach (Action call in listeners.ToArray())
@@ -58,7 +48,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position;
         public GameObject pointerPress;
     }
 
@@ -78,7 +67,6 @@ namespace UnityEngine.EventSystems
 
     public interface IPointerExitHandler : IEventSystemHandler
     {
-        void OnPointerExit(PointerEventData eventData);
     }
 
     public interface IPointerClickHandler : IEventSystemHandler

@@ -30,11 +30,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isDone
-        {
-            get { return request.IsCompleted; }
-        }
-
         /// <summary>Blocks until the answer is in, so that a frame waiting on it resumes at once.</summary>
         internal void WaitUntilDone()
         {

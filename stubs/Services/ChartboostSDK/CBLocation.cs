@@ -22,14 +22,10 @@ namespace ChartboostSDK
 
     public enum CBImpressionError
     {
-        Internal,
-        InternetUnavailable,
         NoAdFound
     }
 
     public enum CBClickError
     {
-        Internal,
-        UriInvalid
     }
 }

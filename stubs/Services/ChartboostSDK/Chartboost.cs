@@ -32,11 +32,6 @@ namespace ChartboostSDK
         public static event Action<CBLocation> didCloseRewardedVideo;
         public static event Action<CBLocation> didDismissRewardedVideo;
 
-        /// <summary>
-        /// What a completed rewarded video pays.
-        /// </summary>
-        public const int RewardAmount = 1;
-
         static readonly HashSet<CBLocation> readyInterstitials = new HashSet<CBLocation>();
         static readonly HashSet<CBLocation> readyRewardedVideos = new HashSet<CBLocation>();
         static bool autoCache;
@@ -120,59 +115,6 @@ namespace ChartboostSDK
             if (didCacheRewardedVideo != null)
             {
                 didCacheRewardedVideo(location);
-            }
-        }
-
-        public static bool hasRewardedVideo(CBLocation location)
-        {
-            return readyRewardedVideos.Contains(location);
-        }
-
-        /// <summary>
-        /// Like showInterstitial; the video is watched to its end, so it pays RewardAmount
-        /// (didCompleteRewardedVideo) before it closes.
-        /// </summary>
-        public static void showRewardedVideo(CBLocation location)
-        {
-            if (!readyRewardedVideos.Contains(location))
-            {
-                Debug.Log("Chartboost: no rewarded video ready at " + location);
-                if (didFailToLoadRewardedVideo != null)
-                {
-                    didFailToLoadRewardedVideo(location, CBImpressionError.NoAdFound);
-                }
-                return;
-            }
-            if (shouldDisplayRewardedVideo != null && !shouldDisplayRewardedVideo(location))
-            {
-                return;
-            }
-
-            readyRewardedVideos.Remove(location);
-            Debug.Log("Chartboost: rewarded video shown and closed at " + location);
-            if (willDisplayVideo != null)
-            {
-                willDisplayVideo(location);
-            }
-            if (didDisplayRewardedVideo != null)
-            {
-                didDisplayRewardedVideo(location);
-            }
-            if (didCompleteRewardedVideo != null)
-            {
-                didCompleteRewardedVideo(location, RewardAmount);
-            }
-            if (didCloseRewardedVideo != null)
-            {
-                didCloseRewardedVideo(location);
-            }
-            if (didDismissRewardedVideo != null)
-            {
-                didDismissRewardedVideo(location);
-            }
-            if (autoCache)
-            {
-                cacheRewardedVideo(location);
             }
         }
 
