@@ -37,14 +37,10 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A new object, or one whose parent is taken away, stands at the root of the scene.</summary>
         internal static void Register(GameObject go)
         {
-            roots.Add(go);
-        }
-
-        internal static void Root(GameObject go)
-        {
-            if (!go.destroyed && !roots.Contains(go))
+            if (!go.destroyed)
             {
                 roots.Add(go);
             }
@@ -492,11 +488,11 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static Object Clone(Object original, Transform parent, bool keepLocal = false, Vector3? position = null, Quaternion? rotation = null)
+        /// <summary>A copy of the object's hierarchy at the original's place in the world, at the scene's root.</summary>
+        internal static Object Clone(Object original)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            bool wasCloning = Engine.cloning;
             Engine.cloning = true;
             GameObject copy;
             try
@@ -510,26 +506,15 @@ namespace UnityEngine
                     }
                 }
                 copy.name = source.name + "(Clone)";
-                copy.transform.localScale = source.transform.localScale;
                 Engine.Register(copy);
-                if (parent != null)
-                {
-                    copy.transform.parent = parent;
-                    if (keepLocal)
-                    {
-                        copy.transform.localPosition = source.transform.localPosition;
-                        copy.transform.localRotation = source.transform.localRotation;
-                        copy.transform.localScale = source.transform.localScale;
-                    }
-                }
-                copy.transform.position = position ?? (keepLocal ? copy.transform.position : source.transform.position);
-                copy.transform.rotation = rotation ?? (keepLocal ? copy.transform.rotation : source.transform.rotation);
+                copy.transform.position = source.transform.position;
+                copy.transform.rotation = source.transform.rotation;
             }
             finally
             {
-                Engine.cloning = wasCloning;
+                Engine.cloning = false;
             }
-            if (!wasCloning && !Engine.building && copy.activeInHierarchy)
+            if (!Engine.building && copy.activeInHierarchy)
             {
                 Engine.Activated(copy);
             }

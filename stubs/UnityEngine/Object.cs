@@ -123,7 +123,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null);
+            return (T)Cloner.Clone(original);
         }
     }
 
@@ -295,13 +295,10 @@ namespace UnityEngine
             components.Add(c);
             foreach (object attribute in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                RequireComponent required = (RequireComponent)attribute;
-                foreach (Type t in new[] { required.m_Type0, required.m_Type1 })
+                Type required = ((RequireComponent)attribute).m_Type0;
+                if (GetComponent(required) == null)
                 {
-                    if (t != null && GetComponent(t) == null)
-                    {
-                        AddComponent(t);
-                    }
+                    AddComponent(required);
                 }
             }
             Engine.ComponentAdded(c);

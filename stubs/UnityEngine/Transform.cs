@@ -5,11 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        Self
-    }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform parentTransform;
@@ -82,7 +77,7 @@ namespace UnityEngine
             }
             else
             {
-                Engine.Root(gameObject);
+                Engine.Register(gameObject);
             }
             if (worldPositionStays)
             {
@@ -168,14 +163,10 @@ namespace UnityEngine
             return rotation * direction;
         }
 
+        /// <summary>Moves along the transform's own axes.</summary>
         public void Translate(Vector3 translation)
         {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+            position += TransformDirection(translation);
         }
 
         public Transform Find(string path)
