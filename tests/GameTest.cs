@@ -38,6 +38,22 @@ namespace Tests
             }
         }
 
+        /// <summary>Scene main without the tutorial, Play pressed, the run under way.</summary>
+        protected void StartRun(string wait = "wait 1")
+        {
+            PlayerPrefs.SetInt("Tutorial", 0);
+            Run("scene main", "wait 4", "click Play", wait);
+        }
+
+        /// <summary>Runs frame by frame until done, for at most some seconds.</summary>
+        protected void RunUntil(Func<bool> done, float seconds = 3f)
+        {
+            for (int frame = 0; frame < seconds * 60f && !done(); frame++)
+            {
+                Run("wait 0.0167");
+            }
+        }
+
         /// <summary>Hides the obstacles on the road and spawns no more, for a run that must last.</summary>
         protected static void ClearTheRoad()
         {

@@ -16,13 +16,6 @@ namespace Tests
     {
         static PlayerController Player => PlayerController.instance;
 
-        /// <summary>Scene main without the tutorial, Play pressed, the run under way.</summary>
-        void StartRun(string wait = "wait 1")
-        {
-            PlayerPrefs.SetInt("Tutorial", 0);
-            Run("scene main", "wait 4", "click Play", wait);
-        }
-
         /// <summary>Lays an object of the scene on the farthest piece, in the runner's lane, some metres ahead (behind if negative); the road brings it.</summary>
         GameObject Ahead(GameObject thing, float metres = 6f, float y = 0.5f)
         {
@@ -32,27 +25,11 @@ namespace Tests
             return thing;
         }
 
-        /// <summary>Runs frame by frame until done, for at most some seconds.</summary>
-        void RunUntil(Func<bool> done, float seconds = 3f)
-        {
-            for (int frame = 0; frame < seconds * 60f && !done(); frame++)
-            {
-                Run("wait 0.0167");
-            }
-        }
-
         /// <summary>An obstacle of the scene ahead: he runs into it, and the revive popup comes up (1.1 s after the hit).</summary>
         void Crash()
         {
             Ahead(TrackManager.instance.usedTracks.Last().Level1Obstacles[0]);
             RunUntil(() => Shown("Revive"));
-        }
-
-        /// <summary>No more obstacles in the lanes, for a run long enough to see the road bend (no practical way to dodge them all).</summary>
-        static void ClearRoad()
-        {
-            Player.shouldShowObstacles = false;
-            TrackManager.instance.usedTracks.ForEach(t => t.Level1Obstacles.ForEach(o => o.SetActive(false)));
         }
 
         /// <summary>A run that ends on the game-over panel: the heart timer of 5 s has run out.</summary>
@@ -315,7 +292,7 @@ namespace Tests
         {
             float loaded = Time.time;
             StartRun();
-            ClearRoad();
+            ClearTheRoad();
             CurvedWorld_Controller world = Object.FindObjectOfType<CurvedWorld_Controller>();
             Func<int> bends = () => Log.Count(l => l == "Curve happening");
             // Randomize ran 1 s after the load (Play cut its bend short), then comes every 40 s.

@@ -104,9 +104,8 @@ namespace Tests
         [Fact]
         public void BackOpensTheExitPromptThenQuits()
         {
-            PlayerPrefs.SetInt("Tutorial", 0);
-            Home();
-            Run("click Play", "wait 1", "key Escape");
+            StartRun();
+            Run("key Escape");
             Assert.Contains("panel: ExitPrompt", Screen());
             Assert.Equal(0f, Time.timeScale);
             Run("key Escape");
@@ -116,9 +115,8 @@ namespace Tests
         [Fact]
         public void BackIsIgnoredWhileThePausePanelShows()
         {
-            PlayerPrefs.SetInt("Tutorial", 0);
-            Home();
-            Run("click Play", "wait 1", "click Pause", "key Escape");
+            StartRun();
+            Run("click Pause", "key Escape");
             Assert.DoesNotContain("panel: ExitPrompt", Screen());
         }
 
@@ -199,9 +197,7 @@ namespace Tests
         [Fact]
         public void PlayStartsTheRun()
         {
-            PlayerPrefs.SetInt("Tutorial", 0);
-            Home();
-            Run("click Play", "wait 1");
+            StartRun();
             ClearTheRoad();
             Assert.Equal(1f, Time.timeScale);
             Assert.True(TrackManager.instance.shouldMove);

@@ -15,10 +15,9 @@ namespace Tests
         static float X => Player.transform.position.x;
 
         /// <summary>A run past the tutorial, 0.5 s in, with no obstacles (nor vehicles) on the road or laid later.</summary>
-        void StartRun(bool vehicles = false)
+        void StartClearRun(bool vehicles = false)
         {
-            PlayerPrefs.SetInt("Tutorial", 0);
-            Run("scene main", "wait 4", "click Play", "wait 0.5");
+            StartRun("wait 0.5");
             Player.shouldShowObstacles = false;
             foreach (Track t in Road.usedTracks.Concat(Road.trackPool))
             {
@@ -45,10 +44,7 @@ namespace Tests
 
         void WaitUntil(Func<bool> done, float seconds)
         {
-            for (int i = 0; i < seconds * 60 && !done(); i++)
-            {
-                Run("wait 0.0167");
-            }
+            RunUntil(done, seconds);
             Assert.True(done());
         }
 
@@ -81,7 +77,7 @@ namespace Tests
         [Fact]
         public void SwipesAndArrowsChangeLaneJumpAndSlide()
         {
-            StartRun();
+            StartClearRun();
             Run("swipe left", "wait 0.5");
             Assert.Equal(-2.5f, X, 2);
             Run("swipe left", "wait 0.5");
@@ -101,7 +97,7 @@ namespace Tests
         [Fact]
         public void UnderpassDipsTheCameraAndBlocksSideMovesButTheGateDoesNot()
         {
-            StartRun();
+            StartClearRun();
             Transform camera = Camera.main.transform;
             WaitUntil(() => camera.localPosition.y < -0.5f, 9f);
             Run("swipe left", "wait 0.3");
@@ -121,7 +117,7 @@ namespace Tests
         [Fact]
         public void DoubleTapRidesTheBuffaloWhichCollectsCoinsUntilAHitThrowsTheRiderOff()
         {
-            StartRun();
+            StartClearRun();
             Run("doubletap", "wait 1");
             Assert.True(Player.isPlayerRidingBuffalo);
             Assert.Equal(0f, Player.Buffalo.transform.localPosition.z, 2);
@@ -148,7 +144,7 @@ namespace Tests
         [Fact]
         public void ScoreGrowsWithTimeAndLevelAndTheHighScoreIsSavedAndShown()
         {
-            StartRun();
+            StartClearRun();
             float start = Player.Score;
             Run("wait 1");
             float firstLevel = Player.Score - start;
@@ -168,7 +164,7 @@ namespace Tests
         [Fact]
         public void BricksCountAsCoinsWithARisingPitchThatWraps()
         {
-            StartRun();
+            StartClearRun();
             int coins = GamePlayUIController.instance.coinscollected;
             int total = PlayerPrefs.GetInt("totalCoin");
             List<float> pitches = BrickPitches(4.5f);
@@ -185,7 +181,7 @@ namespace Tests
         [Fact]
         public void CoinPitchResetsThreeSecondsAfterTheLastCoinOfAStreak()
         {
-            StartRun();
+            StartClearRun();
             // One brick more between the pieces' streaks of six, so a streak ends away from the first pitch.
             Ahead(All("Brick").Last(), 0f, 30f);
             List<float> pitches = BrickPitches(7f);
@@ -202,7 +198,7 @@ namespace Tests
         [Fact]
         public void PickupsGiveMagnetHeartBurgerAndFlyAndComeBack()
         {
-            StartRun();
+            StartClearRun();
             GameObject samosa = Ahead(All(Constants.SAMOSA_POWER_TAG)[0], 0f, 3f);
             Ahead(All(Constants.HEART_POWER_TAG)[0], 0f, 6f);
             Ahead(All(Constants.BURGER_POWER_TAG)[0], 0f, 9f);
@@ -237,7 +233,7 @@ namespace Tests
         [Fact]
         public void ShieldAbsorbsAHit()
         {
-            StartRun();
+            StartClearRun();
             Ahead(All(Constants.SHIELD_POWER_TAG)[0], 0f, 3f);
             Ahead(All("barrier")[0], 0f, 8f);
             Run("wait 0.8");
@@ -250,7 +246,7 @@ namespace Tests
         [Fact]
         public void SideHitBumpsAndFrontHitKills()
         {
-            StartRun();
+            StartClearRun();
             // The buffalo drops back first; a bump with it close kills.
             Run("wait 6");
             MoveRightInto(All("pit")[0]);
@@ -271,7 +267,7 @@ namespace Tests
         [Fact]
         public void SecondBumpWithTheBuffaloCloseKillsWithTheBuffalo()
         {
-            StartRun();
+            StartClearRun();
             Run("wait 6");
             GameObject pit = All("pit")[0];
             MoveRightInto(pit);
@@ -287,7 +283,7 @@ namespace Tests
         [Fact]
         public void VehiclesStartOnTheirTriggersFourLegsKillFromTheSideAndTheGateUnderShieldOnlyFlashes()
         {
-            StartRun(vehicles: true);
+            StartClearRun(vehicles: true);
             Track piece = Road.usedTracks.First(t => t.name.Contains("vehicle"));
             Transform jeep = piece.transform.Find("JeepGroup"), cart = piece.transform.Find("CartGroup");
             float jeepAt = jeep.localPosition.z, cartAt = cart.localPosition.z;
@@ -312,7 +308,7 @@ namespace Tests
         [Fact]
         public void EnvchangeLaysAPieceAheadAndRecyclesTheOldestWithOneObstacleAndBoxesOnlyWhileBoxFlagIsZero()
         {
-            StartRun();
+            StartClearRun();
             Player.shouldShowObstacles = true;
             int[] boxes = new int[2];
             for (int k = 0; k < 8; k++)
@@ -338,7 +334,7 @@ namespace Tests
         [Fact]
         public void EveryTenSecondsTheLevelRisesUpToFour()
         {
-            StartRun();
+            StartClearRun();
             WaitUntil(() => Player.currentDifficultyLevel == 2, 10f);
             Run("wait 1.1");
             Assert.Equal(-27f, Road.TrackSpeed, 2);
