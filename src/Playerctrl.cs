@@ -635,7 +635,9 @@ public class Playerctrl : MonoBehaviour
         anim["Jump_flip"].speed = 1f;
         buffanims["Buff_run"].speed = 1f;
         EnvPooler.speed = -18;
-        // Starts the speed-up chain from the base speed of -18 set just above.
+        // Starts the speed-up chain from the base speed of -18 set just above, in place of the one
+        // that Start began, so the steps stay 30 s apart.
+        StopCoroutine(Co_globalspeeder);
         Co_globalspeeder = StartCoroutine(SpeedwithTime());
         // The buffalo drops back after 2 s. Riding becomes possible only when that tween ends.
         co_buffout = StartCoroutine(Buffalo_out(2f));
@@ -702,7 +704,10 @@ public class Playerctrl : MonoBehaviour
         // Riding is allowed again only once the buffalo is back at its chase distance.
         buffalo.transform.DOMoveZ(-11, 2f).OnComplete(delegate { isBuffallowed = true; });
         buffanims.Play("Buff_run");
-        // Restarts the speed chain that Update stopped at game over.
+        // The run goes on from the base speed, and the speed chain that Update stopped at game
+        // over restarts.
+        isGameOver = false;
+        EnvPooler.speed = -18;
         Co_globalspeeder = StartCoroutine(SpeedwithTime());
     }
     /// <summary>

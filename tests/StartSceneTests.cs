@@ -81,6 +81,19 @@ namespace Tests
         }
 
         [Fact]
+        public void J32_PlayRestartsTheSpeedStepsInsteadOfAddingASecondChain()
+        {
+            PlayerPrefs.SetInt("Tutorial", 0);
+            Run("scene start", "wait 0.1");
+            Clear();
+            Run("wait 8.7", "click Play", "wait 25");
+            Assert.False(Playerctrl.isGameOver);
+            Assert.Equal(-18f, EnvPooler.speed);
+            Run("wait 6");
+            Assert.Equal(-21f, EnvPooler.speed);
+        }
+
+        [Fact]
         public void J33_SwipesChangeLanesJumpAndSlideWithLock()
         {
             Run("scene start", "wait 1", "swipe left", "wait 0.5");
@@ -131,6 +144,10 @@ namespace Tests
             Assert.Equal(0f, Runner.transform.position.z, 2);
             Assert.Equal(-11f, Buffalo.transform.position.z, 2);
             Assert.True(Playerctrl.isBuffallowed);
+            Assert.False(Playerctrl.isGameOver);
+            Assert.Equal(-18f, EnvPooler.speed);
+            Run("swipe right", "wait 0.5");
+            Assert.Equal(3, Playerctrl.lane);
         }
 
         [Fact]
@@ -201,17 +218,24 @@ namespace Tests
         }
 
         [Fact]
-        public void J34_HeartAndBurger()
+        public void J34_HeartAndBurgersThatDoNotStack()
         {
             Run("scene start", "wait 1");
             Place(Pool.heartprefab, 0f, 3f);
             Place(Pool.burgerprefab, 0f, 6f);
+            Place(Pool.burgerprefab, 0f, 42f);
             Run("wait 0.5");
             Assert.Equal(4, Pref("totalHeart"));
             Assert.Equal(2, Pref("mis_power"));
             Assert.Equal(-14f, EnvPooler.speed);
             Assert.True(FindObject("BurgerEffect").activeSelf);
-            Run("wait 5");
+            // A second burger neither stacks its boost nor keeps the first one's timer.
+            Run("wait 2.5");
+            Assert.Equal(2, Pref("mis_burger"));
+            Assert.Equal(-14f, EnvPooler.speed);
+            Run("wait 3");
+            Assert.Equal(-14f, EnvPooler.speed);
+            Run("wait 2.5");
             Assert.Equal(-18f, EnvPooler.speed);
         }
 
