@@ -120,6 +120,26 @@ namespace Example
         }
 
         /// <summary>A button named for what a player reads on it, with the press animation and its click wiring.</summary>
+        /// <summary>
+        /// The missions UI under parent: the message that slides in from messageStart to messageEnd,
+        /// and the open mark and tick of each of the three missions.
+        /// </summary>
+        public static void Missions(missions mission, Transform parent, Vector3 messageStart, Vector3 messageEnd)
+        {
+            Transform ui = Obj("MissionTicks", parent).transform;
+            mission.missionMsg = Image(ui, "MissionMessage");
+            mission.missionMsg.gameObject.SetActive(false);
+            mission.missionCompleted = Text(mission.missionMsg.transform, "MissionCompleted");
+            mission.MsgInitPos = Obj("MessageStart", ui, messageStart).transform;
+            mission.MsgFinalPos = Obj("MessageEnd", ui, messageEnd).transform;
+            mission.M1red = Image(ui, "Mission1Open");
+            mission.M2red = Image(ui, "Mission2Open");
+            mission.M3red = Image(ui, "Mission3Open");
+            mission.M1tick = Image(ui, "Mission1Done");
+            mission.M2tick = Image(ui, "Mission2Done");
+            mission.M3tick = Image(ui, "Mission3Done");
+        }
+
         public static Button Button(Transform parent, string name, Action onClick)
         {
             Image image = Image(parent, name);

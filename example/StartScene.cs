@@ -193,20 +193,8 @@ namespace Example
             });
             Example.Build.Button(ui.gameplay.transform, "Continue", () => Control().Resettingpos());
 
-            GameObject missionsUi = Example.Build.Obj("Missions", ui.gameplay.transform);
             missions missions = Example.Build.Obj("Missions").AddComponent<missions>();
-            missions.M1red = Example.Build.Image(missionsUi.transform, "Mission1Open");
-            missions.M2red = Example.Build.Image(missionsUi.transform, "Mission2Open");
-            missions.M3red = Example.Build.Image(missionsUi.transform, "Mission3Open");
-            missions.M1tick = Example.Build.Image(missionsUi.transform, "Mission1Tick");
-            missions.M2tick = Example.Build.Image(missionsUi.transform, "Mission2Tick");
-            missions.M3tick = Example.Build.Image(missionsUi.transform, "Mission3Tick");
-            missions.MsgInitPos = Example.Build.Obj("MessageStart", missionsUi.transform, new Vector3(0f, 1200f, 0f)).transform;
-            missions.MsgFinalPos = Example.Build.Obj("MessageEnd", missionsUi.transform, new Vector3(0f, 800f, 0f)).transform;
-            missions.missionMsg = Example.Build.Image(missionsUi.transform, "MissionMessage");
-            missions.missionMsg.transform.localPosition = missions.MsgInitPos.localPosition;
-            missions.missionCompleted = Example.Build.Text(missions.missionMsg.transform, "MissionCompleted");
-            missions.missionMsg.gameObject.SetActive(false);
+            Example.Build.Missions(missions, ui.gameplay.transform, new Vector3(0f, 1200f, 0f), new Vector3(0f, 800f, 0f));
             Example.Build.Obj("UIControls").AddComponent<UIControls>();
 
             ui.menu = Example.Build.Inactive("Menu", canvas);
