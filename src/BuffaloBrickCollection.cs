@@ -3,7 +3,7 @@ using UnityEngine;
 public class BuffaloBrickCollection : MonoBehaviour {
 
 	/// <summary>
-	/// Brick coins are collected only while riding; any obstacle tag ends the ride.
+	/// Brick coins are collected only while riding.
 	/// </summary>
 	public void OnTriggerEnter (Collider other)
 	{
@@ -15,14 +15,6 @@ public class BuffaloBrickCollection : MonoBehaviour {
                     PlayerController.instance.CollectCoin(other.gameObject);
                 }
             }
-
-        // Contains matches any tag with "obs" or "danger" in it. Only a ride ends here: a buffalo
-        // without its rider must not call GetOffBuffalo, whose DOKill would stop its DieWithBuffalo charge.
-        if (PlayerController.instance.isPlayerRidingBuffalo && (other.tag.Contains("obs") || other.tag.Contains("danger")))
-        {
-            
-            PlayerController.instance.GetOffBuffalo();
-        }
     }
 
 }

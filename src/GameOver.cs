@@ -22,7 +22,7 @@ public class GameOver : UIPanel
 
 
     /// <summary>
-    /// Refreshed every time the panel is shown. Diamonds default to 4 when the key has never been
+    /// Refreshed every time the panel is shown. Diamonds default to 3 when the key has never been
     /// saved, and the score is truncated to an int.
     /// </summary>
     public override void OnEnable()
@@ -30,7 +30,7 @@ public class GameOver : UIPanel
         HighScore.text = (string.Empty + PlayerPrefs.GetInt("HighScore"));
         Score.text = (string.Empty + (int)PlayerController.instance.Score);
         GoldCollected.text = string.Empty + GamePlayUIController.instance.coinscollected;
-        DiamondCollected.text = string.Empty + PlayerPrefs.GetInt("totalDiamond", 4);
+        DiamondCollected.text = string.Empty + PlayerPrefs.GetInt("totalDiamond", 3);
         AudioManager.Instance.bgmusic.Stop();
 
     }
@@ -69,7 +69,7 @@ public class GameOver : UIPanel
         {
             LoadingScreen.SetActive(true);
             System .GC .Collect();
-            // The loading screen (adScript) loads scene 1 itself, once its bar is full.
+            SceneManager.LoadSceneAsync(1);
         }
        
      

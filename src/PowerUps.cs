@@ -77,10 +77,9 @@ public class PowerUps : MonoBehaviour
 		instance = this;
 
 		// These reads discard their results, so no defaults are written here; every later GetInt
-		// must repeat its own default, and the diamond default is 4 here and in some reads but 3
-		// in others.
+		// must repeat its own default.
 		PlayerPrefs.GetInt("totalCoin",0);
-		PlayerPrefs.GetInt("totalDiamond",4);
+		PlayerPrefs.GetInt("totalDiamond",3);
 		PlayerPrefs.GetInt("totalBuffalo",10);
 		PlayerPrefs.GetInt("totalHeart",3);
 	}
@@ -168,7 +167,7 @@ public class PowerUps : MonoBehaviour
 		case 1:
 			Debug.Log("you got 3 diamonds");
 			diamondMsgPanel.gameObject.SetActive(true);
-			PlayerPrefs.SetInt("totalDiamond",PlayerPrefs.GetInt("totalDiamond",4)+3);
+			PlayerPrefs.SetInt("totalDiamond",PlayerPrefs.GetInt("totalDiamond",3)+3);
 			break;
 		case 2:
 			Debug.Log("you got 1 Life");
@@ -337,7 +336,7 @@ public class PowerUps : MonoBehaviour
 		Debug.Log("Dhaniya");
 		SSLife.text = string.Empty + PlayerPrefs.GetInt("totalHeart",3).ToString();
 		SSCoin.text = PlayerPrefs.GetInt("totalCoin",0).ToString();
-		SSDiamond.text = string.Empty + PlayerPrefs.GetInt("totalDiamond",4).ToString();
+		SSDiamond.text = string.Empty + PlayerPrefs.GetInt("totalDiamond",3).ToString();
 
 		yield return null;
 	}
@@ -563,6 +562,11 @@ public class PowerUps : MonoBehaviour
 	public void displayBox()
 	{
 		PlayerPrefs.SetInt("prizeValue",1);
+		// The day the box was granted, which displayDailyBOX compares on the next BuyBox.
+		PlayerPrefs.SetInt("date",int.Parse(mydate[1]));
+		PlayerPrefs.SetInt("month",int.Parse(mydate[0]));
+		PlayerPrefs.SetInt("year",int.Parse(mydate[2]));
+		PlayerPrefs.SetInt("clickTime",totalSec);
 	}
 
 	public void checkLifeAvailablity()

@@ -265,6 +265,7 @@ public class TrackManager : MonoBehaviour
         currentLevelTracks.ForEach(x =>
         {
             var tmp = x;
+            tmp.isOldTrack = false;
             trackPool.Add(tmp);
             tmp.transform.position += new Vector3(1000, 0, 0);
         });

@@ -36,11 +36,11 @@ public class pauseScreen : UIPanel {
 		score.text=string.Empty+(int)PlayerController.instance.Score;
 
 		
-		// The defaults of 3 hearts, 4 diamonds and 0 coins are shown only when a key has never
+		// The defaults of 3 hearts, 3 diamonds and 0 coins are shown only when a key has never
 		// been saved. They must match the defaults used where these totals are written, or a new
 		// player sees different numbers here than elsewhere.
 		life.text=PlayerPrefs.GetInt(Constants.TOTAL_HEARTS,3).ToString ();
-		diamond.text=PlayerPrefs.GetInt(Constants.TOTAL_DIAMONDS,4).ToString ();
+		diamond.text=PlayerPrefs.GetInt(Constants.TOTAL_DIAMONDS,3).ToString ();
 		totalCoins.text=PlayerPrefs.GetInt(Constants.TOTAL_COINS,0).ToString ();
 
 		// The stored values are mission indices into MissionList. The defaults 0, 1 and 2 give a

@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using DG.Tweening;
 using Example;
 using UnityEngine;
@@ -18,6 +22,7 @@ namespace Tests
     {
         protected readonly List<string> Log = new List<string>();
         protected readonly StringWriter Output = new StringWriter();
+        IWebProxy proxy;
 
         protected GameTest()
         {
@@ -45,23 +50,69 @@ namespace Tests
             Run("scene main", "wait 4", "click Play", wait);
         }
 
-        /// <summary>Runs frame by frame until done, for at most some seconds.</summary>
-        protected void RunUntil(Func<bool> done, float seconds = 3f)
+        /// <summary>Runs frame by frame until done, for at most some seconds; tells whether it is done.</summary>
+        protected bool RunUntil(Func<bool> done, float seconds = 3f)
         {
             for (int frame = 0; frame < seconds * 60f && !done(); frame++)
             {
                 Run("wait 0.0167");
             }
+            return done();
         }
 
-        /// <summary>Hides the obstacles on the road and spawns no more, for a run that must last.</summary>
-        protected static void ClearTheRoad()
+        /// <summary>
+        /// Hides the obstacles (and the vehicles, unless asked) on the pieces, laid or pooled, and
+        /// spawns no more, for a run that must last.
+        /// </summary>
+        protected static void ClearTheRoad(bool vehicles = false)
         {
             PlayerController.instance.shouldShowObstacles = false;
-            foreach (Track track in TrackManager.instance.usedTracks)
+            foreach (Track track in TrackManager.instance.usedTracks.Concat(TrackManager.instance.trackPool))
             {
                 track.Level1Obstacles.ForEach(obstacle => obstacle.SetActive(false));
+                track.vehicles.ForEach(vehicle => vehicle.SetActive(vehicles));
             }
+        }
+
+        /// <summary>
+        /// Shows an object of the scene on a piece of road (scene main's newest if none), at x and
+        /// at height y (its own if none), some metres ahead of the runner (behind if negative): the
+        /// road brings it to him.
+        /// </summary>
+        protected static GameObject Ahead(GameObject thing, float x, float metres, float? y = null, Transform piece = null)
+        {
+            thing.transform.SetParent(piece ?? TrackManager.instance.getFirstTrack().transform);
+            Vector3 at = thing.transform.position;
+            thing.transform.position = new Vector3(x, y ?? at.y, GameObject.FindWithTag("Player").transform.position.z + metres);
+            thing.SetActive(true);
+            return thing;
+        }
+
+        protected static int Pref(string key, int value = 0)
+        {
+            return PlayerPrefs.GetInt(key, value);
+        }
+
+        /// <summary>Starts the time server on a free loopback port and points HttpClient at it.</summary>
+        protected void UseTimeServer()
+        {
+            UseProxy(TimeServer.Start(0));
+        }
+
+        /// <summary>Points HttpClient at a closed loopback port: every request fails, as offline.</summary>
+        protected void GoOffline()
+        {
+            TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            int port = ((IPEndPoint)closed.LocalEndpoint).Port;
+            closed.Stop();
+            UseProxy(port);
+        }
+
+        void UseProxy(int port)
+        {
+            proxy = HttpClient.DefaultProxy;
+            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
         }
 
         protected static T Find<T>(string name) where T : Component
@@ -103,6 +154,11 @@ namespace Tests
 
         public void Dispose()
         {
+            if (proxy != null)
+            {
+                HttpClient.DefaultProxy = proxy;
+                TimeServer.Stop();
+            }
             DOTween.KillAll();
             Commands.Output = Console.Out;
         }

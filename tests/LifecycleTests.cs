@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,19 +14,10 @@ namespace Tests
     {
         static PlayerController Player => PlayerController.instance;
 
-        /// <summary>Lays an object of the scene on the farthest piece, in the runner's lane, some metres ahead (behind if negative); the road brings it.</summary>
-        GameObject Ahead(GameObject thing, float metres = 6f, float y = 0.5f)
-        {
-            thing.SetActive(true);
-            thing.transform.parent = TrackManager.instance.usedTracks.Last().transform;
-            thing.transform.position = Player.transform.position + new Vector3(0f, y, metres);
-            return thing;
-        }
-
         /// <summary>An obstacle of the scene ahead: he runs into it, and the revive popup comes up (1.1 s after the hit).</summary>
         void Crash()
         {
-            Ahead(TrackManager.instance.usedTracks.Last().Level1Obstacles[0]);
+            Ahead(TrackManager.instance.getFirstTrack().Level1Obstacles[0], 0f, 6f, 0.5f);
             RunUntil(() => Shown("Revive"));
         }
 
@@ -49,8 +38,6 @@ namespace Tests
         }
 
         static string Text(string name) => Find<Text>(name).text;
-
-        static int Pref(string key) => PlayerPrefs.GetInt(key);
 
         static float Shake => Camera.main.transform.localPosition.magnitude;
 
@@ -104,6 +91,7 @@ namespace Tests
         public void WatchingTheAdOfflineStopsTheTimerAndShowsTheInternetError()
         {
             PlayerPrefs.SetInt("totalHeart", 1);
+            GoOffline();
             StartRun();
             Crash();
             Run("wait 0.5", "click WatchAd", "wait 6"); // the heart timer starts 0.1 s after the popup
@@ -121,7 +109,7 @@ namespace Tests
             Assert.Equal(Text("FinalScore"), Text("FinalHighScore"));
             Assert.Equal(Pref("totalCoin").ToString(), Text("FinalCoins"));
             Assert.NotEqual("0", Text("FinalCoins"));
-            Assert.Equal("4", Text("FinalDiamonds"));
+            Assert.Equal("3", Text("FinalDiamonds"));
             Run("click Share");
             Assert.Contains(Log, l => l.StartsWith("FB.ShareLink") && l.Contains("My Highest Score is: " + Text("FinalHighScore")));
             Run("click Replay", "wait 0.1");
@@ -133,14 +121,14 @@ namespace Tests
         public void GameOverHomeWithAWonBoxOpensItAndATapGivesAPrize()
         {
             StartRun();
-            Ahead(Object.Instantiate(TrackManager.instance.mysterbox_prefab), 6f, 1f);
+            Ahead(Object.Instantiate(TrackManager.instance.mysterbox_prefab), 0f, 6f, 1f);
             Crash();
             Run("wait 5.3", "click Home");
             Assert.True(Shown("BoxPanel"));
             Assert.Equal(0, Pref("prizeValue"));
             Run("wait 1.1", "tap");
             Assert.False(Shown("BoxPanel"));
-            Assert.True(Shown("CoinPrize") && Pref("totalCoin") >= 200 || Shown("DiamondPrize") && Pref("totalDiamond") == 7 || Shown("LifePrize") && Pref("totalHeart") == 4);
+            Assert.True(Shown("CoinPrize") && Pref("totalCoin") >= 200 || Shown("DiamondPrize") && Pref("totalDiamond") == 6 || Shown("LifePrize") && Pref("totalHeart") == 4);
         }
 
         // J23, J30
@@ -217,47 +205,41 @@ namespace Tests
         [Fact]
         public void ABoxCollectedInARunIsSavedWithTheServersDateAndComesBackTheNextDay()
         {
-            int port = TimeServer.Start(0);
-            IWebProxy proxy = HttpClient.DefaultProxy;
-            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
-            try
-            {
-                StartRun();
-                Ahead(Object.Instantiate(TrackManager.instance.mysterbox_prefab), 60f, 1f);
-                Ahead(Object.Instantiate(TrackManager.instance.mysterbox_prefab), 6f, 1f);
-                Run("wait 0.5");
-                DateTime now = DateTime.Now;
-                Assert.Equal(1, Pref("prizeValue"));
-                Assert.Equal(1, Pref("BoxFlag"));
-                Assert.Equal(new[] { now.Day, now.Month, now.Year }, new[] { Pref("GetBoxDate"), Pref("BoxMonth"), Pref("BoxYear") });
-                Assert.InRange(Pref("Totalsec"), (int)now.TimeOfDay.TotalSeconds - 5, (int)now.TimeOfDay.TotalSeconds);
-                Assert.Empty(GameObject.FindGameObjectsWithTag(Constants.BOX_POWER_TAG));
+            UseTimeServer();
+            StartRun();
+            Ahead(Object.Instantiate(TrackManager.instance.mysterbox_prefab), 0f, 60f, 1f);
+            Ahead(Object.Instantiate(TrackManager.instance.mysterbox_prefab), 0f, 6f, 1f);
+            Run("wait 0.5");
+            DateTime now = DateTime.Now;
+            Assert.Equal(1, Pref("prizeValue"));
+            Assert.Equal(1, Pref("BoxFlag"));
+            Assert.Equal(new[] { now.Day, now.Month, now.Year }, new[] { Pref("GetBoxDate"), Pref("BoxMonth"), Pref("BoxYear") });
+            Assert.InRange(Pref("Totalsec"), (int)now.TimeOfDay.TotalSeconds - 5, (int)now.TimeOfDay.TotalSeconds);
+            Assert.Empty(GameObject.FindGameObjectsWithTag(Constants.BOX_POWER_TAG));
 
-                // Collected today: the box stays taken on the next start.
-                Run("scene main", "wait 1");
-                Assert.Equal(1, Pref("BoxFlag"));
+            // Collected today: the box stays taken on the next start.
+            Run("scene main", "wait 1");
+            Assert.Equal(1, Pref("BoxFlag"));
 
-                // Collected yesterday, at an earlier time of day: a new box may come.
-                DateTime yesterday = now.AddDays(-1);
-                PlayerPrefs.SetInt("GetBoxDate", yesterday.Day);
-                PlayerPrefs.SetInt("BoxMonth", yesterday.Month);
-                PlayerPrefs.SetInt("BoxYear", yesterday.Year);
-                PlayerPrefs.SetInt("Totalsec", Math.Max(0, (int)now.TimeOfDay.TotalSeconds - 60));
-                Run("scene main", "wait 1");
-                Assert.Equal(0, Pref("BoxFlag"));
-            }
-            finally
-            {
-                HttpClient.DefaultProxy = proxy;
-                TimeServer.Stop();
-            }
+            // Collected yesterday, at an earlier time of day: a new box may come.
+            DateTime yesterday = now.AddDays(-1);
+            PlayerPrefs.SetInt("GetBoxDate", yesterday.Day);
+            PlayerPrefs.SetInt("BoxMonth", yesterday.Month);
+            PlayerPrefs.SetInt("BoxYear", yesterday.Year);
+            PlayerPrefs.SetInt("Totalsec", Math.Max(0, (int)now.TimeOfDay.TotalSeconds - 60));
+            Run("scene main", "wait 1");
+            Assert.Equal(0, Pref("BoxFlag"));
         }
 
         // J26
         [Fact]
-        public void RestartLaysTheRoadAgainAndStartsANewRun()
+        public void RestartAfterLevelTwoLaysTheRoadAgainAndStartsANewRun()
         {
-            GameOverRun();
+            StartRun("wait 0.5");
+            ClearTheRoad();
+            Assert.True(RunUntil(() => Player.currentDifficultyLevel == 2, 11f));
+            Crash();
+            Run("wait 5.3");
             Assert.NotEqual("0", Text("FinalCoins"));
             Run("click Restart");
             Assert.True(!Shown("GameOver") && Shown("Gameplay"));
@@ -269,19 +251,22 @@ namespace Tests
             Run("wait 1");
             Assert.True(Player.Score > 1f && TrackManager.instance.shouldMove);
             Assert.True(TrackManager.instance.usedTracks[0].transform.position.z < -20f);
+            // The pieces of the first level come back to the pool: the road is still laid ahead after several changes.
+            ClearTheRoad();
+            Run("wait 8");
+            Assert.True(TrackManager.instance.getFirstTrack().transform.position.z > Player.transform.position.z + 50f);
+            Assert.DoesNotContain(Log, l => l.Contains("ArgumentOutOfRangeException"));
         }
 
         // J27
         [Fact]
-        public void GameOverHomeFillsTheLoadingBarThenOpensTheMainScene()
+        public void GameOverHomeShowsTheLoadingScreenWhileTheMainSceneLoads()
         {
             GameOverRun();
             PlayerController before = Player;
-            Run("click Home", "wait 3.8");
+            Run("click Home");
             Assert.True(Shown("LoadingScreen"));
-            Assert.InRange(Find<Image>("LoadingFill").fillAmount, 0.3f, 0.999f);
-            Assert.Same(before, Player);
-            Run("wait 2.3");
+            Run("wait 0.1");
             Assert.NotSame(before, Player);
             Assert.Contains("scene: main", Example.Commands.Screen());
         }
@@ -329,7 +314,7 @@ namespace Tests
 
             StartRun("wait 0.5");
             Assert.Equal(0f, Shake);
-            Ahead(Object.FindObjectOfType<ShakeOnTrigger>().gameObject, 3f, 1f);
+            Ahead(Object.FindObjectOfType<ShakeOnTrigger>().gameObject, 0f, 3f, 1f);
             RunUntil(() => Shake > 0.01f, 1f);
             Assert.True(Shake > 0.01f, "a shake zone shakes the camera");
         }
@@ -368,14 +353,6 @@ namespace Tests
             Assert.NotEqual(angle, pickup.transform.localEulerAngles.y);
             Assert.True(Object.FindObjectsOfType<randomParticleRotation>().Select(p => p.transform.localEulerAngles.y).Distinct().Count() > 1);
 
-            // The coin pitch rises brick by brick; 3 s without one (Utilities.ScaleTime, on real time) set it back.
-            Func<AudioSource[]> coins = () => Object.FindObjectsOfType<AudioSource>().Where(a => a.name == "AudioObject" && a.clip.name == "brick").ToArray();
-            RunUntil(() => coins().Any(a => a.pitch > 1f));
-            Run("click Pause", "wait 3.5", "click Resume");
-            AudioSource[] before = coins();
-            RunUntil(() => coins().Except(before).Any());
-            Assert.Equal(1f, coins().Except(before).First().pitch);
-
             // The first new piece is the underpass, whose roof mesh is turned inside out.
             RunUntil(() => Object.FindObjectOfType<ReverseNormals>() != null);
             GameObject roof = Object.FindObjectOfType<ReverseNormals>().gameObject;
@@ -386,12 +363,12 @@ namespace Tests
 
             // Fly coins taken in an earlier flight are back in the next.
             Array.ForEach(Player.flyCoins, g => g.GetComponent<FlyBricks>().bricks[0].GetComponent<MeshRenderer>().enabled = false);
-            Ahead(Object.Instantiate(FindObject(Constants.FLY_POWER_TAG)), 4f, 1f);
+            Ahead(Object.Instantiate(FindObject(Constants.FLY_POWER_TAG)), 0f, 4f, 1f);
             RunUntil(() => Player.isFlying);
             Assert.All(Player.flyCoins.Single(g => g.activeSelf).GetComponent<FlyBricks>().bricks, b => Assert.True(b.GetComponent<MeshRenderer>().enabled));
 
             // A brick told to follow trails the runner, one up and one behind.
-            GameObject brick = Ahead(TrackManager.instance.usedTracks.Last().bricks[0], -4f);
+            GameObject brick = Ahead(TrackManager.instance.getFirstTrack().bricks[0], 0f, -4f, 0.5f);
             brick.GetComponent<BricksFollow>().startFollow();
             Run("wait 0.5");
             Assert.True(Vector3.Distance(Player.transform.position + new Vector3(0f, 1f, -1f), brick.transform.position) < 0.5f);

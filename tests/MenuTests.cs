@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
 using ChartboostSDK;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -61,16 +58,12 @@ namespace Tests
         public void EachMenuOpensAndItsBackReturnsHome()
         {
             Home();
-            foreach (string[] way in new[]
+            foreach (string menu in new[] { "DailySpin", "Shop", "Instructions", "Settings" })
             {
-                new[] { "DailySpin", "DailySpin" }, new[] { "Shop", "Shop" }, new[] { "Instructions", "Instructions" },
-                new[] { "Settings", "Settings" }
-            })
-            {
-                Run("click " + way[0]);
-                Assert.Contains("panel: " + way[1], Screen());
+                Run("click " + menu);
+                Assert.Contains("panel: " + menu, Screen());
                 Assert.DoesNotContain("panel: HomePanel", Screen());
-                if (way[0] == "Settings")
+                if (menu == "Settings")
                 {
                     Run("click About");
                     Assert.Contains("panel: About", Screen());
@@ -79,7 +72,7 @@ namespace Tests
                 }
                 Run("click Back");
                 Assert.Contains("panel: HomePanel", Screen());
-                Assert.DoesNotContain("panel: " + way[1], Screen());
+                Assert.DoesNotContain("panel: " + menu, Screen());
             }
         }
 
@@ -87,7 +80,6 @@ namespace Tests
         public void ButtonGrowsWhilePressedAndClicksWithASound()
         {
             Home();
-            Transform shop = FindObject("Shop").transform;
             UIButtonAnimation feedback = FindObject("HomePanel").transform.Find("Shop").GetComponent<UIButtonAnimation>();
             feedback.OnPointerDown(null);
             Run("wait 0.4");
@@ -125,7 +117,10 @@ namespace Tests
         {
             PlayerPrefs.SetInt("totalCoin", 700);
             Home();
-            Run("click Shop", "click BuyShield", "click BuyShield");
+            Run("click Shop");
+            Assert.Contains("text ShopDiamonds: 3", Screen());
+            Run("click BuyShield", "click BuyShield");
+            Assert.Contains("text ShopDiamonds: 3", Screen());
             Assert.Equal(100, PlayerPrefs.GetInt("totalCoin"));
             Assert.Equal(800, PlayerPrefs.GetInt("shieldBuyValue"));
             Assert.Equal(7, PlayerPrefs.GetInt("shieldTime"));
@@ -161,27 +156,33 @@ namespace Tests
         }
 
         [Fact]
-        public void MysteryBoxForTwoDiamondsAsksTheTimeAndGrantsTheBox()
+        public void MysteryBoxForTwoDiamondsIsGrantedOnceADay()
         {
-            int port = TimeServer.Start(0);
-            IWebProxy proxy = HttpClient.DefaultProxy;
-            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
-            try
-            {
-                Home();
-                Run("click Shop", "click BuyBox", "wait 0.2");
-                Assert.Equal(1, PlayerPrefs.GetInt("prizeValue"));
-                PlayerPrefs.SetInt("prizeValue", 0);
-                PlayerPrefs.SetInt("totalDiamond", 1);
-                Run("click BuyBox", "wait 0.2");
-                Assert.Equal(0, PlayerPrefs.GetInt("prizeValue"));
-                Assert.Contains("panel: NotEnoughDiamonds", Screen());
-            }
-            finally
-            {
-                HttpClient.DefaultProxy = proxy;
-                TimeServer.Stop();
-            }
+            UseTimeServer();
+            Home();
+            Run("click Shop", "click BuyBox", "wait 0.2");
+            DateTime now = DateTime.Now;
+            Assert.Equal(1, Pref("prizeValue"));
+            Assert.Equal(new[] { now.Day, now.Month, now.Year }, new[] { Pref("date"), Pref("month"), Pref("year") });
+            Assert.InRange(Pref("clickTime"), (int)now.TimeOfDay.TotalSeconds - 5, (int)now.TimeOfDay.TotalSeconds);
+
+            // The same day: no box, and the timer counts.
+            PlayerPrefs.SetInt("prizeValue", 0);
+            Run("click BuyBox", "wait 0.2");
+            Assert.Equal((0, 1), (Pref("prizeValue"), Pref("BoxFlag")));
+            Assert.Contains(Log, l => l.StartsWith("Timercount:"));
+
+            // Granted yesterday, at an earlier time of day: a new box.
+            PlayerPrefs.SetInt("date", Pref("date") - 1);
+            PlayerPrefs.SetInt("clickTime", 0);
+            Run("click BuyBox", "wait 0.2");
+            Assert.Equal(1, Pref("prizeValue"));
+
+            PlayerPrefs.SetInt("prizeValue", 0);
+            PlayerPrefs.SetInt("totalDiamond", 1);
+            Run("click BuyBox", "wait 0.2");
+            Assert.Equal(0, Pref("prizeValue"));
+            Assert.Contains("panel: NotEnoughDiamonds", Screen());
         }
 
         [Fact]
@@ -191,7 +192,7 @@ namespace Tests
             Run("click Shop", "click Pack");
             Assert.Contains(Log, line => line.Contains("not paid"));
             Assert.Equal(0, PlayerPrefs.GetInt("totalCoin"));
-            Assert.Equal(3, PlayerPrefs.GetInt("totalDiamond", 3));
+            Assert.Equal(3, Pref("totalDiamond", 3));
         }
 
         [Fact]
@@ -204,9 +205,11 @@ namespace Tests
             Assert.Contains("panel: Gameplay", Screen());
             Assert.Contains(Log, line => line.Contains(Constants.START_EVENT));
             Assert.True(Chartboost.hasInterstitial(CBLocation.GameOver));
-            float start = TrackManager.instance.usedTracks[0].transform.position.z;
-            Run("wait 6");
-            Assert.True(TrackManager.instance.usedTracks.All(t => t.transform.position.z < start + 400f));
+            Track first = TrackManager.instance.usedTracks[0];
+            float start = first.transform.position.z;
+            Run("wait 1");
+            Assert.True(first.transform.position.z < start - 15f);
+            Run("wait 5");
             Assert.Equal(-20f, PlayerController.instance.Buffalo.transform.localPosition.z, 1);
         }
 

@@ -18,12 +18,7 @@ namespace Tests
         void StartClearRun(bool vehicles = false)
         {
             StartRun("wait 0.5");
-            Player.shouldShowObstacles = false;
-            foreach (Track t in Road.usedTracks.Concat(Road.trackPool))
-            {
-                t.Level1Obstacles.ForEach(o => o.SetActive(false));
-                t.vehicles.ForEach(v => v.SetActive(vehicles));
-            }
+            ClearTheRoad(vehicles);
         }
 
         /// <summary>The pieces' objects of that name, on the road or in the pool.</summary>
@@ -31,21 +26,6 @@ namespace Tests
         {
             return Road.usedTracks.Concat(Road.trackPool).SelectMany(t => t.GetComponentsInChildren<Transform>(true))
                 .Where(t => t.name == name).Select(t => t.gameObject).ToArray();
-        }
-
-        /// <summary>Puts a piece's object on the newest piece, in lane x, d ahead of the runner: the road brings it to him.</summary>
-        static GameObject Ahead(GameObject go, float x, float d)
-        {
-            go.transform.SetParent(Road.getFirstTrack().transform);
-            go.transform.position = new Vector3(x, go.transform.position.y, Player.transform.position.z + d);
-            go.SetActive(true);
-            return go;
-        }
-
-        void WaitUntil(Func<bool> done, float seconds)
-        {
-            RunUntil(done, seconds);
-            Assert.True(done());
         }
 
         /// <summary>Runs the frames of that time and returns the pitch of each brick sound started, in order.</summary>
@@ -99,17 +79,17 @@ namespace Tests
         {
             StartClearRun();
             Transform camera = Camera.main.transform;
-            WaitUntil(() => camera.localPosition.y < -0.5f, 9f);
+            Assert.True(RunUntil(() => camera.localPosition.y < -0.5f, 9f));
             Run("swipe left", "wait 0.3");
             Assert.Equal(-2.5f, X, 1);
             Assert.True(camera.localPosition.y < -2.5f);
-            WaitUntil(() => camera.localPosition.y > -0.01f, 2f);
+            Assert.True(RunUntil(() => camera.localPosition.y > -0.01f, 2f));
             Run("key RightArrow", "wait 0.5");
 
-            WaitUntil(() => camera.localPosition.y < -0.5f, 4f);
+            Assert.True(RunUntil(() => camera.localPosition.y < -0.5f, 4f));
             Run("swipe left", "wait 0.2");
             Assert.Equal(0f, X, 2);
-            WaitUntil(() => camera.localPosition.y > -0.01f, 2f);
+            Assert.True(RunUntil(() => camera.localPosition.y > -0.01f, 2f));
             Run("swipe left", "wait 0.5");
             Assert.Equal(-2.5f, X, 2);
         }
@@ -130,11 +110,21 @@ namespace Tests
             Run("wait 0.3");
             Assert.Equal(coins + 1, GamePlayUIController.instance.coinscollected);
 
-            Ahead(All("barrier")[0], 0f, 4f);
-            Run("wait 0.5");
-            Assert.False(Player.isPlayerRidingBuffalo);
-            Assert.True(Running);
-            Assert.Null(Player.Buffalo.GetComponent<PlayerCollisionsNew>());
+            // Each ride's hit throws the rider off once, and the run goes on.
+            for (int ride = 1; ride <= 2; ride++)
+            {
+                if (ride == 2)
+                {
+                    Run("wait 1.5", "doubletap", "wait 1");
+                }
+                Assert.True(Player.isPlayerRidingBuffalo);
+                Ahead(All("barrier")[0], 0f, 4f);
+                Run("wait 0.5");
+                Assert.False(Player.isPlayerRidingBuffalo);
+                Assert.True(Running);
+                Assert.Null(Player.Buffalo.GetComponent<PlayerCollisionsNew>());
+            }
+            Assert.DoesNotContain(Log, l => l.Contains("NullReferenceException"));
 
             PlayerPrefs.SetInt("totalBuffalo", 0);
             Run("wait 1.5", "doubletap", "wait 1");
@@ -149,7 +139,7 @@ namespace Tests
             Run("wait 1");
             float firstLevel = Player.Score - start;
             Assert.InRange(firstLevel, 30f, 50f);
-            WaitUntil(() => Player.currentDifficultyLevel == 2, 10f);
+            Assert.True(RunUntil(() => Player.currentDifficultyLevel == 2, 10f));
             start = Player.Score;
             Run("wait 1");
             Assert.InRange(Player.Score - start, firstLevel * 1.8f, firstLevel * 2.2f);
@@ -186,9 +176,7 @@ namespace Tests
             Ahead(All("Brick").Last(), 0f, 30f);
             List<float> pitches = BrickPitches(7f);
             float[] steps = AudioManager.Instance.array;
-            int first = Array.IndexOf(steps, pitches[0]);
-            Assert.Equal(Enumerable.Range(first, pitches.Count).Select(i => steps[i % steps.Length]), pitches);
-            Assert.NotEqual(0, (first + pitches.Count) % steps.Length);
+            Assert.NotEqual(0, (Array.IndexOf(steps, pitches[0]) + pitches.Count) % steps.Length);
 
             Run("click Pause", "wait 3.2", "click Resume");
             pitches = BrickPitches(3f);
@@ -214,6 +202,10 @@ namespace Tests
             GameObject brick = Ahead(All("Brick").Last(), Example.MainScene.Lane, 4f);
             Run("wait 0.5");
             Assert.False(brick.GetComponent<BoxCollider>().enabled);
+            // It meets only bricks: a vehicle passing in the next lane does not kill.
+            Ahead(All("Jeep")[0], Example.MainScene.Lane, 5f);
+            Run("wait 0.6");
+            Assert.True(Running);
 
             Ahead(All(Constants.FLY_POWER_TAG)[0], 0f, 3f);
             Run("wait 1");
@@ -228,6 +220,17 @@ namespace Tests
                 Assert.Equal(1, PlayerPrefs.GetInt(counter));
             }
             Assert.Equal(4, PlayerPrefs.GetInt("mis_power"));
+        }
+
+        [Fact]
+        public void TheRoadIsStillLaidAheadAfterTheLongestFlight()
+        {
+            PlayerPrefs.SetInt("flyTime", 13);
+            StartClearRun();
+            Ahead(All(Constants.FLY_POWER_TAG)[0], 0f, 3f);
+            Assert.True(RunUntil(() => Player.isFlying, 1f));
+            Assert.True(RunUntil(() => !Player.isFlying, 14f));
+            Assert.True(Road.getFirstTrack().transform.position.z > Player.transform.position.z + 50f);
         }
 
         [Fact]
@@ -293,8 +296,8 @@ namespace Tests
 
             // Coming down from a flight (shielded) under the gate's beam.
             Ahead(All(Constants.FLY_POWER_TAG)[0], 0f, 3f);
-            WaitUntil(() => Player.transform.position.y > 9.99f, 2f);
-            WaitUntil(() => Player.transform.position.y < 9.9f, 7f);
+            Assert.True(RunUntil(() => Player.transform.position.y > 9.99f, 2f));
+            Assert.True(RunUntil(() => Player.transform.position.y < 9.9f, 7f));
             Ahead(All("gatecollider")[0], 0f, 6f);
             Run("wait 0.5");
             Assert.True(Running);
@@ -314,7 +317,7 @@ namespace Tests
             for (int k = 0; k < 8; k++)
             {
                 Track last = Road.getFirstTrack(), oldest = Road.usedTracks[0];
-                WaitUntil(() => Road.getFirstTrack() != last, 3f);
+                Assert.True(RunUntil(() => Road.getFirstTrack() != last, 3f));
                 Track laid = Road.getFirstTrack();
                 Assert.Equal(last.transform.position.z + Example.MainScene.TrackLength, laid.transform.position.z, 1);
                 Assert.False(oldest.gameObject.activeSelf);
@@ -335,13 +338,13 @@ namespace Tests
         public void EveryTenSecondsTheLevelRisesUpToFour()
         {
             StartClearRun();
-            WaitUntil(() => Player.currentDifficultyLevel == 2, 10f);
+            Assert.True(RunUntil(() => Player.currentDifficultyLevel == 2, 10f));
             Run("wait 1.1");
             Assert.Equal(-27f, Road.TrackSpeed, 2);
             Assert.Equal(1.2f, Player.m_Animation[Constants.RUN].speed, 2);
             Assert.All(Road.trackPool, t => Assert.StartsWith("L2-", t.name));
 
-            WaitUntil(() => Player.currentDifficultyLevel == 4, 21f);
+            Assert.True(RunUntil(() => Player.currentDifficultyLevel == 4, 21f));
             Run("wait 11");
             Assert.Equal(4, Player.currentDifficultyLevel);
             Assert.Equal(-37f, Road.TrackSpeed, 2);

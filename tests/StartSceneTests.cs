@@ -19,15 +19,11 @@ namespace Tests
         static Animation Anim => Runner.GetComponent<Animation>();
         static ObstaclePooler Pool => Object.FindObjectOfType<ObstaclePooler>();
         static float X => Runner.transform.position.x;
-        static int Pref(string key, int value = 0) => PlayerPrefs.GetInt(key, value);
 
         /// <summary>A copy of a prefab on the current piece, dz ahead of the runner.</summary>
         static GameObject Place(GameObject prefab, float x, float dz, float y = 1.5f)
         {
-            GameObject go = Object.Instantiate(prefab);
-            go.transform.SetParent(EnvPooler.currenv.transform);
-            go.transform.position = new Vector3(x, y, Runner.transform.position.z + dz);
-            return go;
+            return Ahead(Object.Instantiate(prefab), x, dz, y, EnvPooler.currenv.transform);
         }
 
         /// <summary>Takes away what ObstaclePooler laid on the opening pieces.</summary>
@@ -45,16 +41,9 @@ namespace Tests
             }
         }
 
-        void WaitFor(System.Func<bool> done)
-        {
-            for (int i = 0; i < 600 && !done(); i++)
-            {
-                Run("wait 0.05");
-            }
-        }
-
+        // J32
         [Fact]
-        public void J32_RunStartsAtOnceAndBuffaloDropsBack()
+        public void RunStartsAtOnceAndBuffaloDropsBack()
         {
             Run("scene start", "wait 3.9");
             Assert.Equal(-18f, EnvPooler.speed);
@@ -66,8 +55,9 @@ namespace Tests
             Assert.True(Playerctrl.isBuffallowed);
         }
 
+        // J32
         [Fact]
-        public void J32_SpeedStepsEvery30sUpTo36()
+        public void SpeedStepsEvery30sUpTo36()
         {
             Run("scene start");
             Runner.GetComponent<BoxCollider>().enabled = false;
@@ -80,8 +70,9 @@ namespace Tests
             Assert.Equal(-36f, EnvPooler.speed);
         }
 
+        // J32
         [Fact]
-        public void J32_PlayRestartsTheSpeedStepsInsteadOfAddingASecondChain()
+        public void PlayRestartsTheSpeedStepsInsteadOfAddingASecondChain()
         {
             PlayerPrefs.SetInt("Tutorial", 0);
             Run("scene start", "wait 0.1");
@@ -93,8 +84,9 @@ namespace Tests
             Assert.Equal(-21f, EnvPooler.speed);
         }
 
+        // J33
         [Fact]
-        public void J33_SwipesChangeLanesJumpAndSlideWithLock()
+        public void SwipesChangeLanesJumpAndSlideWithLock()
         {
             Run("scene start", "wait 1", "swipe left", "wait 0.5");
             Assert.Equal(-3.5f, X, 2);
@@ -109,8 +101,9 @@ namespace Tests
             Assert.Equal(2, Pref("mis_jump"));
         }
 
+        // J33
         [Fact]
-        public void J33_DoubleTapRidesBuffaloFor7sAndCostsARide()
+        public void DoubleTapRidesBuffaloFor7sAndCostsARide()
         {
             Run("scene start", "wait 0.1");
             Clear();
@@ -121,13 +114,14 @@ namespace Tests
             Run("wait 4");
             Assert.Equal(0.8f, Runner.transform.position.y, 2);
             Assert.Equal(0f, Buffalo.transform.position.z, 2);
-            WaitFor(() => Anim.IsPlaying("From_ride_sardar"));
+            RunUntil(() => Anim.IsPlaying("From_ride_sardar"), 30f);
             Assert.InRange(Time.time - start, 6.9f, 7.2f);
             Assert.Equal(0f, EnvPooler.speed);
         }
 
+        // J33
         [Fact]
-        public void J33_TwoEdgeBumpsWithin4sEndTheRunAndContinueResets()
+        public void TwoEdgeBumpsWithin4sEndTheRunAndContinueResets()
         {
             Run("scene start", "wait 1", "swipe left", "wait 0.5", "swipe left");
             Assert.Equal(1, PlayerCollisions.num_bumps);
@@ -150,16 +144,18 @@ namespace Tests
             Assert.Equal(3, Playerctrl.lane);
         }
 
+        // J33
         [Fact]
-        public void J33_EdgeBumpsMoreThan4sApartDoNotEndTheRun()
+        public void EdgeBumpsMoreThan4sApartDoNotEndTheRun()
         {
             Run("scene start", "wait 1", "swipe left", "wait 0.5", "swipe left", "wait 4.2", "swipe left");
             Assert.False(Playerctrl.isGameOver);
             Assert.Equal(1, PlayerCollisions.num_bumps);
         }
 
+        // J33
         [Fact]
-        public void J33_ShieldAbsorbsAnEdgeBump()
+        public void ShieldAbsorbsAnEdgeBump()
         {
             Run("scene start", "wait 1");
             Place(Pool.shieldprefab, 0f, 3f);
@@ -174,8 +170,9 @@ namespace Tests
             Assert.True(missions.MisInstancse.hitWithShield);
         }
 
+        // J33
         [Fact]
-        public void J33_PauseBlocksSwipesUntilResume()
+        public void PauseBlocksSwipesUntilResume()
         {
             Run("scene start", "wait 1", "click Pause", "swipe left", "wait 0.5");
             Assert.Equal(0f, X, 2);
@@ -183,8 +180,9 @@ namespace Tests
             Assert.Equal(-3.5f, X, 2);
         }
 
+        // J34
         [Fact]
-        public void J34_BricksCountAndAHeadOnHitEndsTheRun()
+        public void BricksCountAndAHeadOnHitEndsTheRun()
         {
             Run("scene start", "wait 1");
             Clear();
@@ -202,8 +200,9 @@ namespace Tests
             Assert.Equal(0f, EnvPooler.speed);
         }
 
+        // J34
         [Fact]
-        public void J34_SideGrazeStumblesBackIntoTheLane()
+        public void SideGrazeStumblesBackIntoTheLane()
         {
             Run("scene start", "wait 1", "swipe right", "wait 0.5");
             Place(Pool.jeep, 0f, 3f, 0f);
@@ -217,8 +216,9 @@ namespace Tests
             Assert.Equal(-18f, EnvPooler.speed);
         }
 
+        // J34
         [Fact]
-        public void J34_HeartAndBurgersThatDoNotStack()
+        public void HeartAndBurgersThatDoNotStack()
         {
             Run("scene start", "wait 1");
             Place(Pool.heartprefab, 0f, 3f);
@@ -239,8 +239,9 @@ namespace Tests
             Assert.Equal(-18f, EnvPooler.speed);
         }
 
+        // J34
         [Fact]
-        public void J34_FlyBringsFlyBricksAndClearsTheLanding()
+        public void FlyBringsFlyBricksAndClearsTheLanding()
         {
             Run("scene start", "wait 1");
             Clear();
@@ -257,15 +258,16 @@ namespace Tests
             Assert.False(Playerctrl.isGameOver);
         }
 
+        // J34
         [Fact]
-        public void J34_TutorialTriggersWaitForTheAskedSwipe()
+        public void TutorialTriggersWaitForTheAskedSwipe()
         {
             Run("scene start", "wait 8.8", "click Play");
             Assert.True(Playerctrl.inTutorial);
             Assert.True(FindObject("TutorialObstacles").activeInHierarchy);
             foreach (string swipe in new[] { "left", "right", "up", "down" })
             {
-                WaitFor(() => FindObject("Tutorial").activeSelf);
+                RunUntil(() => FindObject("Tutorial").activeSelf, 30f);
                 Assert.Equal(0f, Time.timeScale);
                 Run("wait 1", "swipe " + swipe);
                 Assert.Equal(1f, Time.timeScale);
@@ -275,8 +277,9 @@ namespace Tests
             Assert.Equal(0, Pref("Tutorial", 1));
         }
 
+        // J35
         [Fact]
-        public void J35_PiecesScrollBendAndAreLaidOnRequest()
+        public void PiecesScrollBendAndAreLaidOnRequest()
         {
             Run("scene start", "wait 5");
             Assert.Equal(-120f, FindObject("Opening1").transform.position.z, 0);
@@ -297,8 +300,9 @@ namespace Tests
             Assert.False(brick.gameObject.activeSelf);
         }
 
+        // J35
         [Fact]
-        public void J35_MagnetPullsBricksFromOtherLanes()
+        public void MagnetPullsBricksFromOtherLanes()
         {
             Run("scene start", "wait 1");
             Place(Pool.samosaprefab, 0f, 3f);
@@ -311,8 +315,9 @@ namespace Tests
             Assert.Equal(1, Pref("mis_Coin"));
         }
 
+        // J36
         [Fact]
-        public void J36_BuffaloSmashesTheWallAndPlayReplaysIt()
+        public void BuffaloSmashesTheWallAndPlayReplaysIt()
         {
             PlayerPrefs.SetInt("Tutorial", 0);
             Run("scene start", "wait 8.7");
@@ -331,8 +336,9 @@ namespace Tests
             Assert.Equal(-18f, EnvPooler.speed);
         }
 
+        // J36
         [Fact]
-        public void J36_RiddenBuffaloCollectsBricksAndAnObstacleEndsTheRide()
+        public void RiddenBuffaloCollectsBricksAndAnObstacleEndsTheRide()
         {
             Run("scene start", "wait 0.1");
             Clear();
@@ -342,15 +348,16 @@ namespace Tests
             Assert.Contains("buffalocollisions", Log);
             Assert.Equal(1, PlayerCollisions.collected);
             GameObject barrier = Place(Pool.barrierB, 0f, 5f, 0f);
-            WaitFor(() => Anim.IsPlaying("From_ride_sardar"));
+            RunUntil(() => Anim.IsPlaying("From_ride_sardar"), 30f);
             Assert.Equal(0f, EnvPooler.speed);
             Assert.False(Playerctrl.isGameOver);
             Run("wait 1");
             Assert.False(barrier.activeSelf);
         }
 
+        // J37
         [Fact]
-        public void J37_RunnerCarDrivesAndFallsOffAndTheChunkScrollsAway()
+        public void RunnerCarDrivesAndFallsOffAndTheChunkScrollsAway()
         {
             Run("scene start", "wait 0.1");
             Runner_Car car = Object.FindObjectOfType<Runner_Car>();
