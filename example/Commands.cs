@@ -80,27 +80,27 @@ namespace Example
             Vector2 way = direction == "left" ? Vector2.left : direction == "right" ? Vector2.right : direction == "up" ? Vector2.up : Vector2.down;
             Vector2 distance = new Vector2(way.x * UnityEngine.Screen.width, way.y * UnityEngine.Screen.height) / 4f;
             EngineHost.SetMouse(Middle, true, true, false);
-            EngineHost.AddTouch(Middle, TouchPhase.Began, 1);
+            EngineHost.AddTouch(Middle, TouchPhase.Began);
             EngineHost.Frame();
             for (int step = 1; step <= 3; step++)
             {
                 Vector2 at = Middle + distance * step / 3f;
                 EngineHost.SetMouse(at, false, true, false);
-                EngineHost.AddTouch(at, TouchPhase.Moved, 1);
+                EngineHost.AddTouch(at, TouchPhase.Moved);
                 EngineHost.Frame();
             }
             EngineHost.SetMouse(Middle + distance, false, false, true);
-            EngineHost.AddTouch(Middle + distance, TouchPhase.Ended, 1);
+            EngineHost.AddTouch(Middle + distance, TouchPhase.Ended);
             EngineHost.Frame();
         }
 
         static void Tap()
         {
             EngineHost.SetMouse(Middle, true, true, false);
-            EngineHost.AddTouch(Middle, TouchPhase.Began, 1);
+            EngineHost.AddTouch(Middle, TouchPhase.Began);
             EngineHost.Frame();
             EngineHost.SetMouse(Middle, false, false, true);
-            EngineHost.AddTouch(Middle, TouchPhase.Ended, 1);
+            EngineHost.AddTouch(Middle, TouchPhase.Ended);
             EngineHost.Frame();
         }
 

@@ -432,12 +432,10 @@ namespace DG.Tweening.Core
 namespace DG.Tweening.Plugins.Options
 {
     /// <summary>
-    /// How a Vector3 tween moves: snapping rounds each axis to a whole number, and shortestAngles
-    /// (euler angles) turns each axis the short way round.
+    /// How a Vector3 tween moves: shortestAngles (euler angles) turns each axis the short way round.
     /// </summary>
     public struct VectorOptions
     {
-        public bool snapping;
         public bool shortestAngles;
 
         public Vector3 Evaluate(Vector3 from, Vector3 to, float t)
@@ -447,8 +445,7 @@ namespace DG.Tweening.Plugins.Options
             {
                 change = new Vector3(WrapAngle(change.x), WrapAngle(change.y), WrapAngle(change.z));
             }
-            Vector3 value = from + change * t;
-            return snapping ? new Vector3(MathF.Round(value.x), MathF.Round(value.y), MathF.Round(value.z)) : value;
+            return from + change * t;
         }
 
         /// <summary>

@@ -9,25 +9,21 @@ using UnityEngine.Events;
 namespace DG.Tweening
 {
     /// <summary>
-    /// A tween of this object's transform set up on the component. The first play takes the start
-    /// value from the transform; DOPlayForward then tweens toward the end value (after the delay) and
-    /// DOPlayBackwards back toward the start, each over the duration from wherever it is.
+    /// A tween of this object's scale set up on the component. The first play takes the start value
+    /// from the transform; DOPlayForward then tweens toward the end value and DOPlayBackwards back
+    /// toward the start, each over the duration from wherever it is.
     /// </summary>
     public class DOTweenAnimation : MonoBehaviour
     {
         public enum AnimationType
         {
-            Move,
-            LocalMove,
             Scale
         }
 
         public AnimationType animationType;
         public Vector3 endValueV3;
         public float duration = 1f;
-        public float delay;
         public Ease easeType = Ease.OutQuad;
-        public bool isRelative;
         /// <summary>
         /// True plays on unscaled time, for panels shown while Time.timeScale is 0.
         /// </summary>
@@ -35,7 +31,6 @@ namespace DG.Tweening
 
         private bool hasValues;
         private Vector3 startValue;
-        private Vector3 endValue;
         private Tween tween;
 
         public void DOPlayForward()
@@ -52,50 +47,17 @@ namespace DG.Tweening
         {
             if (!hasValues)
             {
-                startValue = Value;
-                endValue = isRelative ? startValue + endValueV3 : endValueV3;
+                startValue = transform.localScale;
                 hasValues = true;
             }
             if (tween != null)
             {
                 tween.Kill(false);
             }
-            tween = DOTween.Vector(transform, () => Value, value => Value = value, forward ? endValue : startValue,
-                    duration, new VectorOptions())
-                .SetDelay(forward ? delay : 0f)
+            tween = DOTween.Vector(transform, () => transform.localScale, value => transform.localScale = value,
+                    forward ? endValueV3 : startValue, duration, new VectorOptions())
                 .SetEase(easeType)
                 .SetUpdate(isIndependentUpdate);
-        }
-
-        private Vector3 Value
-        {
-            get
-            {
-                switch (animationType)
-                {
-                    case AnimationType.Move:
-                        return transform.position;
-                    case AnimationType.LocalMove:
-                        return transform.localPosition;
-                    default:
-                        return transform.localScale;
-                }
-            }
-            set
-            {
-                switch (animationType)
-                {
-                    case AnimationType.Move:
-                        transform.position = value;
-                        break;
-                    case AnimationType.LocalMove:
-                        transform.localPosition = value;
-                        break;
-                    default:
-                        transform.localScale = value;
-                        break;
-                }
-            }
         }
     }
 

@@ -13,7 +13,7 @@ namespace DG.Tweening
         public static Tween DOMove(this Transform transform, Vector3 endValue, float duration, bool snapping = false)
         {
             return DOTween.Vector(transform, () => transform.position, value => transform.position = value, endValue,
-                duration, new VectorOptions { snapping = snapping });
+                duration, new VectorOptions());
         }
 
         public static Tween DOMoveX(this Transform transform, float endValue, float duration)
@@ -34,7 +34,7 @@ namespace DG.Tweening
         public static Tween DOLocalMove(this Transform transform, Vector3 endValue, float duration, bool snapping = false)
         {
             return DOTween.Vector(transform, () => transform.localPosition, value => transform.localPosition = value,
-                endValue, duration, new VectorOptions { snapping = snapping });
+                endValue, duration, new VectorOptions());
         }
 
         public static Tween DOLocalMoveX(this Transform transform, float endValue, float duration)

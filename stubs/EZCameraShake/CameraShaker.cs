@@ -20,12 +20,6 @@ namespace EZCameraShake
         public Vector3 DefaultRotInfluence = new Vector3(1f, 1f, 1f);
 
         /// <summary>
-        /// How much of the summed shake reaches the camera, per axis.
-        /// </summary>
-        public Vector3 positionInfluence = new Vector3(1f, 1f, 1f);
-        public Vector3 rotationInfluence = new Vector3(1f, 1f, 1f);
-
-        /// <summary>
         /// Seconds that the rotation offset takes to catch up with the shake (SmoothDampEuler).
         /// </summary>
         public float rotationSmoothTime = 0.05f;
@@ -105,9 +99,8 @@ namespace EZCameraShake
                 }
             }
 
-            positionOffset = CameraUtilities.MultiplyVectors(positionShake, positionInfluence);
-            rotationOffset = CameraUtilities.SmoothDampEuler(rotationOffset,
-                CameraUtilities.MultiplyVectors(rotationShake, rotationInfluence), ref rotationVelocity, rotationSmoothTime);
+            positionOffset = positionShake;
+            rotationOffset = CameraUtilities.SmoothDampEuler(rotationOffset, rotationShake, ref rotationVelocity, rotationSmoothTime);
 
             ApplyOffsets();
         }

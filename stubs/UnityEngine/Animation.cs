@@ -16,17 +16,6 @@ namespace UnityEngine
         ClampForever = 8
     }
 
-    public enum QueueMode
-    {
-        CompleteOthers = 0,
-        PlayNow = 2
-    }
-
-    public enum PlayMode
-    {
-        StopSameLayer = 0
-    }
-
     public class AnimationClip : Object
     {
         public float length = 1f;
@@ -40,9 +29,7 @@ namespace UnityEngine
         public AnimationClip clip;
         public float speed = 1f;
         public float time;
-        public float weight;
         public bool enabled;
-        public WrapMode wrapMode;
 
         public float length
         {
@@ -51,7 +38,7 @@ namespace UnityEngine
 
         internal bool Loops
         {
-            get { return wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever; }
+            get { return clip != null && (clip.wrapMode == WrapMode.Loop || clip.wrapMode == WrapMode.PingPong || clip.wrapMode == WrapMode.ClampForever); }
         }
     }
 
@@ -59,7 +46,6 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public bool playAutomatically = true;
-        public WrapMode wrapMode = WrapMode.Default;
         public List<AnimationState> states = new List<AnimationState>();
         public List<string> queue = new List<string>();
 
@@ -72,7 +58,6 @@ namespace UnityEngine
                 states.Add(state);
             }
             state.clip = clip;
-            state.wrapMode = clip.wrapMode == WrapMode.Default ? wrapMode : clip.wrapMode;
             if (this.clip == null)
             {
                 this.clip = clip;
@@ -107,11 +92,6 @@ namespace UnityEngine
 
         public bool Play(string animation)
         {
-            return Play(animation, PlayMode.StopSameLayer);
-        }
-
-        public bool Play(string animation, PlayMode mode)
-        {
             AnimationState state = this[animation];
             if (state == null)
             {
@@ -125,7 +105,6 @@ namespace UnityEngine
             queue.Clear();
             state.enabled = true;
             state.time = 0f;
-            state.weight = 1f;
             return true;
         }
 
@@ -141,23 +120,18 @@ namespace UnityEngine
 
         public AnimationState PlayQueued(string animation)
         {
-            return PlayQueued(animation, QueueMode.CompleteOthers);
-        }
-
-        public AnimationState PlayQueued(string animation, QueueMode queue)
-        {
             AnimationState state = this[animation];
             if (state == null)
             {
                 return null;
             }
-            if (queue == QueueMode.PlayNow || !isPlaying)
+            if (!isPlaying)
             {
                 Play(animation);
             }
             else
             {
-                this.queue.Add(animation);
+                queue.Add(animation);
             }
             return state;
         }

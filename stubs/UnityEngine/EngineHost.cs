@@ -73,15 +73,15 @@ namespace UnityEngine
             Input.buttonsUp[0] = up;
         }
 
-        public static void AddTouch(Vector2 position, TouchPhase phase, int tapCount)
+        public static void AddTouch(Vector2 position, TouchPhase phase)
         {
-            Input.touches.Add(new Touch { position = position, phase = phase, tapCount = tapCount });
+            Input.touches.Add(new Touch { position = position, phase = phase });
         }
 
         /// <summary>Pointer down, up and click to the object's handlers (a Button's click invokes its onClick).</summary>
         public static void Click(GameObject target)
         {
-            PointerEventData data = new PointerEventData { pointerPress = target };
+            PointerEventData data = new PointerEventData();
             foreach (IPointerDownHandler h in target.GetComponents<IPointerDownHandler>())
             {
                 Call(() => h.OnPointerDown(data));

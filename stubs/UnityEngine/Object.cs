@@ -135,21 +135,8 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject(string name) : this(name, new Type[0])
+        public GameObject(string name) : this(name, true)
         {
-        }
-
-        public GameObject(string name, params Type[] components)
-        {
-            this.name = name;
-            Transform t = new Transform();
-            t.gameObject = this;
-            this.components.Add(t);
-            Engine.Register(this);
-            foreach (Type type in components)
-            {
-                AddComponent(type);
-            }
         }
 
         internal GameObject(string name, bool register)

@@ -8,9 +8,7 @@ namespace UnityEngine
 {
     public enum ForceMode
     {
-        Force = 0,
-        Impulse = 1,
-        Acceleration = 5
+        Impulse = 1
     }
 
     public class Collider : Component
@@ -68,37 +66,17 @@ namespace UnityEngine
         public Vector3 velocity = Vector3.zero;
         public bool useGravity = true;
         public bool isKinematic;
-        public float mass = 1f;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        /// <summary>
+        /// An impulse (on a mass of 1) away from the explosion, falling off with distance to nothing
+        /// at its radius, lifted from a point upwardsModifier below the centre.
+        /// </summary>
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
         {
             if (isKinematic)
             {
                 return;
             }
-            switch (mode)
-            {
-                case ForceMode.Force:
-                    velocity += force * Time.fixedDeltaTime / mass;
-                    break;
-                case ForceMode.Acceleration:
-                    velocity += force * Time.fixedDeltaTime;
-                    break;
-                case ForceMode.Impulse:
-                    velocity += force / mass;
-                    break;
-                default:
-                    velocity += force;
-                    break;
-            }
-        }
-
-        /// <summary>
-        /// A force away from the explosion, falling off with distance to nothing at its radius, lifted
-        /// from a point upwardsModifier below the centre.
-        /// </summary>
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
-        {
             Vector3 origin = explosionPosition - Vector3.up * upwardsModifier;
             Vector3 away = transform.position - origin;
             float distance = Vector3.Distance(transform.position, explosionPosition);
@@ -107,7 +85,7 @@ namespace UnityEngine
                 return;
             }
             float falloff = explosionRadius > 0f ? 1f - distance / explosionRadius : 1f;
-            AddForce(away.normalized * explosionForce * falloff, mode);
+            velocity += away.normalized * explosionForce * falloff;
         }
 
         public void MovePosition(Vector3 position)
@@ -143,9 +121,7 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Vector3 point;
         public Vector3 normal;
-        public float distance;
         public Collider collider;
 
         public Transform transform
@@ -327,7 +303,7 @@ namespace UnityEngine
                 normal[axisOfEntry] = ray.direction[axisOfEntry] > 0f ? -1f : 1f;
                 best = enter;
                 found = true;
-                hitInfo = new RaycastHit { collider = box.collider, distance = enter, normal = normal, point = ray.origin + ray.direction * enter };
+                hitInfo = new RaycastHit { collider = box.collider, normal = normal };
             }
             return found;
         }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's Quaternion (UnityEngine), for building and running the game's scripts without Unity.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -9,7 +8,7 @@ namespace UnityEngine
     /// then x, then y (q = Y * X * Z). a * b applies b first, then a; q * v rotates v.
     /// </summary>
     [Serializable]
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
         public float x;
         public float y;
@@ -195,34 +194,6 @@ namespace UnityEngine
                 point.x + qw * tx + (qy * tz - qz * ty),
                 point.y + qw * ty + (qz * tx - qx * tz),
                 point.z + qw * tz + (qx * ty - qy * tx));
-        }
-
-        public bool Equals(Quaternion other)
-        {
-            return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Quaternion q && Equals(q);
-        }
-
-        public override int GetHashCode()
-        {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-        }
-
-        public override string ToString()
-        {
-            return ToString("F1");
-        }
-
-        public string ToString(string format)
-        {
-            return "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", "
-                + y.ToString(format, CultureInfo.InvariantCulture) + ", "
-                + z.ToString(format, CultureInfo.InvariantCulture) + ", "
-                + w.ToString(format, CultureInfo.InvariantCulture) + ")";
         }
     }
 }

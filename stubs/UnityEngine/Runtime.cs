@@ -73,7 +73,6 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     public enum KeyCode
@@ -167,17 +166,11 @@ namespace UnityEngine
             get { return false; }
         }
 
-        public static event Action quitting;
-
         internal static bool quitRequested;
 
         public static void Quit()
         {
             quitRequested = true;
-            if (quitting != null)
-            {
-                quitting();
-            }
         }
     }
 
@@ -276,7 +269,7 @@ namespace UnityEngine
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, object> pair in values)
             {
-                string kind = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
+                string kind = pair.Value is int ? "i" : "f";
                 string text = pair.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : pair.Value.ToString();
                 lines.Add(kind + "\t" + pair.Key + "\t" + text);
             }
@@ -305,10 +298,6 @@ namespace UnityEngine
                 else if (parts[0] == "f")
                 {
                     values[parts[1]] = float.Parse(parts[2], CultureInfo.InvariantCulture);
-                }
-                else
-                {
-                    values[parts[1]] = parts[2];
                 }
             }
         }

@@ -48,7 +48,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public GameObject pointerPress;
     }
 
     public interface IEventSystemHandler

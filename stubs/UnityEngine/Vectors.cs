@@ -8,7 +8,7 @@ namespace UnityEngine
     /// A 2D vector of floats.
     /// </summary>
     [Serializable]
-    public struct Vector2 : IEquatable<Vector2>
+    public struct Vector2
     {
         public float x;
         public float y;
@@ -57,32 +57,6 @@ namespace UnityEngine
         public static implicit operator Vector3(Vector2 v)
         {
             return new Vector3(v.x, v.y, 0f);
-        }
-
-        public bool Equals(Vector2 other)
-        {
-            return x.Equals(other.x) && y.Equals(other.y);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Vector2 v && Equals(v);
-        }
-
-        public override int GetHashCode()
-        {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2);
-        }
-
-        public override string ToString()
-        {
-            return ToString("F1");
-        }
-
-        public string ToString(string format)
-        {
-            return "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", "
-                + y.ToString(format, CultureInfo.InvariantCulture) + ")";
         }
     }
 
@@ -233,32 +207,18 @@ namespace UnityEngine
             return !(a == b);
         }
 
+        /// <summary>Exact, component by component (== is approximate).</summary>
         public bool Equals(Vector3 other)
         {
             return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z);
         }
 
-        public override bool Equals(object other)
-        {
-            return other is Vector3 v && Equals(v);
-        }
-
-        public override int GetHashCode()
-        {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
-        }
-
         /// <summary>"(x.x, y.y, z.z)", one decimal, like Unity.</summary>
         public override string ToString()
         {
-            return ToString("F1");
-        }
-
-        public string ToString(string format)
-        {
-            return "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", "
-                + y.ToString(format, CultureInfo.InvariantCulture) + ", "
-                + z.ToString(format, CultureInfo.InvariantCulture) + ")";
+            return "(" + x.ToString("F1", CultureInfo.InvariantCulture) + ", "
+                + y.ToString("F1", CultureInfo.InvariantCulture) + ", "
+                + z.ToString("F1", CultureInfo.InvariantCulture) + ")";
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         readonly Task<string> request;
         string body;
@@ -14,11 +14,8 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             request = Fetch(url);
         }
-
-        public string url { get; private set; }
 
         static async Task<string> Fetch(string url)
         {
@@ -64,10 +61,6 @@ namespace UnityEngine
                 WaitUntilDone();
                 return failure;
             }
-        }
-
-        public void Dispose()
-        {
         }
     }
 }

@@ -33,7 +33,6 @@ namespace ChartboostSDK
         public static event Action<CBLocation> didDismissRewardedVideo;
 
         static readonly HashSet<CBLocation> readyInterstitials = new HashSet<CBLocation>();
-        static readonly HashSet<CBLocation> readyRewardedVideos = new HashSet<CBLocation>();
         static bool autoCache;
 
         /// <summary>
@@ -111,7 +110,6 @@ namespace ChartboostSDK
         public static void cacheRewardedVideo(CBLocation location)
         {
             Debug.Log("Chartboost: rewarded video cached at " + location);
-            readyRewardedVideos.Add(location);
             if (didCacheRewardedVideo != null)
             {
                 didCacheRewardedVideo(location);
@@ -125,7 +123,6 @@ namespace ChartboostSDK
         public static void Reset()
         {
             readyInterstitials.Clear();
-            readyRewardedVideos.Clear();
             autoCache = false;
             didInitialize = null;
             didClickInterstitial = null;

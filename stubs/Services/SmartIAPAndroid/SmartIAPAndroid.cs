@@ -5,11 +5,6 @@ using UnityEngine;
 
 public class SmartIAPAndroid
 {
-    /// <summary>
-    /// Only tests set this, to make purchases answer paid.
-    /// </summary>
-    public static bool TestAnswersPaid;
-
     static SmartIAPAndroid instance;
 
     public static SmartIAPAndroid Instance()
@@ -22,21 +17,12 @@ public class SmartIAPAndroid
     }
 
     /// <summary>
-    /// Asks to buy the product; calls onFailure with the product id (or onSuccess when a test set
-    /// TestAnswersPaid). With no callbacks it only logs.
+    /// Asks to buy the product; calls onFailure with the product id. With no callback it only logs.
     /// </summary>
     public void Purchase(string productId, Action<string> onSuccess, Action<string> onFailure)
     {
-        bool paid = TestAnswersPaid;
-        Debug.Log("SmartIAPAndroid: purchase of " + productId + (paid ? " paid" : " not paid"));
-        if (paid)
-        {
-            if (onSuccess != null)
-            {
-                onSuccess(productId);
-            }
-        }
-        else if (onFailure != null)
+        Debug.Log("SmartIAPAndroid: purchase of " + productId + " not paid");
+        if (onFailure != null)
         {
             onFailure(productId);
         }
