@@ -119,7 +119,6 @@ namespace Example
             return image;
         }
 
-        /// <summary>A button named for what a player reads on it, with the press animation and its click wiring.</summary>
         /// <summary>
         /// The missions UI under parent: the message that slides in from messageStart to messageEnd,
         /// and the open mark and tick of each of the three missions.
@@ -140,6 +139,7 @@ namespace Example
             mission.M3tick = Image(ui, "Mission3Done");
         }
 
+        /// <summary>A button named for what a player reads on it, with the press animation and its click wiring.</summary>
         public static Button Button(Transform parent, string name, Action onClick)
         {
             Image image = Image(parent, name);

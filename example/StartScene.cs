@@ -80,17 +80,14 @@ namespace Example
             buffalo.AddComponent<Rigidbody>().isKinematic = true;
             BuffaloCollisions buffaloCollisions = buffalo.AddComponent<BuffaloCollisions>();
 
-            Runner(buffalo, ui, tutorialObstacles);
+            Playerctrl control = Runner(buffalo, ui, tutorialObstacles);
 
             ui.play.onClick.AddListener(() =>
             {
                 ui.menu.SetActive(false);
-                Object.FindObjectOfType<Playerctrl>().OnPlaybutton();
-                if (BuffaloCollisions.wallparent != null)
-                {
-                    buffaloCollisions.PlayClicked();
-                }
+                control.OnPlaybutton();
             });
+            ui.play.onClick.AddListener(buffaloCollisions.PlayClicked);
 
             // Playerctrl.OnPlaybutton sets TrackManager.instance.shouldMove (scene 1's track
             // manager). The component is disabled: its Awake sets the instance; its Start, which
@@ -106,7 +103,7 @@ namespace Example
         }
 
         /// <summary>The runner (tag Player): Playerctrl, PlayerCollisions, its clips, sounds, effects and collider.</summary>
-        static void Runner(GameObject buffalo, Ui ui, GameObject tutorialObstacles)
+        static Playerctrl Runner(GameObject buffalo, Ui ui, GameObject tutorialObstacles)
         {
             GameObject runner = Example.Build.Obj("Sardar", null, new Vector3(0f, 0f, -2f), "Player");
             Example.Build.Animation(runner, 1f, new[]
@@ -149,6 +146,7 @@ namespace Example
             collisions.powergetsound = Example.Build.Source(sounds, "PowerGet");
             collisions.hitsound = Example.Build.Source(sounds, "Hit");
             collisions.stumblesound = Example.Build.Source(sounds, "Stumble");
+            return control;
         }
 
         /// <summary>What the runner's scripts reach on the canvas.</summary>
