@@ -135,6 +135,23 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         static readonly HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 
+        /// <summary>The layer collision matrix: bit j of entry i is set when layers i and j ignore each other.</summary>
+        static readonly int[] ignoredLayers = new int[32];
+
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore)
+            {
+                ignoredLayers[layer1] |= 1 << layer2;
+                ignoredLayers[layer2] |= 1 << layer1;
+            }
+            else
+            {
+                ignoredLayers[layer1] &= ~(1 << layer2);
+                ignoredLayers[layer2] &= ~(1 << layer1);
+            }
+        }
+
         struct Box
         {
             public Collider collider;
@@ -157,7 +174,7 @@ namespace UnityEngine
             return boxes;
         }
 
-        /// <summary>One fixed step: rigidbodies move, then trigger pairs are found and reported.</summary>
+        /// <summary>One fixed step: rigidbodies move, then trigger pairs (of layers that meet) are found and reported.</summary>
         internal static void Step(float dt)
         {
             foreach (Component c in Engine.components.ToList())
@@ -177,6 +194,10 @@ namespace UnityEngine
                 {
                     Box b = boxes[j];
                     if (!a.collider.isTrigger && !b.collider.isTrigger)
+                    {
+                        continue;
+                    }
+                    if ((ignoredLayers[a.collider.gameObject.layer] & (1 << b.collider.gameObject.layer)) != 0)
                     {
                         continue;
                     }
@@ -243,9 +264,11 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A fresh world: nothing touching, and every layer meets every other.</summary>
         internal static void Clear()
         {
             touching.Clear();
+            Array.Clear(ignoredLayers, 0, ignoredLayers.Length);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
