@@ -43,7 +43,12 @@ namespace Example
                     Tap();
                     break;
                 case "key":
-                    EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), argument, true));
+                    if (!Enum.TryParse(argument, true, out KeyCode key))
+                    {
+                        Output.WriteLine("unknown key: " + argument);
+                        break;
+                    }
+                    EngineHost.PressKey(key);
                     EngineHost.Frame();
                     break;
                 case "click":
