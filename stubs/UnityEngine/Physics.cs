@@ -8,9 +8,7 @@ namespace UnityEngine
 {
     public enum ForceMode
     {
-        Force = 0,
-        Impulse = 1,
-        Acceleration = 5
+        Impulse = 1
     }
 
     public class Collider : Component
@@ -68,37 +66,17 @@ namespace UnityEngine
         public Vector3 velocity = Vector3.zero;
         public bool useGravity = true;
         public bool isKinematic;
-        public float mass = 1f;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        /// <summary>
+        /// An impulse (on a mass of 1) away from the explosion, falling off with distance to nothing
+        /// at its radius, lifted from a point upwardsModifier below the centre.
+        /// </summary>
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
         {
             if (isKinematic)
             {
                 return;
             }
-            switch (mode)
-            {
-                case ForceMode.Force:
-                    velocity += force * Time.fixedDeltaTime / mass;
-                    break;
-                case ForceMode.Acceleration:
-                    velocity += force * Time.fixedDeltaTime;
-                    break;
-                case ForceMode.Impulse:
-                    velocity += force / mass;
-                    break;
-                default:
-                    velocity += force;
-                    break;
-            }
-        }
-
-        /// <summary>
-        /// A force away from the explosion, falling off with distance to nothing at its radius, lifted
-        /// from a point upwardsModifier below the centre.
-        /// </summary>
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
-        {
             Vector3 origin = explosionPosition - Vector3.up * upwardsModifier;
             Vector3 away = transform.position - origin;
             float distance = Vector3.Distance(transform.position, explosionPosition);
@@ -107,7 +85,7 @@ namespace UnityEngine
                 return;
             }
             float falloff = explosionRadius > 0f ? 1f - distance / explosionRadius : 1f;
-            AddForce(away.normalized * explosionForce * falloff, mode);
+            velocity += away.normalized * explosionForce * falloff;
         }
 
         public void MovePosition(Vector3 position)
@@ -143,9 +121,7 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Vector3 point;
         public Vector3 normal;
-        public float distance;
         public Collider collider;
 
         public Transform transform
@@ -158,6 +134,23 @@ namespace UnityEngine
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         static readonly HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
+
+        /// <summary>The layer collision matrix: bit j of entry i is set when layers i and j ignore each other.</summary>
+        static readonly int[] ignoredLayers = new int[32];
+
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore)
+            {
+                ignoredLayers[layer1] |= 1 << layer2;
+                ignoredLayers[layer2] |= 1 << layer1;
+            }
+            else
+            {
+                ignoredLayers[layer1] &= ~(1 << layer2);
+                ignoredLayers[layer2] &= ~(1 << layer1);
+            }
+        }
 
         struct Box
         {
@@ -181,7 +174,7 @@ namespace UnityEngine
             return boxes;
         }
 
-        /// <summary>One fixed step: rigidbodies move, then trigger pairs are found and reported.</summary>
+        /// <summary>One fixed step: rigidbodies move, then trigger pairs (of layers that meet) are found and reported.</summary>
         internal static void Step(float dt)
         {
             foreach (Component c in Engine.components.ToList())
@@ -201,6 +194,10 @@ namespace UnityEngine
                 {
                     Box b = boxes[j];
                     if (!a.collider.isTrigger && !b.collider.isTrigger)
+                    {
+                        continue;
+                    }
+                    if ((ignoredLayers[a.collider.gameObject.layer] & (1 << b.collider.gameObject.layer)) != 0)
                     {
                         continue;
                     }
@@ -267,9 +264,11 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A fresh world: nothing touching, and every layer meets every other.</summary>
         internal static void Clear()
         {
             touching.Clear();
+            Array.Clear(ignoredLayers, 0, ignoredLayers.Length);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
@@ -327,7 +326,7 @@ namespace UnityEngine
                 normal[axisOfEntry] = ray.direction[axisOfEntry] > 0f ? -1f : 1f;
                 best = enter;
                 found = true;
-                hitInfo = new RaycastHit { collider = box.collider, distance = enter, normal = normal, point = ray.origin + ray.direction * enter };
+                hitInfo = new RaycastHit { collider = box.collider, normal = normal };
             }
             return found;
         }
