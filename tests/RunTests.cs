@@ -189,7 +189,7 @@ namespace Tests
             StartClearRun();
             GameObject samosa = Ahead(All(Constants.SAMOSA_POWER_TAG)[0], 0f, 3f);
             Ahead(All(Constants.HEART_POWER_TAG)[0], 0f, 6f);
-            Ahead(All(Constants.BURGER_POWER_TAG)[0], 0f, 9f);
+            Ahead(All(Constants.BURGER_POWER_TAG)[0], 0f, 8f);
             Run("wait 0.5");
             Assert.False(samosa.activeSelf);
             Assert.True(Player.transform.Find("coinCollider").gameObject.activeSelf);
