@@ -343,7 +343,7 @@ namespace Tests
 
         // J31
         [Fact]
-        public void SmallPartsSpinTimeRestoreTrailAndTurnInsideOut()
+        public void SmallPartsSpinRestoreTrailAndTurnInsideOut()
         {
             StartRun("wait 0.2");
             // Pickups spin, each copy from its own random angle.
