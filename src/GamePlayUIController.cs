@@ -282,7 +282,8 @@ public class GamePlayUIController : MonoBehaviour
     public void OnWatchAds()
     {
         instance.hearttimerFiller.DOKill();
-        PlayerController.instance.StopCoroutine(PlayerController.instance.ActivateReviveMode());
+        if (PlayerController.instance.reviveModeRoutine != null)
+            PlayerController.instance.StopCoroutine(PlayerController.instance.reviveModeRoutine);
         StartCoroutine(CheckInternetConnectivity((success) => {
 
             if (success)

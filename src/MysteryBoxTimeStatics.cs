@@ -34,6 +34,9 @@ public class MysteryBoxTimeStatics : MonoBehaviour
 		WWW www = new WWW(_url);
 		yield return www;
 		_timeData = www.text;
+		// No answer from the time server: BoxFlag stays as it is.
+		if (!string.IsNullOrEmpty(www.error) || string.IsNullOrEmpty(_timeData))
+			yield break;
 		// The response is expected as "date/time" with dashes in the date and colons in the time;
 		// any other shape throws here.
 		string[] words = _timeData.Split('/');

@@ -110,6 +110,8 @@ public class PlayerController : MonoBehaviour
 	private int scoreMultiplyer = 1;
 	public int levelCounter = 1;
 	private bool reviveUsed = false;
+	// The running ActivateReviveMode, so that a revive or an ad can stop it.
+	public Coroutine reviveModeRoutine;
 
 	public GameObject lastColObject;
 
@@ -304,7 +306,7 @@ public class PlayerController : MonoBehaviour
 		if (isGameStarted) return;
 
 		DOTween.To(() => Time.timeScale, x => Time.timeScale = x, 0f, 20f).SetEase(brickExplosionCurve)
-		       .SetUpdate(true);
+		       .SetUpdate(true).SetId("TimeScaleDrop");
 
 		DOTween.To(() => m_Animation[Constants.JUMP_FLIP].speed, x => m_Animation[Constants.JUMP_FLIP].speed = x, 0f, 1f)
 		       .SetEase(Ease.OutExpo)
@@ -345,14 +347,15 @@ public class PlayerController : MonoBehaviour
 		AudioManager.Instance.playAudio(AudioManager.Instance.BullAcquire, 1f);
 
 		// Brings the time scale back from the home-screen slow motion to 1 over 0.3 real seconds.
-		// Only after that does it kill every tween, including the endless camera spin and the
-		// time-scale drop, so they can no longer fight over Time.timeScale.
+		// Only after that does it kill the endless camera spin and the time-scale drop, so they
+		// can no longer fight over Time.timeScale; the run's own moves go on.
 		DOTween.To(() => Time.timeScale, x => Time.timeScale = x, 1f, 0.3f)
 		       .SetEase(Ease.OutQuad)
 		       .SetUpdate(true)
 		       .OnComplete(() =>
 		       {
-			       DOTween.KillAll(false);
+			       StartRotatorPivot.DOKill();
+			       DOTween.Kill("TimeScaleDrop");
 			       // The buffalo stays close for timeForBuffaloToRetreat seconds before dropping
 			       // back to its safe spot. Double taps are accepted again only when it gets
 			       // there.
@@ -522,7 +525,7 @@ public class PlayerController : MonoBehaviour
                     // Rejects a double tap whose two taps were far apart. The check compares the
                     // distance of each tap from the viewport origin, not the distance between the
                     // taps.
-                    if (Mathf.Abs(firstTapPosition.magnitude - secondTapPosition.magnitude) > 0.2f)
+                    if ((firstTapPosition - secondTapPosition).magnitude > 0.2f)
                     {
                         ResetTaps();
                         return;
@@ -682,7 +685,7 @@ public class PlayerController : MonoBehaviour
             }
             else
             {
-                if (Mathf.Abs(firstTapPosition.magnitude - secondTapPosition.magnitude) > 0.2f)
+                if ((firstTapPosition - secondTapPosition).magnitude > 0.2f)
                 {
                     Debug.LogError("Far touch detected");
                     ResetTaps();
@@ -1118,7 +1121,7 @@ public class PlayerController : MonoBehaviour
 		DOTween.To(() => time, x => time = x, 1, m_Animation[Constants.HIT_DIE].length + gameOverPauseTime).SetUpdate(true)
 		       .OnComplete(() =>
 		       {
-			       StartCoroutine(ActivateReviveMode());
+			       reviveModeRoutine = StartCoroutine(ActivateReviveMode());
 		       });
       
 	}
@@ -1248,7 +1251,7 @@ public class PlayerController : MonoBehaviour
 			                  .OnComplete(() =>
 			                  {
 				                  m_Animation.Stop();
-				                  StartCoroutine(ActivateReviveMode());
+				                  reviveModeRoutine = StartCoroutine(ActivateReviveMode());
 			                  });
 		         }).OnStart(() =>
 		{
@@ -1491,9 +1494,8 @@ public class PlayerController : MonoBehaviour
 		isPlayerRidingBuffalo = false;
 		isBuffaloTapDetect = false;
 
-		// StopCoroutine is given a new enumerator here, so it does not stop the running one; the
-		// heart-timer kill above is what stops it.
-		StopCoroutine(ActivateReviveMode());
+		if (reviveModeRoutine != null)
+			StopCoroutine(reviveModeRoutine);
 		resetTransfom();
         OnRevivePlayer();
 

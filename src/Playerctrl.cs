@@ -728,6 +728,8 @@ public class Playerctrl : MonoBehaviour
     IEnumerator Buffalo_in()
     {
         yield return new WaitForSeconds(0.5f);
+        // A second bump within the wait has ended the run: its death sequence moves the buffalo.
+        if (isGameOver) yield break;
         buffalo.transform.DOMoveZ(-8, 1f);
         if (co_buffout != null)
         {

@@ -175,6 +175,7 @@ public class PowerUps : MonoBehaviour
 			PlayerPrefs.SetInt("totalHeart",PlayerPrefs.GetInt("totalHeart",3)+1);
 			break;
 		}
+		StartCoroutine(updateShopScreenStats());
 	}
     public void updateShield()
     {
@@ -409,6 +410,9 @@ public class PowerUps : MonoBehaviour
 
 		_timeData=www.text;
 		Debug.Log("url date "+ www.text);
+		// No answer from the time server: the box's date is not saved.
+		if(!string.IsNullOrEmpty(www.error) || string.IsNullOrEmpty(_timeData))
+			yield break;
 
 		// The server reply is expected as date and time joined by '/', the date split by '-' and
 		// the time by ':'; a reply without '/' makes words[1] throw and ends the coroutine.
@@ -460,6 +464,12 @@ public class PowerUps : MonoBehaviour
 		yield return www;
 
 		_timeData=www.text;
+		// No answer from the time server: the internet error is shown and no box is given.
+		if(!string.IsNullOrEmpty(www.error) || string.IsNullOrEmpty(_timeData))
+		{
+			internetError.SetActive(true);
+			yield break;
+		}
 		string[] words = _timeData.Split('/');
 		fetchedDate = words[0];
 		fetchedTime = words[1];
@@ -553,8 +563,8 @@ public class PowerUps : MonoBehaviour
 			}
 			TimeCount=hours.ToString()+":"+mins.ToString()+":"+secs.ToString();
 			Debug.Log("Timercount:"+TimeCount);
-			// Ticks every 0.3 s, so this counter runs faster than real time.
-			yield return new WaitForSeconds(0.3f);
+			// One tick a second.
+			yield return new WaitForSeconds(1f);
 		}
 	
 	}

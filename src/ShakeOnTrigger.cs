@@ -7,9 +7,10 @@ public class ShakeOnTrigger : MonoBehaviour
     void Start()
     {
         _shakeInstance = EZCameraShake.CameraShaker.Instance.StartShake(2f, 15f, 2f);
-        // The shake starts silent and only builds while the player is inside the trigger.
+        // The shake starts silent and only builds while the player is inside the trigger; it is
+        // kept while silent, so that it can fade in again.
         _shakeInstance.StartFadeOut(0f);
-        _shakeInstance.DeleteOnInactive = true;
+        _shakeInstance.DeleteOnInactive = false;
     }
  
     void OnTriggerEnter(Collider c)

@@ -11,6 +11,7 @@ public class Track : MonoBehaviour
     public Transform pivot;
     public bool isOldTrack;
     GameObject box;
+    List<GameObject> boxes = new List<GameObject>();
     
     public List<GameObject> bricks = new List<GameObject>();
     public List<GameObject> vehicles = new List<GameObject>();
@@ -86,6 +87,7 @@ public class Track : MonoBehaviour
                     GameObject self = TransformPositions[i].transform.parent.gameObject;
                     Debug.Log(TransformPositions[i].transform.parent.gameObject.name);
                     box = Instantiate(TrackManager.instance.mysterbox_prefab);
+                    boxes.Add(box);
                     box.transform.localPosition = box.transform.localPosition + new Vector3(1000f,0,0);
                     Debug.Log("boxpos before "+ box.gameObject.transform.localPosition);  
                     // The box is parented to the spawn point's parent and given the point's local
@@ -143,7 +145,7 @@ public class Track : MonoBehaviour
 
     /// <summary>
     /// Bricks and vehicles are restored by index, so the lists must not change size between enable
-    /// and disable. Only the most recently spawned box is held, so only that one is destroyed.
+    /// and disable. Every box spawned since the last enable is destroyed.
     /// </summary>
     void OnDisable()
     {
@@ -156,7 +158,8 @@ public class Track : MonoBehaviour
         {
             vehicles[i].transform.parent.localPosition = vehiclePos[i];
         }
-        Destroy(box);
+        boxes.ForEach(Destroy);
+        boxes.Clear();
         Level1Obstacles.ForEach(x => x.SetActive(false));
         Level2Obstacles.ForEach(x => x.SetActive(false));
         Level3Obstacles.ForEach(x => x.SetActive(false));

@@ -220,9 +220,8 @@ public class pauseScreen : UIPanel {
 			else
 				Mis2.text=" collect "+missions.MisInstancse.MissionList[9]+" Hearts in total ";
 			break;
-		// Slot 2's wording for this mission omits "On", unlike slots 1 and 3.
 		case 10:
-			Mis2.text="Hit 1 obstacle with Shield";
+			Mis2.text="Hit 1 obstacle with Shield On";
 			break;
 
 		}

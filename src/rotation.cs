@@ -16,6 +16,8 @@ public class rotation : MonoBehaviour {
 	}
 	public void clickOn ()
 	{
+		// One schedule at a time, so a second press does not spin it faster.
+		CancelInvoke ();
 		InvokeRepeating("rotate",0f,0.0167f);
 	}
 	public void clickOff ()

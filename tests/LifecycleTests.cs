@@ -98,6 +98,12 @@ namespace Tests
             Assert.True(Shown("InternetError") && !Shown("GameOver"));
             Run("click Close");
             Assert.True(Shown("GameOver"));
+
+            // Tapped before the heart timer starts, the countdown does not start during the ad either.
+            StartRun();
+            Crash();
+            Run("click WatchAd", "wait 7");
+            Assert.False(Shown("GameOver"));
         }
 
         // J22
@@ -280,16 +286,18 @@ namespace Tests
             ClearTheRoad();
             CurvedWorld_Controller world = Object.FindObjectOfType<CurvedWorld_Controller>();
             Func<int> bends = () => Log.Count(l => l == "Curve happening");
-            // Randomize ran 1 s after the load (Play cut its bend short), then comes every 40 s.
-            Vector3 start = world.GetBend();
-            RunUntil(() => Time.time > loaded + 40.9f, 60f);
-            Assert.Equal((1, start), (bends(), world.GetBend()));
-            Run("wait 7.2");
-            Assert.Equal(2, bends());
-            Assert.InRange(Mathf.Abs(world.GetBend().x), Mathf.Abs(start.x) + 0.1f, 1.8f);
-            Run("wait 8.2");
+            // Randomize runs 1 s after the load, then every 40 s; each bend takes 15 s, and Play
+            // does not cut it short.
+            RunUntil(() => Time.time > loaded + 8.5f, 20f);
+            Assert.Equal(1, bends());
+            Assert.InRange(Mathf.Abs(world.GetBend().x), 0.1f, 1.9f);
+            RunUntil(() => Time.time > loaded + 16.2f, 20f);
             Vector3 bend = world.GetBend();
             Assert.Equal(new Vector3(2f, 2f, 0f), new Vector3(Mathf.Abs(bend.x), Mathf.Abs(bend.y), bend.z));
+            RunUntil(() => Time.time > loaded + 40.9f, 60f);
+            Assert.Equal(1, bends());
+            Run("wait 0.2");
+            Assert.Equal(2, bends());
             RunUntil(() => Time.time > loaded + 80.9f, 60f);
             Assert.Equal(2, bends());
             Run("wait 0.2");

@@ -63,6 +63,15 @@ namespace Tests
                 Run("click " + menu);
                 Assert.Contains("panel: " + menu, Screen());
                 Assert.DoesNotContain("panel: HomePanel", Screen());
+                if (menu == "DailySpin")
+                {
+                    // Spin pressed while the wheel turns keeps it at 5 degrees a 60th of a second.
+                    Run("wait 0.1", "click Spin", "click Spin");
+                    Transform wheel = FindObject("Wheel").transform;
+                    float angle = wheel.localEulerAngles.z, time = Time.time;
+                    Run("wait 1");
+                    Assert.InRange(Mathf.DeltaAngle(angle, wheel.localEulerAngles.z) / (Time.time - time), 200f, 400f);
+                }
                 if (menu == "Settings")
                 {
                     Run("click About");
@@ -198,7 +207,9 @@ namespace Tests
         [Fact]
         public void PlayStartsTheRun()
         {
-            StartRun();
+            // A lane change and a jump while time comes back to 1 (0.3 s) are not cut short.
+            StartRun("swipe right");
+            Run("swipe up", "wait 1");
             ClearTheRoad();
             Assert.Equal(1f, Time.timeScale);
             Assert.True(TrackManager.instance.shouldMove);
@@ -211,6 +222,9 @@ namespace Tests
             Assert.True(first.transform.position.z < start - 15f);
             Run("wait 5");
             Assert.Equal(-20f, PlayerController.instance.Buffalo.transform.localPosition.z, 1);
+            Assert.Equal(Example.MainScene.Lane, PlayerController.instance.transform.position.x, 2);
+            Run("swipe up");
+            Assert.Equal(2, Pref("mis_jump"));
         }
 
         [Fact]

@@ -314,6 +314,7 @@ namespace Tests
             StartClearRun();
             Player.shouldShowObstacles = true;
             int[] boxes = new int[2];
+            Track held = null;
             for (int k = 0; k < 8; k++)
             {
                 Track last = Road.getFirstTrack(), oldest = Road.usedTracks[0];
@@ -324,7 +325,9 @@ namespace Tests
                 Assert.Equal(4, Road.usedTracks.Count);
                 Assert.Single(laid.Level1Obstacles, o => o.activeSelf);
                 laid.Level1Obstacles.ForEach(o => o.SetActive(false));
-                boxes[k / 4] += laid.GetComponentsInChildren<Transform>().Count(t => t.CompareTag(Constants.BOX_POWER_TAG));
+                int count = laid.GetComponentsInChildren<Transform>().Count(t => t.CompareTag(Constants.BOX_POWER_TAG));
+                boxes[k / 4] += count;
+                held = held ?? (count > 0 ? laid : null);
                 if (k == 3)
                 {
                     PlayerPrefs.SetInt("BoxFlag", 1);
@@ -332,6 +335,9 @@ namespace Tests
             }
             Assert.True(boxes[0] > 0);
             Assert.Equal(0, boxes[1]);
+            // Recycled, a piece keeps none of the boxes it held.
+            Assert.False(held.gameObject.activeSelf);
+            Assert.DoesNotContain(held.GetComponentsInChildren<Transform>(true), b => b.CompareTag(Constants.BOX_POWER_TAG));
         }
 
         [Fact]

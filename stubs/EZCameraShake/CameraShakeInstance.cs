@@ -35,8 +35,6 @@ namespace EZCameraShake
         /// </summary>
         public bool DeleteOnInactive;
 
-        internal CameraShaker owner;
-
         float fade;
         float fadeInTime;
         float fadeOutTime;
@@ -103,16 +101,12 @@ namespace EZCameraShake
 
         /// <summary>
         /// Grows the shake to full strength over the given seconds (at once for 0) and holds it
-        /// there. A shake that its shaker dropped once silent joins that shaker again.
+        /// there.
         /// </summary>
         public void StartFadeIn(float fadeInTime)
         {
             BeginFadeIn(fadeInTime);
             sustain = true;
-            if (owner != null)
-            {
-                owner.Shake(this);
-            }
         }
 
         /// <summary>

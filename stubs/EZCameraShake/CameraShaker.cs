@@ -48,7 +48,6 @@ namespace EZCameraShake
         /// </summary>
         public CameraShakeInstance Shake(CameraShakeInstance shake)
         {
-            shake.owner = this;
             if (!shakes.Contains(shake))
             {
                 shakes.Add(shake);
