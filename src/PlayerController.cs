@@ -522,9 +522,7 @@ public class PlayerController : MonoBehaviour
                 }
                 else
                 {
-                    // Rejects a double tap whose two taps were far apart. The check compares the
-                    // distance of each tap from the viewport origin, not the distance between the
-                    // taps.
+                    // Rejects a double tap whose two taps were far apart.
                     if ((firstTapPosition - secondTapPosition).magnitude > 0.2f)
                     {
                         ResetTaps();
