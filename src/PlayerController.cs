@@ -1418,15 +1418,14 @@ public class PlayerController : MonoBehaviour
 		allowleftright = true;
 	}
 	/// <summary>
-	/// Score grows every frame by the frame time plus level × multiplier / 1.5 scaled by the time
-	/// scale. At level 3 with a multiplier of 1 that is 2 per frame, so the score depends on frame
-	/// rate.
+	/// Score grows by 1 plus level × multiplier / 1.5 per second of scaled time. At level 3 with a
+	/// multiplier of 1 that is 3 a second, whatever the frame rate.
 	/// </summary>
 	void UpdateScore()
 	{
 		if (GamePlayUIController.instance.pausePanelScreen.gameObject.activeInHierarchy)
 			return;
-		Score += Time.deltaTime + (levelCounter * scoreMultiplyer / 1.5f) * Time.timeScale;
+		Score += Time.deltaTime + (levelCounter * scoreMultiplyer / 1.5f) * Time.deltaTime;
 		PlayerPrefs.SetFloat("mis_score", Score);
 		GamePlayUIController.instance.score.text = string.Empty + (int)Score;
 		// highscore is only read when the game loads, so once beaten the saved high score is

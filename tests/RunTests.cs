@@ -138,11 +138,12 @@ namespace Tests
             float start = Player.Score;
             Run("wait 1");
             float firstLevel = Player.Score - start;
-            Assert.InRange(firstLevel, 30f, 50f);
+            // 1 plus level / 1.5 a second, whatever the frame rate.
+            Assert.InRange(firstLevel, 1.6f, 1.75f);
             Assert.True(RunUntil(() => Player.currentDifficultyLevel == 2, 10f));
             start = Player.Score;
             Run("wait 1");
-            Assert.InRange(Player.Score - start, firstLevel * 1.8f, firstLevel * 2.2f);
+            Assert.InRange(Player.Score - start, firstLevel * 1.35f, firstLevel * 1.45f);
             int score = (int)Player.Score;
             Assert.Equal(score.ToString(), GamePlayUIController.instance.score.text);
             Assert.Equal(score, PlayerPrefs.GetInt("HighScore"));
