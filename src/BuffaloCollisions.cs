@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public class BuffaloCollisions : MonoBehaviour {
     AudioSource bricksound;
-    int temp;
+    int count;
     public static bool isBuffhit = false;
     public static GameObject fadingCanvas;
     public static GameObject cameratween;
@@ -39,36 +39,36 @@ public class BuffaloCollisions : MonoBehaviour {
         if (other.gameObject.tag == "wall")
         {
             wallparent =other.gameObject;
-            int bricks = other.transform.childCount;
-            for (int s = 0; s < bricks; s++)
+            int brickCount = other.transform.childCount;
+            for (int i = 0; i < brickCount; i++)
             {
-                Transform bricksdes = other.transform.GetChild(s);
-                if ((bricksdes.position.x<0)&&( bricksdes.position.y <0))
+                Transform brick = other.transform.GetChild(i);
+                if ((brick.position.x<0)&&( brick.position.y <0))
                 {
-                    if (bricksdes.position.x > -3)
+                    if (brick.position.x > -3)
                     {
                         // Random.Range with ints excludes the upper bound, so x is -4..-2 and z is
                         // -4..14.
-                        bricksdes.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-4, -1), -1, Random.Range(-4, 15));
+                        brick.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-4, -1), -1, Random.Range(-4, 15));
                     }
                 }
 
-                if ((bricksdes.position.x < 0) && (bricksdes.position.y >0))
+                if ((brick.position.x < 0) && (brick.position.y >0))
                 {
 
-                    if (bricksdes.position.x > -3)
+                    if (brick.position.x > -3)
                     {
-                        bricksdes.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-4, -1), 2, Random.Range(-4, 15));
+                        brick.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-4, -1), 2, Random.Range(-4, 15));
                     }
                 }
 
-                if (bricksdes.position.x < 3 && bricksdes.position.x >= 0 && bricksdes.position.y <0)
+                if (brick.position.x < 3 && brick.position.x >= 0 && brick.position.y <0)
                 {
-                    bricksdes.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-1, 4), -1, Random.Range(-4, 15));
+                    brick.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-1, 4), -1, Random.Range(-4, 15));
                 }
-                if (bricksdes.position.x < 3 && bricksdes.position.x >= 0 && bricksdes.position.y >0)
+                if (brick.position.x < 3 && brick.position.x >= 0 && brick.position.y >0)
                 {
-                    bricksdes.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(1, 4), 2, Random.Range(-4, 15));
+                    brick.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(1, 4), 2, Random.Range(-4, 15));
 
                 }
               
@@ -94,9 +94,9 @@ public class BuffaloCollisions : MonoBehaviour {
                 PlayerCollisions.collected++;
                 // Counts toward both the run total and the persistent "mis_Coin" tally, saved on
                 // every brick.
-                temp = PlayerPrefs.GetInt("mis_Coin", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_Coin", temp);
+                count = PlayerPrefs.GetInt("mis_Coin", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_Coin", count);
                 other.gameObject.SetActive(false);
             }
             else if ((other.gameObject.tag == "danger") || (other.gameObject.tag == "combo_obs") || (other.gameObject.tag == "obs_left") || (other.gameObject.tag == "obs_right"))
@@ -122,39 +122,39 @@ public class BuffaloCollisions : MonoBehaviour {
     /// </summary>
     public void PlayClicked()
     {
-        int bricks = wallparent.transform.childCount;
-        for (int s = 0; s < bricks; s++)
+        int brickCount = wallparent.transform.childCount;
+        for (int i = 0; i < brickCount; i++)
         {
-            Transform bricksdes = wallparent.transform.GetChild(s);
+            Transform brick = wallparent.transform.GetChild(i);
 
-            if ((bricksdes.position.x < 0) && (bricksdes.position.y <0))
+            if ((brick.position.x < 0) && (brick.position.y <0))
             {
-                if (bricksdes.position.x > -3)
+                if (brick.position.x > -3)
                 {
-                    bricksdes.GetComponent<Rigidbody>().useGravity = true;
-                    bricksdes.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-4, -1), -1, Random.Range(-4, 15));
+                    brick.GetComponent<Rigidbody>().useGravity = true;
+                    brick.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-4, -1), -1, Random.Range(-4, 15));
                 }
             }
 
-            if ((bricksdes.position.x < 0) && (bricksdes.position.y > 0))
+            if ((brick.position.x < 0) && (brick.position.y > 0))
             {
 
-                if (bricksdes.position.x > -3)
+                if (brick.position.x > -3)
                 {
-                    bricksdes.GetComponent<Rigidbody>().useGravity = true;
-                    bricksdes.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-4, -1), 2, Random.Range(-4, 15));
+                    brick.GetComponent<Rigidbody>().useGravity = true;
+                    brick.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-4, -1), 2, Random.Range(-4, 15));
                 }
             }
 
-            if (bricksdes.position.x < 3 && bricksdes.position.x >= 0 && bricksdes.position.y<0)
+            if (brick.position.x < 3 && brick.position.x >= 0 && brick.position.y<0)
             {
-                bricksdes.GetComponent<Rigidbody>().useGravity = true;
-                bricksdes.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-1, 4), -1, Random.Range(-4, 15));
+                brick.GetComponent<Rigidbody>().useGravity = true;
+                brick.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(-1, 4), -1, Random.Range(-4, 15));
             }
-            if (bricksdes.position.x < 3 && bricksdes.position.x >= 0 && bricksdes.position.y > 0)
+            if (brick.position.x < 3 && brick.position.x >= 0 && brick.position.y > 0)
             {
-                bricksdes.GetComponent<Rigidbody>().useGravity = true;
-                bricksdes.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(1, 4), 2, Random.Range(-4, 15));
+                brick.GetComponent<Rigidbody>().useGravity = true;
+                brick.GetComponent<Rigidbody>().velocity = new Vector3(Random.Range(1, 4), 2, Random.Range(-4, 15));
 
             }
         }
@@ -162,11 +162,11 @@ public class BuffaloCollisions : MonoBehaviour {
     IEnumerator Stopflyingbricks()
     {
         yield return new WaitForSecondsRealtime(2f); 
-        int num_bricks = wallparent.transform.childCount;
-        for (int s = 0; s < num_bricks; s++)
+        int brickCount = wallparent.transform.childCount;
+        for (int i = 0; i < brickCount; i++)
         {
-            Transform bricksdes = wallparent.transform.GetChild(s);
-            bricksdes.GetComponent<Rigidbody>().velocity = Vector3.zero;
+            Transform brick = wallparent.transform.GetChild(i);
+            brick.GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
     }
 

@@ -30,7 +30,7 @@ public class PlayerCollisions : MonoBehaviour {
     //_____________
 
     //for Missions update
-    int temp;
+    int count;
     //___________________
 
     //for Shield
@@ -213,9 +213,9 @@ public class PlayerCollisions : MonoBehaviour {
                 collected += 1;
                 // mis_Coin is a lifetime mission counter stored in PlayerPrefs, separate from the
                 // per-run collected count.
-                temp = PlayerPrefs.GetInt("mis_Coin", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_Coin", temp);
+                count = PlayerPrefs.GetInt("mis_Coin", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_Coin", count);
 
                 // Hiding rather than destroying leaves the coin object for reuse.
                 col.gameObject.SetActive(false);
@@ -707,12 +707,12 @@ public class PlayerCollisions : MonoBehaviour {
                 anims.Play("To_fly");
 
                 // The pickup counts toward both the general power mission and the fly mission.
-                temp = PlayerPrefs.GetInt("mis_power", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_power", temp);
-                temp = PlayerPrefs.GetInt("mis_fly", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_fly", temp);
+                count = PlayerPrefs.GetInt("mis_power", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_power", count);
+                count = PlayerPrefs.GetInt("mis_fly", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_fly", count);
 
                 StartCoroutine(Flydelay());
                 col.gameObject.SetActive(false);
@@ -733,16 +733,16 @@ public class PlayerCollisions : MonoBehaviour {
                 AudioManager.Instance.playAudio(AudioManager.Instance.powergetsound, 1f);
 
                 // totalHeart defaults to 3 when unset, so the first heart picked up stores 4.
-                temp = PlayerPrefs.GetInt("totalHeart", 3);
-                temp++;
-                PlayerPrefs.SetInt("totalHeart", temp);
+                count = PlayerPrefs.GetInt("totalHeart", 3);
+                count++;
+                PlayerPrefs.SetInt("totalHeart", count);
 
-                temp = PlayerPrefs.GetInt("mis_power", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_power", temp);
-                temp = PlayerPrefs.GetInt("mis_heart", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_heart", temp);
+                count = PlayerPrefs.GetInt("mis_power", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_power", count);
+                count = PlayerPrefs.GetInt("mis_heart", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_heart", count);
 
                 col.gameObject.SetActive(false);
 
@@ -754,12 +754,12 @@ public class PlayerCollisions : MonoBehaviour {
 
                 shield_effect.SetActive(true);
 
-                temp = PlayerPrefs.GetInt("mis_shield", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_shield", temp);
-                temp = PlayerPrefs.GetInt("mis_power", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_power", temp);
+                count = PlayerPrefs.GetInt("mis_shield", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_shield", count);
+                count = PlayerPrefs.GetInt("mis_power", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_power", count);
 
                 col.gameObject.SetActive(false);
 
@@ -787,12 +787,12 @@ public class PlayerCollisions : MonoBehaviour {
                 AudioManager.Instance.playAudio(AudioManager.Instance.powergetsound, 1f);
                 samosaeffect.SetActive(true);
 
-                temp = PlayerPrefs.GetInt("mis_power", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_power", temp);
-                temp = PlayerPrefs.GetInt("mis_samosa", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_samosa", temp);
+                count = PlayerPrefs.GetInt("mis_power", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_power", count);
+                count = PlayerPrefs.GetInt("mis_samosa", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_samosa", count);
 
                 if (issamosaactive)
                 {
@@ -812,12 +812,12 @@ public class PlayerCollisions : MonoBehaviour {
 
                 burgereffect.SetActive(true);
 
-                temp = PlayerPrefs.GetInt("mis_power", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_power", temp);
-                temp = PlayerPrefs.GetInt("mis_burger", 0);
-                temp++;
-                PlayerPrefs.SetInt("mis_burger", temp);
+                count = PlayerPrefs.GetInt("mis_power", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_power", count);
+                count = PlayerPrefs.GetInt("mis_burger", 0);
+                count++;
+                PlayerPrefs.SetInt("mis_burger", count);
                 col.gameObject.SetActive(false);
 
 
@@ -971,12 +971,12 @@ public class PlayerCollisions : MonoBehaviour {
     /// The shield absorbs one hit. It is used up at once, so a second obstacle in the same frame
     /// crashes; the struck obstacle is hidden only after the 0.1 s flash.
     /// </summary>
-    IEnumerator HitwithShield(Collider curr_col)
+    IEnumerator HitwithShield(Collider obstacle)
     {
         
         gameplayPanel.GetComponent<Image>().DOFade(0.8f, 0.1f).OnComplete(() =>
            {
-               curr_col.gameObject.SetActive(false);
+               obstacle.gameObject.SetActive(false);
                gameplayPanel.GetComponent<Image>().DOFade(0, 0.3f);
 
            });

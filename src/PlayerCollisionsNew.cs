@@ -287,18 +287,18 @@ public class PlayerCollisionsNew : MonoBehaviour
 	/// obstacle at x = 1.0 and a player at x = 0.2 give an offset of 0.8, which is "left". Any
 	/// offset outside that band has a strict sign, so dir is always set.
 	/// </summary>
-	private string ReturnDirection2(GameObject Object, GameObject ObjectHit)
+	private string ReturnDirection2(GameObject obstacle, GameObject runner)
 	{
-		float offsetX = Object.transform.position.x - ObjectHit.transform.position.x;
+		float offsetX = obstacle.transform.position.x - runner.transform.position.x;
 		if (offsetX <= 0.5f && offsetX >= -0.5f)
 		{
 			dir = "back";
 		}
-		else if (Object.transform.position.x < ObjectHit.transform.position.x)
+		else if (obstacle.transform.position.x < runner.transform.position.x)
 		{
 			dir = "right";
 		}
-		else if (Object.transform.position.x > ObjectHit.transform.position.x)
+		else if (obstacle.transform.position.x > runner.transform.position.x)
 		{
 			dir = "left";
 		}
@@ -311,37 +311,36 @@ public class PlayerCollisionsNew : MonoBehaviour
 	/// match a local axis. If nothing matches, the result stays None, which sends the caller to
 	/// ReturnDirection2. Top and Bottom also go there.
 	/// </summary>
-	private HitDirection ReturnDirection(GameObject Object, GameObject ObjectHit)
+	private HitDirection ReturnDirection(GameObject obstacle, GameObject runner)
 	{
 		HitDirection result = HitDirection.None;
 		RaycastHit raycastHit;
-		Vector3 vector = (Object.transform.position - ObjectHit.transform.position).normalized;
-		Ray ray = new Ray(ObjectHit.transform.position, vector);
+		Vector3 toObstacle = (obstacle.transform.position - runner.transform.position).normalized;
+		Ray ray = new Ray(runner.transform.position, toObstacle);
 		if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider != null)
 		{
-			Vector3 vector2 = raycastHit.normal;
-			vector2 = raycastHit.transform.TransformDirection(vector2);
-			if (vector2 == raycastHit.transform.up)
+			Vector3 normal = raycastHit.transform.TransformDirection(raycastHit.normal);
+			if (normal == raycastHit.transform.up)
 			{
 				result = HitDirection.Top;
 			}
-			if (vector2 == -raycastHit.transform.up)
+			if (normal == -raycastHit.transform.up)
 			{
 				result = HitDirection.Bottom;
 			}
-			if (vector2 == raycastHit.transform.forward)
+			if (normal == raycastHit.transform.forward)
 			{
 				result = HitDirection.Forward;
 			}
-			if (vector2 == -raycastHit.transform.forward)
+			if (normal == -raycastHit.transform.forward)
 			{
 				result = HitDirection.Back;
 			}
-			if (vector2 == raycastHit.transform.right)
+			if (normal == raycastHit.transform.right)
 			{
 				result = HitDirection.Right;
 			}
-			if (vector2 == -raycastHit.transform.right)
+			if (normal == -raycastHit.transform.right)
 			{
 				result = HitDirection.Left;
 			}

@@ -43,10 +43,10 @@ public class PlayerController : MonoBehaviour
 	public float deltaTouchToMoveX = 0.1f;
 	public float deltaTouchToMoveY = 0.1f;
 	public float deltaTimeToRegisterATap = 0.4f;
-	private float currentDeltaTapTime;
+	private float tapStartTime;
 
     public float maxTimeInBetweenTaps = 0.4f;
-	private float currentDeltaInBetweenTime;
+	private float firstTapTime;
 	private int tapCount;
     public float animationSpeed = 1f;
     public int currentDifficultyLevel = 1;
@@ -55,7 +55,7 @@ public class PlayerController : MonoBehaviour
 	public float negativeXLane;
 
 	//lane state
-	private int random_num;
+	private int flyCoinIndex;
     public PlayerPosition currentLane;
 
 	public enum PlayerPosition
@@ -326,8 +326,8 @@ public class PlayerController : MonoBehaviour
 	public void DoWallExplosion()
 	{
 
-		var outputExplosionpoints = Physics.OverlapSphere(ExplosionPoint.position, 10f).ToList();
-		outputExplosionpoints.ForEach(x =>
+		var collidersInRange = Physics.OverlapSphere(ExplosionPoint.position, 10f).ToList();
+		collidersInRange.ForEach(x =>
 		{
 			Rigidbody rb = x.GetComponent<Rigidbody>();
 
@@ -420,7 +420,7 @@ public class PlayerController : MonoBehaviour
             if (Input.GetMouseButtonDown(0))
             {
                 touchStartPosition = Camera.main.ScreenToViewportPoint(Input.mousePosition);
-                currentDeltaTapTime = Time.time;
+                tapStartTime = Time.time;
             }
             if (Input.GetMouseButton(0) && m_SwipeEnabled)
             {
@@ -508,12 +508,12 @@ public class PlayerController : MonoBehaviour
                 m_SwipeEnabled = true;
                 if (tapCount == 0)
                 {
-                    if (Time.time - currentDeltaTapTime < deltaTimeToRegisterATap)
+                    if (Time.time - tapStartTime < deltaTimeToRegisterATap)
                     {
                         tapCount++;
                         Debug.Log("Tap count " + tapCount);
 
-                        currentDeltaInBetweenTime = Time.time;
+                        firstTapTime = Time.time;
                     }
                     else
                     {
@@ -528,8 +528,8 @@ public class PlayerController : MonoBehaviour
                         ResetTaps();
                         return;
                     }
-                    float deltaTap = Time.time - currentDeltaTapTime;
-                    float deltaInBetweenTap = Time.time - currentDeltaInBetweenTime;
+                    float deltaTap = Time.time - tapStartTime;
+                    float deltaInBetweenTap = Time.time - firstTapTime;
 
                   
 
@@ -613,7 +613,7 @@ public class PlayerController : MonoBehaviour
 		if (Input.GetMouseButtonDown(0))
 		{
 			touchStartPosition = Camera.main.ScreenToViewportPoint(Input.mousePosition);
-            currentDeltaTapTime = Time.time;
+            tapStartTime = Time.time;
 		}
 
 		if (Input.GetMouseButton(0) && m_SwipeEnabled)
@@ -669,12 +669,12 @@ public class PlayerController : MonoBehaviour
 	        m_SwipeEnabled = true;
             if (tapCount == 0)
             {
-                if (Time.time - currentDeltaTapTime < deltaTimeToRegisterATap)
+                if (Time.time - tapStartTime < deltaTimeToRegisterATap)
                 {
                     tapCount++;
                     Debug.Log("Tap count " + tapCount);
 
-                    currentDeltaInBetweenTime = Time.time;
+                    firstTapTime = Time.time;
                 }
                 else
                 {
@@ -689,8 +689,8 @@ public class PlayerController : MonoBehaviour
                     ResetTaps();
                     return;
                 }
-                float deltaTap = Time.time - currentDeltaTapTime;
-                float deltaInBetweenTap = Time.time - currentDeltaInBetweenTime;
+                float deltaTap = Time.time - tapStartTime;
+                float deltaInBetweenTap = Time.time - firstTapTime;
                 Debug.LogFormat("deltatap : {0}, deltaInBetween : {1}", deltaTap, deltaInBetweenTap);
                 if (deltaTap < deltaTimeToRegisterATap && deltaInBetweenTap < maxTimeInBetweenTaps)
                 {
@@ -730,8 +730,8 @@ public class PlayerController : MonoBehaviour
     public void ResetTaps()
     {
 		tapCount = 0;
-        currentDeltaInBetweenTime = 0;
-		currentDeltaTapTime = 0;
+        firstTapTime = 0;
+		tapStartTime = 0;
     }
 
 	#region Swipe functions
@@ -844,8 +844,8 @@ public class PlayerController : MonoBehaviour
 			isJumping = true;
 			// Counts jumps in a saved counter that the missions read.
 			PlayerPrefs.SetInt("mis_jump", PlayerPrefs.GetInt("mis_jump") + 1);
-            float _x = 0;
-			DOTween.To(() => _x, x => _x = x, 1f, m_Animation[Constants.JUMP_HURDLE].length / animationSpeed)
+            float progress = 0;
+			DOTween.To(() => progress, x => progress = x, 1f, m_Animation[Constants.JUMP_HURDLE].length / animationSpeed)
                 .SetUpdate(true)
                 .OnComplete(() =>
 			{
@@ -877,9 +877,9 @@ public class PlayerController : MonoBehaviour
 		AudioManager.Instance.playAudio(AudioManager.Instance.DownSwipeSound, 1f);
 		isSliding = true;
 		PlayerPrefs.SetInt("mis_slide", PlayerPrefs.GetInt("mis_slide") + 1);
-        float _x = 0;
+        float progress = 0;
 
-		DOTween.To(() => _x, x => _x = x, 1f, m_Animation[Constants.SLIDE].length/animationSpeed).SetUpdate(true)
+		DOTween.To(() => progress, x => progress = x, 1f, m_Animation[Constants.SLIDE].length/animationSpeed).SetUpdate(true)
 		       .SetId("Swipe")
 		       .OnComplete(() =>
 		       {
@@ -970,10 +970,10 @@ public class PlayerController : MonoBehaviour
 		ResetTaps();
 	}
 
-    IEnumerator DelayedObjectActivated(GameObject objtoactive)
+    IEnumerator DelayedObjectActivated(GameObject objectToReactivate)
 	{
         yield return new WaitForSeconds(1f);
-		objtoactive.SetActive(true);
+		objectToReactivate.SetActive(true);
 	}
 	/// <summary>
 	/// Hides the buffalo and clears isPlayerRidingBuffalo after the dismount clip's length. It also
@@ -1009,14 +1009,14 @@ public class PlayerController : MonoBehaviour
 
 		// Casting the float to int truncates it, giving an index of 0, 1 or 2. flyCoins needs at
 		// least three entries.
-		random_num = (int)Random.Range(0.1f, 2.4f);
+		flyCoinIndex = (int)Random.Range(0.1f, 2.4f);
 
-		Debug.Log("flycoins: " + random_num);
+		Debug.Log("flycoins: " + flyCoinIndex);
 
 		// The z coordinate is taken from the hero's y position, not its z.
-		flyCoins[random_num].transform.position = new Vector3(0, transform.position.y + 12, transform.position.y + 30);
-		flyCoins[random_num].SetActive(true);
-		flyCoins[random_num].transform.parent = TrackManager.instance.getFirstTrack().transform;
+		flyCoins[flyCoinIndex].transform.position = new Vector3(0, transform.position.y + 12, transform.position.y + 30);
+		flyCoins[flyCoinIndex].SetActive(true);
+		flyCoins[flyCoinIndex].transform.parent = TrackManager.instance.getFirstTrack().transform;
 
         transform.DOLocalMoveY(10f, m_Animation[Constants.TO_FLY].length / animationSpeed).SetUpdate(true).SetEase(Ease.InOutSine)
 		         .OnComplete(() =>
@@ -1047,8 +1047,8 @@ public class PlayerController : MonoBehaviour
 					         m_Animation.CrossFade(Constants.RUN);
 					         isFlying = false;
                              StartCoroutine(DelayedCameraSet());
-					         flyCoins[random_num].SetActive(false);
-					         flyCoins[random_num].transform.parent = null;
+					         flyCoins[flyCoinIndex].SetActive(false);
+					         flyCoins[flyCoinIndex].transform.parent = null;
 				         });
 
 		AudioManager.Instance.FlySound.Stop();
@@ -1112,11 +1112,11 @@ public class PlayerController : MonoBehaviour
 		AudioManager.Instance.playAudio(AudioManager.Instance.deathsound, 1f);
 		TrackManager.instance.shouldMove = false;
 
-		var time = 0;
+		var progress = 0;
 
 		// Waits for the death clip plus gameOverPauseTime on unscaled time, then offers the
 		// revive.
-		DOTween.To(() => time, x => time = x, 1, m_Animation[Constants.HIT_DIE].length + gameOverPauseTime).SetUpdate(true)
+		DOTween.To(() => progress, x => progress = x, 1, m_Animation[Constants.HIT_DIE].length + gameOverPauseTime).SetUpdate(true)
 		       .OnComplete(() =>
 		       {
 			       reviveModeRoutine = StartCoroutine(ActivateReviveMode());
@@ -1294,8 +1294,8 @@ public class PlayerController : MonoBehaviour
 		else
 		{
 			m_Animation.CrossFade(Constants.BUMP_LEFT);
-			var time = 0;
-			DOTween.To(() => time, x => time = x, 1, m_Animation[Constants.BUMP_LEFT].length / animationSpeed).SetUpdate(true).OnComplete(() =>
+			var progress = 0;
+			DOTween.To(() => progress, x => progress = x, 1, m_Animation[Constants.BUMP_LEFT].length / animationSpeed).SetUpdate(true).OnComplete(() =>
 			{
 				if (!isJumping && !isSliding)
 					m_Animation.CrossFade(Constants.RUN);
@@ -1355,8 +1355,8 @@ public class PlayerController : MonoBehaviour
 		else
 		{
 			m_Animation.CrossFade(Constants.BUMP_RIGHT);
-			var time = 0;
-			DOTween.To(() => time, x => time = x, 1, m_Animation[Constants.BUMP_RIGHT].length / animationSpeed).SetUpdate(true).OnComplete(() =>
+			var progress = 0;
+			DOTween.To(() => progress, x => progress = x, 1, m_Animation[Constants.BUMP_RIGHT].length / animationSpeed).SetUpdate(true).OnComplete(() =>
 			{
 				if (!isJumping && !isSliding)
 					m_Animation.CrossFade(Constants.RUN);
@@ -1385,12 +1385,12 @@ public class PlayerController : MonoBehaviour
 	/// <summary>
 	/// A shielded hit hides the obstacle, brings it back after 2 seconds and uses up the shield.
 	/// </summary>
-	public void HitwithShield(Collider curr_col)
+	public void HitwithShield(Collider obstacle)
     {
         gameplayPanel.GetComponent<Image>().DOFade(0.8f, 0.1f).OnComplete(()=>
         {
-            curr_col.gameObject.SetActive(false);
-            StartCoroutine(ResetObstaclePrefab(curr_col.gameObject));
+            obstacle.gameObject.SetActive(false);
+            StartCoroutine(ResetObstaclePrefab(obstacle.gameObject));
             gameplayPanel.GetComponent<Image>().DOFade(0, 0.3f);
         });
         isShieldActive = false;
@@ -1399,17 +1399,17 @@ public class PlayerController : MonoBehaviour
 		missions.MisInstancse.hitWithShield = true;
 	}
 
-    IEnumerator ResetObstaclePrefab(GameObject power)
+    IEnumerator ResetObstaclePrefab(GameObject obstacle)
 	{
         yield return new WaitForSeconds(2f);
-        power.SetActive(true);
+        obstacle.SetActive(true);
         
 	}
-	public void UnderpassDetected(bool isunderpassdisabler)
+	public void UnderpassDetected(bool allowSideMoves)
 	{
 		Camera.main.transform.DOKill();
 		Camera.main.transform.DOLocalMoveY(-3f, 0.5f).SetEase(Ease.InOutSine);
-		allowleftright = isunderpassdisabler;
+		allowleftright = allowSideMoves;
 	}
 	public void RestoreCameraFromUnderpass()
 	{
@@ -1436,7 +1436,7 @@ public class PlayerController : MonoBehaviour
 		}
 	}
 
-	int pitchValue;
+	int pitchIndex;
 
 	/// <summary>
 	/// Each coin raises the pickup pitch one step through the pitch array and wraps around. The
@@ -1449,14 +1449,14 @@ public class PlayerController : MonoBehaviour
 		goldCollector.Play();
         coin.GetComponent<MeshRenderer>().enabled = false;
         coin.GetComponent<BoxCollider>().enabled = false;
-		AudioManager.Instance.playAudio(AudioManager.Instance.brickSound.clip, AudioManager.Instance.array[pitchValue]);
-		pitchValue++;
-		if (pitchValue == AudioManager.Instance.array.Length)
+		AudioManager.Instance.playAudio(AudioManager.Instance.brickSound.clip, AudioManager.Instance.array[pitchIndex]);
+		pitchIndex++;
+		if (pitchIndex == AudioManager.Instance.array.Length)
 		{
-			pitchValue = 0;
+			pitchIndex = 0;
 		}
 		DOTween.Kill("coinTimer");
-        Utilities.ScaleTime(3f, () => { pitchValue = 0; }, true, "coinTimer");
+        Utilities.ScaleTime(3f, () => { pitchIndex = 0; }, true, "coinTimer");
 
 	}
 	public void CollectMagnetPowerUp()

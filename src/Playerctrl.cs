@@ -14,7 +14,7 @@ public class Playerctrl : MonoBehaviour
     float jumpspeed;
     float slidespeed;
     float crossfadeTime;
-    private AudioSource jumping;
+    private AudioSource runnerAudio;
 
     public static bool isGameOver;
     bool isJumpactive;
@@ -24,7 +24,7 @@ public class Playerctrl : MonoBehaviour
     public static bool isBumpdeath;
     public static bool controlActive;
     public static GameObject effect_shield;
-    int temp;
+    int count;
     Coroutine buffstopcoroutine;
     Coroutine Co_globalspeeder;
     Coroutine co_jumpslide;
@@ -92,13 +92,13 @@ public class Playerctrl : MonoBehaviour
         anim["To_ride_sardar"].speed = 1.4f;
         anim["Right_move"].speed = 1.8f;
         anim["Left_move"].speed = 1.8f;
-        anim["Jump_hurdle"].speed = 1.2f;
-        anim["Run"].speed = 1;
-        anim["Slide"].speed = 1.2f;
+        anim["Jump_hurdle"].speed = jumpspeed;
+        anim["Run"].speed = runspeed;
+        anim["Slide"].speed = slidespeed;
         anim.Play("Run");
         isGameOver = false;
         lane = 2;
-        jumping = GetComponent<AudioSource>();
+        runnerAudio = GetComponent<AudioSource>();
         if (SceneManager.GetActiveScene().buildIndex == 2)
         {
             inTutorial = false;
@@ -109,11 +109,11 @@ public class Playerctrl : MonoBehaviour
         }
         if (PlayerPrefs.GetInt("volume", 1) == 0)
         {
-            jumping.volume = 0;
+            runnerAudio.volume = 0;
         }
         else
         {
-            jumping.volume = 1;
+            runnerAudio.volume = 1;
         }
     }
 
@@ -271,10 +271,10 @@ public class Playerctrl : MonoBehaviour
                             co_jumpslide = StartCoroutine(AllowJumpSlide());
                             // Mission counter for slides, stored in PlayerPrefs so it lasts across
                             // runs.
-                            temp = PlayerPrefs.GetInt("mis_slide", 0);
-                            temp++;
+                            count = PlayerPrefs.GetInt("mis_slide", 0);
+                            count++;
                             anim["Slide"].speed = slidespeed;
-                            PlayerPrefs.SetInt("mis_slide", temp);
+                            PlayerPrefs.SetInt("mis_slide", count);
                             // Stop before Play restarts a slide that is already playing from its
                             // first frame. Play alone would leave it running where it was.
                             if (anim.IsPlaying("Slide"))
@@ -302,9 +302,9 @@ public class Playerctrl : MonoBehaviour
                             }
                             co_jumpslide = StartCoroutine(AllowJumpSlide());
 
-                            temp = PlayerPrefs.GetInt("mis_jump", 0);
-                            temp++;
-                            PlayerPrefs.SetInt("mis_jump", temp);
+                            count = PlayerPrefs.GetInt("mis_jump", 0);
+                            count++;
+                            PlayerPrefs.SetInt("mis_jump", count);
                             anim["Jump_hurdle"].speed = jumpspeed;
                             // Same restart-from-start rule as the slide, so a second jump begins a
                             // fresh arc.
@@ -582,9 +582,9 @@ public class Playerctrl : MonoBehaviour
                     isRidingbuff = true;
                     isBuffallowed = false;
                     // Uses up one ride. The default of 10 applies only when no value is stored.
-                    temp = PlayerPrefs.GetInt("totalBuffalo", 10);
-                    temp--;
-                    PlayerPrefs.SetInt("totalBuffalo", temp);
+                    count = PlayerPrefs.GetInt("totalBuffalo", 10);
+                    count--;
+                    PlayerPrefs.SetInt("totalBuffalo", count);
                     // Brings the buffalo up to the player and lifts the player 0.8 onto its back.
                     // The ride pose animations are queued behind the mount animations.
                     buffalo.transform.DOMoveZ(0, 1f);
