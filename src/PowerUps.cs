@@ -31,8 +31,8 @@ public class PowerUps : MonoBehaviour
     public GameObject displayMsg ;
     public GameObject displayMsgDiamond ;
 
-    private int temp;
-    private float temp1;
+    private int amount;
+    private float fillerValue;
 
     public Sprite buttonDisable;
 
@@ -65,11 +65,11 @@ public class PowerUps : MonoBehaviour
 	private string _url="http://timeserver.example/datetime.php";
 	private string _timeData;
 
-	private string TimeCount;
+	private string timerText;
 	public int timeDiff;
 	public int totalSec;
 
-	private Coroutine TimerCount;
+	private Coroutine timerRoutine;
 
 	public bool isBoxPanelactive=false;
 	private void Awake()
@@ -155,9 +155,9 @@ public class PowerUps : MonoBehaviour
 	{
 		// The int overload of Random.Range excludes the upper bound, so results are 0, 1 or 2, one
 		// per case below, each with a one-in-three chance.
-		int temp=UnityEngine.Random.Range(0,3);
+		int prize=UnityEngine.Random.Range(0,3);
 
-		switch(temp)
+		switch(prize)
 		{
 		case 0:
 			Debug.Log("you got 200 coins");
@@ -182,31 +182,31 @@ public class PowerUps : MonoBehaviour
        if(PlayerPrefs.GetInt("totalCoin",0) >= PlayerPrefs.GetInt("shieldBuyValue",200))
        {
            // update timBar
-            temp1 = PlayerPrefs.GetFloat("shieldFillerValue");
+            fillerValue = PlayerPrefs.GetFloat("shieldFillerValue");
             // Each upgrade adds one eighth of the bar; after 8 upgrades the stored value is 1.0,
             // the full fill amount.
-            temp1 += 1.0f/8.0f;
-            PlayerPrefs.SetFloat("shieldFillerValue",temp1);
+            fillerValue += 1.0f/8.0f;
+            PlayerPrefs.SetFloat("shieldFillerValue",fillerValue);
             // The image is advanced by the same step rather than reloaded from prefs, so the bar
             // and the saved value stay equal only while both start from the value set in Start.
             shieldFillerImg.fillAmount += 1.0f/8.0f;
 
             // update time
-            temp = PlayerPrefs.GetInt("shieldTime",5);
-            temp++;
-            PlayerPrefs.SetInt("shieldTime",temp);
+            amount = PlayerPrefs.GetInt("shieldTime",5);
+            amount++;
+            PlayerPrefs.SetInt("shieldTime",amount);
             shieldTime.text = PlayerPrefs.GetInt("shieldTime",5).ToString() + " sec";
             // change total coin
-            temp = PlayerPrefs.GetInt("totalCoin",0);
+            amount = PlayerPrefs.GetInt("totalCoin",0);
             // This reads the price before the doubling further down; moving the doubling above
             // this line would charge twice the displayed price.
-            temp -= PlayerPrefs.GetInt("shieldBuyValue",200);
-            PlayerPrefs.SetInt("totalCoin",temp);
+            amount -= PlayerPrefs.GetInt("shieldBuyValue",200);
+            PlayerPrefs.SetInt("totalCoin",amount);
 
             // update shield ui
-            temp = PlayerPrefs.GetInt("shieldBuyValue",200);
-            temp *= 2;
-            PlayerPrefs.SetInt("shieldBuyValue",temp);
+            amount = PlayerPrefs.GetInt("shieldBuyValue",200);
+            amount *= 2;
+            PlayerPrefs.SetInt("shieldBuyValue",amount);
             shieldValue.text = PlayerPrefs.GetInt("shieldBuyValue").ToString();
 
 		    StartCoroutine(updateShopScreenStats());
@@ -228,22 +228,22 @@ public class PowerUps : MonoBehaviour
     {
        if(PlayerPrefs.GetInt("totalCoin",0) >= PlayerPrefs.GetInt("magnetBuyValue",200))
        {
-            temp1 = PlayerPrefs.GetFloat("magnetFillerValue");
-            temp1 += 1.0f/8.0f;
-            PlayerPrefs.SetFloat("magnetFillerValue",temp1);
+            fillerValue = PlayerPrefs.GetFloat("magnetFillerValue");
+            fillerValue += 1.0f/8.0f;
+            PlayerPrefs.SetFloat("magnetFillerValue",fillerValue);
             magnetFillerImg.fillAmount += 1.0f/8.0f;
-            temp = PlayerPrefs.GetInt("totalCoin",0);
-            temp -= PlayerPrefs.GetInt("magnetBuyValue",200);
-            PlayerPrefs.SetInt("totalCoin",temp);
+            amount = PlayerPrefs.GetInt("totalCoin",0);
+            amount -= PlayerPrefs.GetInt("magnetBuyValue",200);
+            PlayerPrefs.SetInt("totalCoin",amount);
             // update time
-            temp = PlayerPrefs.GetInt("magnetTime",5);
-            temp++;
-            PlayerPrefs.SetInt("magnetTime",temp);
+            amount = PlayerPrefs.GetInt("magnetTime",5);
+            amount++;
+            PlayerPrefs.SetInt("magnetTime",amount);
             magnetTime.text = PlayerPrefs.GetInt("magnetTime",5).ToString() + " sec";
             // update magnet ui
-            temp = PlayerPrefs.GetInt("magnetBuyValue",200);
-            temp *= 2;
-            PlayerPrefs.SetInt("magnetBuyValue",temp);
+            amount = PlayerPrefs.GetInt("magnetBuyValue",200);
+            amount *= 2;
+            PlayerPrefs.SetInt("magnetBuyValue",amount);
             magnetValue.text = PlayerPrefs.GetInt("magnetBuyValue").ToString();
 
 		    StartCoroutine(updateShopScreenStats());
@@ -264,22 +264,22 @@ public class PowerUps : MonoBehaviour
     {
        if(PlayerPrefs.GetInt("totalCoin",0) >= PlayerPrefs.GetInt("flyBuyValue",200))
        {
-            temp1 = PlayerPrefs.GetFloat("flyFillerValue");
-            temp1 += 1.0f/8.0f;
-            PlayerPrefs.SetFloat("flyFillerValue",temp1);
+            fillerValue = PlayerPrefs.GetFloat("flyFillerValue");
+            fillerValue += 1.0f/8.0f;
+            PlayerPrefs.SetFloat("flyFillerValue",fillerValue);
             flyFillerImg.fillAmount += 1.0f/8.0f;
-            temp = PlayerPrefs.GetInt("totalCoin",0);
-            temp -= PlayerPrefs.GetInt("flyBuyValue",200);
-            PlayerPrefs.SetInt("totalCoin",temp);
+            amount = PlayerPrefs.GetInt("totalCoin",0);
+            amount -= PlayerPrefs.GetInt("flyBuyValue",200);
+            PlayerPrefs.SetInt("totalCoin",amount);
             // update time
-            temp = PlayerPrefs.GetInt("flyTime",5);
-            temp++;
-            PlayerPrefs.SetInt("flyTime",temp);
+            amount = PlayerPrefs.GetInt("flyTime",5);
+            amount++;
+            PlayerPrefs.SetInt("flyTime",amount);
             flyTime.text = PlayerPrefs.GetInt("flyTime",5).ToString() + " sec";
             // update fly ui
-            temp = PlayerPrefs.GetInt("flyBuyValue",200);
-            temp *= 2;
-            PlayerPrefs.SetInt("flyBuyValue",temp);
+            amount = PlayerPrefs.GetInt("flyBuyValue",200);
+            amount *= 2;
+            PlayerPrefs.SetInt("flyBuyValue",amount);
             flyValue.text = PlayerPrefs.GetInt("flyBuyValue").ToString();
 
 		    StartCoroutine(updateShopScreenStats());
@@ -300,22 +300,22 @@ public class PowerUps : MonoBehaviour
 	{
 		if(PlayerPrefs.GetInt("totalCoin",0) >= PlayerPrefs.GetInt("p4BuyValue",200))
 		{
-			temp1 = PlayerPrefs.GetFloat("p4FillerValue");
-			temp1 += 1.0f/8.0f;
-			PlayerPrefs.SetFloat("p4FillerValue",temp1);
+			fillerValue = PlayerPrefs.GetFloat("p4FillerValue");
+			fillerValue += 1.0f/8.0f;
+			PlayerPrefs.SetFloat("p4FillerValue",fillerValue);
 			p4FillerImg.fillAmount += 1.0f/8.0f;
-			temp = PlayerPrefs.GetInt("totalCoin",0);
-			temp -= PlayerPrefs.GetInt("p4BuyValue",200);
-			PlayerPrefs.SetInt("totalCoin",temp);
+			amount = PlayerPrefs.GetInt("totalCoin",0);
+			amount -= PlayerPrefs.GetInt("p4BuyValue",200);
+			PlayerPrefs.SetInt("totalCoin",amount);
 			// update time
-			temp = PlayerPrefs.GetInt("burgerTime",5);
-			temp++;
-			PlayerPrefs.SetInt("burgerTime",temp);
+			amount = PlayerPrefs.GetInt("burgerTime",5);
+			amount++;
+			PlayerPrefs.SetInt("burgerTime",amount);
 			p4Time.text = PlayerPrefs.GetInt("burgerTime",5).ToString() + " sec";
 			// update p4 ui
-			temp = PlayerPrefs.GetInt("p4BuyValue",200);
-			temp *= 2;
-			PlayerPrefs.SetInt("p4BuyValue",temp);
+			amount = PlayerPrefs.GetInt("p4BuyValue",200);
+			amount *= 2;
+			PlayerPrefs.SetInt("p4BuyValue",amount);
 			p4Value.text = PlayerPrefs.GetInt("p4BuyValue").ToString();
 
 			StartCoroutine(updateShopScreenStats());
@@ -348,16 +348,16 @@ public class PowerUps : MonoBehaviour
 		// default so a first-time player is compared and charged from the same starting count.
 		if(PlayerPrefs.GetInt("totalDiamond",3)>=2)
 		{
-			temp = PlayerPrefs.GetInt("totalHeart",3);
-			temp++;
-			PlayerPrefs.SetInt("totalHeart",temp);
+			amount = PlayerPrefs.GetInt("totalHeart",3);
+			amount++;
+			PlayerPrefs.SetInt("totalHeart",amount);
 			// The text is set from the local value just saved, avoiding another prefs read.
-			SSLife.text = string.Empty+temp.ToString();
+			SSLife.text = string.Empty+amount.ToString();
 
-			temp=PlayerPrefs.GetInt("totalDiamond",3);
-			temp-=2;
-			PlayerPrefs.SetInt("totalDiamond",temp);
-			SSDiamond.text = string.Empty + temp.ToString();
+			amount=PlayerPrefs.GetInt("totalDiamond",3);
+			amount-=2;
+			PlayerPrefs.SetInt("totalDiamond",amount);
+			SSDiamond.text = string.Empty + amount.ToString();
 		}
 		else
 		{
@@ -369,15 +369,15 @@ public class PowerUps : MonoBehaviour
 	{
 		if(PlayerPrefs.GetInt("totalDiamond",3)>=2)
 		{
-			temp = PlayerPrefs.GetInt("totalBuffalo",10);
-			temp++;
-			PlayerPrefs.SetInt("totalBuffalo",temp);
-			SSBuffalo.text =  string.Empty + temp.ToString();
+			amount = PlayerPrefs.GetInt("totalBuffalo",10);
+			amount++;
+			PlayerPrefs.SetInt("totalBuffalo",amount);
+			SSBuffalo.text =  string.Empty + amount.ToString();
 
-			temp=PlayerPrefs.GetInt("totalDiamond",3);
-			temp-=2;
-			PlayerPrefs.SetInt("totalDiamond",temp);
-			SSDiamond.text = string.Empty + temp.ToString();
+			amount=PlayerPrefs.GetInt("totalDiamond",3);
+			amount-=2;
+			PlayerPrefs.SetInt("totalDiamond",amount);
+			SSDiamond.text = string.Empty + amount.ToString();
 		}
 		else
 		{
@@ -516,7 +516,7 @@ public class PowerUps : MonoBehaviour
 			Debug.Log("you already have  mysterybox for a day");
 			// Marks that today's box was already given, then starts counting up from timeDiff.
 			PlayerPrefs.SetInt("BoxFlag",1);
-			TimerCount = StartCoroutine(TimerCalc());
+			timerRoutine = StartCoroutine(TimerCalc());
 		}
 		yield return null;
 	}
@@ -533,7 +533,7 @@ public class PowerUps : MonoBehaviour
 		Debug.Log("mins"+mins);
 		Debug.Log("secs"+secs);
 
-		// This loop never ends by itself; it is kept as TimerCount so it can be stopped with
+		// This loop never ends by itself; it is kept as timerRoutine so it can be stopped with
 		// StopCoroutine.
 		for(;;)
 		{
@@ -561,8 +561,8 @@ public class PowerUps : MonoBehaviour
 					secs=0;
 				}
 			}
-			TimeCount=hours.ToString()+":"+mins.ToString()+":"+secs.ToString();
-			Debug.Log("Timercount:"+TimeCount);
+			timerText=hours.ToString()+":"+mins.ToString()+":"+secs.ToString();
+			Debug.Log("Timercount:"+timerText);
 			// One tick a second.
 			yield return new WaitForSeconds(1f);
 		}

@@ -6,13 +6,13 @@ using System.Collections.Generic;
 public class missions : MonoBehaviour {
 	public static missions MisInstancse;
 	public int mission1, mission2, mission3;
-	int temp, Mis_temp;
+	int temp, missionValue;
 	public Image M1red, M2red, M3red, M1tick, M2tick, M3tick, missionMsg;
 	public Dictionary<int,int> MissionList = new Dictionary<int, int> ();
 	public float ScoreMultiplier=1f;
 	public Text missionCompleted;
 	public bool hitWithShield;
-	float mi_temp;
+	float scoreProgress;
 	public Transform MsgInitPos, MsgFinalPos;
 	void Awake()
 	{
@@ -72,8 +72,8 @@ public class missions : MonoBehaviour {
 			M1tick.gameObject.SetActive (false);
 			switch (mission1) {
 			case 0:
-				Mis_temp = PlayerPrefs.GetInt ("mis_Coin");
-				if (Mis_temp >= MissionList [0]) {
+				missionValue = PlayerPrefs.GetInt ("mis_Coin");
+				if (missionValue >= MissionList [0]) {
 					StartCoroutine(displayMissionMsg (mission1));
 					PlayerPrefs.SetInt ("M1complete", 1);
 					M1red.gameObject.SetActive (false);
@@ -81,8 +81,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 1:
-				Mis_temp = PlayerPrefs.GetInt ("mis_power");
-				if (Mis_temp >= MissionList [1]) {
+				missionValue = PlayerPrefs.GetInt ("mis_power");
+				if (missionValue >= MissionList [1]) {
 					StartCoroutine(displayMissionMsg (mission1));
 					PlayerPrefs.SetInt ("M1complete", 1);
 					M1red.gameObject.SetActive (false);
@@ -90,25 +90,25 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 2:
-				mi_temp = PlayerPrefs.GetFloat("mis_score");
-				if (mi_temp >= MissionList [2]) {
+				scoreProgress = PlayerPrefs.GetFloat("mis_score");
+				if (scoreProgress >= MissionList [2]) {
 					StartCoroutine(displayMissionMsg (mission1));
 					Debug.Log ("score mission complete");
 					PlayerPrefs.SetInt ("M1complete", 1);
 					Debug.LogError ("Mission 1 complete in case of score");
-					Debug.LogError ("mi_temp" + mi_temp);
+					Debug.LogError ("mi_temp" + scoreProgress);
 					M1red.gameObject.SetActive (false);
 					M1tick.gameObject.SetActive (true);
 
 				} else {
-					mi_temp = PlayerPrefs.GetFloat("mis_score");
+					scoreProgress = PlayerPrefs.GetFloat("mis_score");
 
-					PlayerPrefs.SetFloat ("mis_score", mi_temp);
+					PlayerPrefs.SetFloat ("mis_score", scoreProgress);
 				}
 				break;
 			case 3:
-				Mis_temp = PlayerPrefs.GetInt ("mis_jump");
-				if (Mis_temp >= MissionList [3]) {
+				missionValue = PlayerPrefs.GetInt ("mis_jump");
+				if (missionValue >= MissionList [3]) {
 					StartCoroutine(displayMissionMsg (mission1));
 					PlayerPrefs.SetInt ("M1complete", 1);
 					M1red.gameObject.SetActive (false);
@@ -116,8 +116,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 4:
-				Mis_temp = PlayerPrefs.GetInt ("mis_slide");
-				if (Mis_temp >= MissionList [4]) {
+				missionValue = PlayerPrefs.GetInt ("mis_slide");
+				if (missionValue >= MissionList [4]) {
 					StartCoroutine(displayMissionMsg (mission1));
 					PlayerPrefs.SetInt ("M1complete", 1);
 					M1red.gameObject.SetActive (false);
@@ -125,8 +125,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 5:
-				Mis_temp = PlayerPrefs.GetInt ("mis_burger");
-				if (Mis_temp >= MissionList [5]) {
+				missionValue = PlayerPrefs.GetInt ("mis_burger");
+				if (missionValue >= MissionList [5]) {
 					StartCoroutine(displayMissionMsg (mission1));
 					PlayerPrefs.SetInt ("M1complete", 1);
 					M1red.gameObject.SetActive (false);
@@ -134,8 +134,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 6:
-				Mis_temp = PlayerPrefs.GetInt ("mis_samosa");
-				if (Mis_temp >= MissionList [6]) {
+				missionValue = PlayerPrefs.GetInt ("mis_samosa");
+				if (missionValue >= MissionList [6]) {
 					StartCoroutine(displayMissionMsg (mission1));
 					PlayerPrefs.SetInt ("M1complete", 1);
 					M1red.gameObject.SetActive (false);
@@ -143,8 +143,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 7:
-				Mis_temp = PlayerPrefs.GetInt ("mis_fly");
-				if (Mis_temp >= MissionList [7]) {
+				missionValue = PlayerPrefs.GetInt ("mis_fly");
+				if (missionValue >= MissionList [7]) {
 					StartCoroutine(displayMissionMsg (mission1));
 					PlayerPrefs.SetInt ("M1complete", 1);
 					M1red.gameObject.SetActive (false);
@@ -152,8 +152,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 8:
-				Mis_temp = PlayerPrefs.GetInt ("mis_shield");
-				if (Mis_temp >= MissionList [8]) {
+				missionValue = PlayerPrefs.GetInt ("mis_shield");
+				if (missionValue >= MissionList [8]) {
 					StartCoroutine(displayMissionMsg (mission1));
 					PlayerPrefs.SetInt ("M1complete", 1);
 					M1red.gameObject.SetActive (false);
@@ -161,8 +161,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 9:
-				Mis_temp = PlayerPrefs.GetInt ("mis_heart");
-				if (Mis_temp >= MissionList [9]) {
+				missionValue = PlayerPrefs.GetInt ("mis_heart");
+				if (missionValue >= MissionList [9]) {
 					StartCoroutine(displayMissionMsg (mission1));
 					PlayerPrefs.SetInt ("M1complete", 1);
 					M1red.gameObject.SetActive (false);
@@ -186,8 +186,8 @@ public class missions : MonoBehaviour {
 			M2tick.gameObject.SetActive (false);
 			switch (mission2) {
 			case 0:
-				Mis_temp = PlayerPrefs.GetInt ("mis_Coin");
-				if (Mis_temp >= MissionList [0]) {
+				missionValue = PlayerPrefs.GetInt ("mis_Coin");
+				if (missionValue >= MissionList [0]) {
 					StartCoroutine(displayMissionMsg (mission2));
 					PlayerPrefs.SetInt ("M2complete", 1);
 					M2red.gameObject.SetActive (false);
@@ -195,8 +195,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 1:
-				Mis_temp = PlayerPrefs.GetInt ("mis_power");
-				if (Mis_temp >= MissionList [1]) {
+				missionValue = PlayerPrefs.GetInt ("mis_power");
+				if (missionValue >= MissionList [1]) {
 					StartCoroutine(displayMissionMsg (mission2));
 					PlayerPrefs.SetInt ("M2complete", 1);
 					M2red.gameObject.SetActive (false);
@@ -204,25 +204,25 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 2:
-				mi_temp = PlayerPrefs.GetFloat("mis_score");
-				if (mi_temp >= MissionList [2]) {
+				scoreProgress = PlayerPrefs.GetFloat("mis_score");
+				if (scoreProgress >= MissionList [2]) {
 					StartCoroutine(displayMissionMsg (mission2));
 					PlayerPrefs.SetInt ("M2complete", 1);
 					Debug.LogError ("Mission 2 complete in case of score");
-					Debug.LogError ("mi_temp" + mi_temp);
+					Debug.LogError ("mi_temp" + scoreProgress);
 					M2red.gameObject.SetActive (false);
 					M2tick.gameObject.SetActive (true);
 				} else {
-					mi_temp = PlayerPrefs.GetFloat("mis_score");
-					Debug.Log ("before increase " + mi_temp);
+					scoreProgress = PlayerPrefs.GetFloat("mis_score");
+					Debug.Log ("before increase " + scoreProgress);
 					
-					Debug.Log ("after increase " + mi_temp);
-					PlayerPrefs.SetFloat ("mis_score", mi_temp);
+					Debug.Log ("after increase " + scoreProgress);
+					PlayerPrefs.SetFloat ("mis_score", scoreProgress);
 				}
 				break;
 			case 3:
-				Mis_temp = PlayerPrefs.GetInt ("mis_jump");
-				if (Mis_temp >= MissionList [3]) {
+				missionValue = PlayerPrefs.GetInt ("mis_jump");
+				if (missionValue >= MissionList [3]) {
 					StartCoroutine(displayMissionMsg (mission2));
 					PlayerPrefs.SetInt ("M2complete", 1);
 					M2red.gameObject.SetActive (false);
@@ -230,8 +230,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 4:
-				Mis_temp = PlayerPrefs.GetInt ("mis_slide");
-				if (Mis_temp >= MissionList [4]) {
+				missionValue = PlayerPrefs.GetInt ("mis_slide");
+				if (missionValue >= MissionList [4]) {
 					StartCoroutine(displayMissionMsg (mission2));
 					PlayerPrefs.SetInt ("M2complete", 1);
 					M2red.gameObject.SetActive (false);
@@ -239,8 +239,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 5:
-				Mis_temp = PlayerPrefs.GetInt ("mis_burger");
-				if (Mis_temp >= MissionList [5]) {
+				missionValue = PlayerPrefs.GetInt ("mis_burger");
+				if (missionValue >= MissionList [5]) {
 					StartCoroutine(displayMissionMsg (mission2));
 					PlayerPrefs.SetInt ("M2complete", 1);
 					M2red.gameObject.SetActive (false);
@@ -248,8 +248,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 6:
-				Mis_temp = PlayerPrefs.GetInt ("mis_samosa");
-				if (Mis_temp >= MissionList [6]) {
+				missionValue = PlayerPrefs.GetInt ("mis_samosa");
+				if (missionValue >= MissionList [6]) {
 					StartCoroutine(displayMissionMsg (mission2));
 					PlayerPrefs.SetInt ("M2complete", 1);
 					M2red.gameObject.SetActive (false);
@@ -257,8 +257,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 7:
-				Mis_temp = PlayerPrefs.GetInt ("mis_fly");
-				if (Mis_temp >= MissionList [7]) {
+				missionValue = PlayerPrefs.GetInt ("mis_fly");
+				if (missionValue >= MissionList [7]) {
 					StartCoroutine(displayMissionMsg (mission2));
 					PlayerPrefs.SetInt ("M2complete", 1);
 					M2red.gameObject.SetActive (false);
@@ -266,8 +266,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 8:
-				Mis_temp = PlayerPrefs.GetInt ("mis_shield");
-				if (Mis_temp >= MissionList [8]) {
+				missionValue = PlayerPrefs.GetInt ("mis_shield");
+				if (missionValue >= MissionList [8]) {
 					StartCoroutine(displayMissionMsg (mission2));
 					PlayerPrefs.SetInt ("M2complete", 1);
 					M2red.gameObject.SetActive (false);
@@ -275,8 +275,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 9:
-				Mis_temp = PlayerPrefs.GetInt ("mis_heart");
-				if (Mis_temp >= MissionList [9]) {
+				missionValue = PlayerPrefs.GetInt ("mis_heart");
+				if (missionValue >= MissionList [9]) {
 					StartCoroutine(displayMissionMsg (mission2));
 					PlayerPrefs.SetInt ("M2complete", 1);
 					M2red.gameObject.SetActive (false);
@@ -299,8 +299,8 @@ public class missions : MonoBehaviour {
 			M3tick.gameObject.SetActive (false);
 			switch (mission3) {
 			case 0:
-				Mis_temp = PlayerPrefs.GetInt ("mis_Coin");
-				if (Mis_temp >= MissionList [0]) {
+				missionValue = PlayerPrefs.GetInt ("mis_Coin");
+				if (missionValue >= MissionList [0]) {
 					StartCoroutine(displayMissionMsg (mission3));
 					PlayerPrefs.SetInt ("M3complete", 1);
 					M3red.gameObject.SetActive (false);
@@ -308,8 +308,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 1:
-				Mis_temp = PlayerPrefs.GetInt ("mis_power");
-				if (Mis_temp >= MissionList [1]) {
+				missionValue = PlayerPrefs.GetInt ("mis_power");
+				if (missionValue >= MissionList [1]) {
 					StartCoroutine(displayMissionMsg (mission3));
 					PlayerPrefs.SetInt ("M3complete", 1);
 					M3red.gameObject.SetActive (false);
@@ -317,23 +317,23 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 2:
-				mi_temp = PlayerPrefs.GetFloat("mis_score");
-				if (mi_temp >= MissionList [2]) {
+				scoreProgress = PlayerPrefs.GetFloat("mis_score");
+				if (scoreProgress >= MissionList [2]) {
 					StartCoroutine(displayMissionMsg (mission3));
 					PlayerPrefs.SetInt ("M3complete", 1);
 					Debug.LogError ("Mission 3 complete in case of score");
-					Debug.LogError ("mi_temp" + mi_temp);
+					Debug.LogError ("mi_temp" + scoreProgress);
 					M3red.gameObject.SetActive (false);
 					M3tick.gameObject.SetActive (true);
 				} else {
-					mi_temp = PlayerPrefs.GetFloat("mis_score");
+					scoreProgress = PlayerPrefs.GetFloat("mis_score");
 
-					PlayerPrefs.SetFloat ("mis_score", mi_temp);
+					PlayerPrefs.SetFloat ("mis_score", scoreProgress);
 				}
 				break;
 			case 3:
-				Mis_temp = PlayerPrefs.GetInt ("mis_jump");
-				if (Mis_temp >= MissionList [3]) {
+				missionValue = PlayerPrefs.GetInt ("mis_jump");
+				if (missionValue >= MissionList [3]) {
 					StartCoroutine(displayMissionMsg (mission3));
 					PlayerPrefs.SetInt ("M3complete", 1);
 					M3red.gameObject.SetActive (false);
@@ -341,8 +341,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 4:
-				Mis_temp = PlayerPrefs.GetInt ("mis_slide");
-				if (Mis_temp >= MissionList [4]) {
+				missionValue = PlayerPrefs.GetInt ("mis_slide");
+				if (missionValue >= MissionList [4]) {
 					StartCoroutine(displayMissionMsg (mission3));
 					PlayerPrefs.SetInt ("M3complete", 1);
 					M3red.gameObject.SetActive (false);
@@ -350,8 +350,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 5:
-				Mis_temp = PlayerPrefs.GetInt ("mis_burger");
-				if (Mis_temp >= MissionList [5]) {
+				missionValue = PlayerPrefs.GetInt ("mis_burger");
+				if (missionValue >= MissionList [5]) {
 					StartCoroutine(displayMissionMsg (mission3));
 					PlayerPrefs.SetInt ("M3complete", 1);
 					M3red.gameObject.SetActive (false);
@@ -359,8 +359,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 6:
-				Mis_temp = PlayerPrefs.GetInt ("mis_samosa");
-				if (Mis_temp >= MissionList [6]) {
+				missionValue = PlayerPrefs.GetInt ("mis_samosa");
+				if (missionValue >= MissionList [6]) {
 					StartCoroutine(displayMissionMsg (mission3));
 					PlayerPrefs.SetInt ("M3complete", 1);
 					M3red.gameObject.SetActive (false);
@@ -368,8 +368,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 7:
-				Mis_temp = PlayerPrefs.GetInt ("mis_fly");
-				if (Mis_temp >= MissionList [7]) {
+				missionValue = PlayerPrefs.GetInt ("mis_fly");
+				if (missionValue >= MissionList [7]) {
 					StartCoroutine(displayMissionMsg (mission3));
 					PlayerPrefs.SetInt ("M3complete", 1);
 					M3red.gameObject.SetActive (false);
@@ -377,8 +377,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 8:
-				Mis_temp = PlayerPrefs.GetInt ("mis_shield");
-				if (Mis_temp >= MissionList [8]) {
+				missionValue = PlayerPrefs.GetInt ("mis_shield");
+				if (missionValue >= MissionList [8]) {
 					StartCoroutine(displayMissionMsg (mission3));
 					PlayerPrefs.SetInt ("M3complete", 1);
 					M3red.gameObject.SetActive (false);
@@ -386,8 +386,8 @@ public class missions : MonoBehaviour {
 				}
 				break;
 			case 9:
-				Mis_temp = PlayerPrefs.GetInt ("mis_heart");
-				if (Mis_temp >= MissionList [9]) {
+				missionValue = PlayerPrefs.GetInt ("mis_heart");
+				if (missionValue >= MissionList [9]) {
 					StartCoroutine(displayMissionMsg (mission3));
 					PlayerPrefs.SetInt ("M3complete", 1);
 					M3red.gameObject.SetActive (false);
@@ -588,11 +588,11 @@ public class missions : MonoBehaviour {
 
 		}
 	}
-	private IEnumerator displayMissionMsg(int m)
+	private IEnumerator displayMissionMsg(int missionType)
 	{
 		missionMsg.transform.position = MsgInitPos.position;
 		missionMsg.gameObject.SetActive (true);
-		switch (m) {
+		switch (missionType) {
 		case 0:
 			missionCompleted.text = "collect " + MissionList [0].ToString () + " coins";
 			break;
@@ -639,27 +639,27 @@ public class missions : MonoBehaviour {
 	private IEnumerator updateCoin()
 	{
 		if (PlayerPrefs.GetInt ("ach_coin",200) < 2001) {
-			Mis_temp = PlayerPrefs.GetInt ("ach_coin",200);
-			Mis_temp += 200;
-			PlayerPrefs.SetInt ("ach_coin", Mis_temp);
+			missionValue = PlayerPrefs.GetInt ("ach_coin",200);
+			missionValue += 200;
+			PlayerPrefs.SetInt ("ach_coin", missionValue);
 		}
 		yield return null;
 	}
 	private IEnumerator updatePowerup()
 	{
 		if (PlayerPrefs.GetInt ("ach_power",5) < 26) {
-			Mis_temp = PlayerPrefs.GetInt ("ach_power",5);
-			Mis_temp += 5;
-			PlayerPrefs.SetInt ("ach_power", Mis_temp);
+			missionValue = PlayerPrefs.GetInt ("ach_power",5);
+			missionValue += 5;
+			PlayerPrefs.SetInt ("ach_power", missionValue);
 		}
 		yield return null;
 	}
 	private IEnumerator updateScore()
 	{
 		if (PlayerPrefs.GetInt ("ach_score",5000) < 20000) {
-			Mis_temp = PlayerPrefs.GetInt ("ach_score",5000);
-			Mis_temp += 2500;
-			PlayerPrefs.SetInt ("ach_score", Mis_temp);
+			missionValue = PlayerPrefs.GetInt ("ach_score",5000);
+			missionValue += 2500;
+			PlayerPrefs.SetInt ("ach_score", missionValue);
 			PlayerPrefs.SetFloat ("scoreMultiplier", ScoreMultiplier*1.2f);
 			Debug.Log ("Score multiplier after 3 missions completion " + PlayerPrefs.GetFloat ("scoreMultiplier", 1));
 		}
@@ -668,27 +668,27 @@ public class missions : MonoBehaviour {
 	private IEnumerator updateJump()
 	{
 		if (PlayerPrefs.GetInt ("ach_jump",40) < 301) {
-			Mis_temp = PlayerPrefs.GetInt ("ach_jump",40);
-			Mis_temp += 40;
-			PlayerPrefs.SetInt ("ach_jump", Mis_temp);
+			missionValue = PlayerPrefs.GetInt ("ach_jump",40);
+			missionValue += 40;
+			PlayerPrefs.SetInt ("ach_jump", missionValue);
 		}
 		yield return null;
 	}
 	private IEnumerator updateSlide()
 	{
 		if (PlayerPrefs.GetInt ("ach_slide",40) < 301) {
-			Mis_temp = PlayerPrefs.GetInt ("ach_slide",40);
-			Mis_temp += 40;
-			PlayerPrefs.SetInt ("ach_slide", Mis_temp);
+			missionValue = PlayerPrefs.GetInt ("ach_slide",40);
+			missionValue += 40;
+			PlayerPrefs.SetInt ("ach_slide", missionValue);
 		}
 		yield return null;
 	}
 	private IEnumerator updateBurger()
 	{
 		if (PlayerPrefs.GetInt ("ach_burger",5) < 26) {
-			Mis_temp = PlayerPrefs.GetInt ("ach_burger",5);
-			Mis_temp += 5;
-			PlayerPrefs.SetInt ("ach_burger", Mis_temp);
+			missionValue = PlayerPrefs.GetInt ("ach_burger",5);
+			missionValue += 5;
+			PlayerPrefs.SetInt ("ach_burger", missionValue);
 
 		}
 		yield return null;
@@ -696,36 +696,36 @@ public class missions : MonoBehaviour {
 	private IEnumerator updateSamosa()
 	{
 		if (PlayerPrefs.GetInt ("ach_samosa",5) < 26) {
-			Mis_temp = PlayerPrefs.GetInt ("ach_samosa",5);
-			Mis_temp += 5;
-			PlayerPrefs.SetInt ("ach_samosa", Mis_temp);
+			missionValue = PlayerPrefs.GetInt ("ach_samosa",5);
+			missionValue += 5;
+			PlayerPrefs.SetInt ("ach_samosa", missionValue);
 		}
 		yield return null;
 	}
 	private IEnumerator updateFly()
 	{
 		if (PlayerPrefs.GetInt ("ach_fly",2) < 26) {
-			Mis_temp = PlayerPrefs.GetInt ("ach_fly",2);
-			Mis_temp += 5;
-			PlayerPrefs.SetInt ("ach_fly", Mis_temp);
+			missionValue = PlayerPrefs.GetInt ("ach_fly",2);
+			missionValue += 5;
+			PlayerPrefs.SetInt ("ach_fly", missionValue);
 		}
 		yield return null;
 	}
 	private IEnumerator updateShield()
 	{
 		if (PlayerPrefs.GetInt ("ach_shield",5) < 26) {
-			Mis_temp = PlayerPrefs.GetInt ("ach_shield",5);
-			Mis_temp += 5;
-			PlayerPrefs.SetInt ("ach_shield", Mis_temp);
+			missionValue = PlayerPrefs.GetInt ("ach_shield",5);
+			missionValue += 5;
+			PlayerPrefs.SetInt ("ach_shield", missionValue);
 		}
 		yield return null;
 	}
 	private IEnumerator updateHeart()
 	{
 		if (PlayerPrefs.GetInt ("ach_heart",5) < 26) {
-			Mis_temp = PlayerPrefs.GetInt ("ach_heart",5);
-			Mis_temp += 5;
-			PlayerPrefs.SetInt ("ach_heart", Mis_temp);
+			missionValue = PlayerPrefs.GetInt ("ach_heart",5);
+			missionValue += 5;
+			PlayerPrefs.SetInt ("ach_heart", missionValue);
 		}
 		yield return null;
 	}
