@@ -53,7 +53,7 @@ public class EnvPooler : MonoBehaviour
     CurvedWorld_Controller curvechanger;
 
 
-    GameObject temp;
+    GameObject piece;
 
 
     private void Awake()
@@ -135,26 +135,26 @@ public class EnvPooler : MonoBehaviour
         // prefab needs a child named "End".
         for (int i = 0; i < 2; i++)
         {
-            for (int i1 = 0; i1 < num_eachEnv; i1++)
+            for (int j = 0; j < num_eachEnv; j++)
             {
                 // Only inactive copies count as free.
-                if (!all_envs[randenv, i1].activeInHierarchy)
+                if (!all_envs[randenv, j].activeInHierarchy)
                 {
-                    temp = all_envs[randenv, i1];
+                    piece = all_envs[randenv, j];
                     break;
                 }
             }
             if (i == 0)
             {
-                nextenv2 = temp;
+                nextenv2 = piece;
                 nextenv2.transform.position = nextenv.transform.Find("End").transform.position;
             }
             else if (i == 1)
             {
-                nextenv3 = temp;
+                nextenv3 = piece;
                 nextenv3.transform.position = nextenv2.transform.Find("End").transform.position;
             }
-        temp.SetActive(true);
+        piece.SetActive(true);
         }
 
         // Obstacles are requested for the two newly placed pieces.
@@ -180,25 +180,25 @@ public class EnvPooler : MonoBehaviour
 
         for (int i = 0; i < 2; i++)
         {
-            for (int i1 = 0; i1 < num_eachEnv; i1++)
+            for (int j = 0; j < num_eachEnv; j++)
             {
-                if (!all_envs[randenv, i1].activeInHierarchy)
+                if (!all_envs[randenv, j].activeInHierarchy)
                 {
-                    temp = all_envs[randenv, i1];
+                    piece = all_envs[randenv, j];
                     break;
                 }
             }
             if (i == 0)
             {
-                nextenv2 = temp;
+                nextenv2 = piece;
                 nextenv2.transform.position = nextenv.transform.Find("End").transform.position;
             }
             else if (i == 1)
             {
-                nextenv3 = temp;
+                nextenv3 = piece;
                 nextenv3.transform.position = nextenv2.transform.Find("End").transform.position;
             }
-            temp.SetActive(true);
+            piece.SetActive(true);
         }
 
         ObstaclePooler.env = nextenv3;

@@ -110,19 +110,19 @@ public class ObstaclePooler : MonoBehaviour
 
 	public int num_each_power;
 
-	private GameObject flypower;
+	private GameObject powerup;
 
-	private float flyx;
+	private float powerupX;
 
 	private float powerupZ;
 
-	private int randZpower;
+	private int powerupSlot;
 
 	public static bool isflying;
 
-	private int randpowerup;
+	private int powerupType;
 
-	private int powerupallowed;
+	private int powerupRoll;
 
 	public static GameObject env;
 
@@ -148,7 +148,7 @@ public class ObstaclePooler : MonoBehaviour
 
 	public static int diff_num;
 
-	private int randbrick;
+	private int brickLane;
 
 	private float brickx;
 
@@ -158,9 +158,9 @@ public class ObstaclePooler : MonoBehaviour
 
 	public static GameObject sardar;
 
-	private GameObject temp;
+	private GameObject obstacle;
 
-	private GameObject temp1;
+	private GameObject pooledBrick;
 
 	/// <summary>
 	/// Pools are built in Awake so they exist before anything in Start or Update uses them.
@@ -228,60 +228,60 @@ public class ObstaclePooler : MonoBehaviour
 		for (int i = 0; i < 2; i++)
 		{
 			// One chance in four that this pass gets a power-up.
-			powerupallowed = Random.Range(1, 5);
-			if (powerupallowed == 1)
+			powerupRoll = Random.Range(1, 5);
+			if (powerupRoll == 1)
 			{
 				// Values 3 and 4 both give the right lane, so that lane is picked twice as often.
 				poschoice = Random.Range(1, 5);
 				if (poschoice == 1)
 				{
-					flyx = -3.5f;
+					powerupX = -3.5f;
 				}
 				else if (poschoice == 2)
 				{
-					flyx = 0f;
+					powerupX = 0f;
 				}
 				else
 				{
-					flyx = 3.5f;
+					powerupX = 3.5f;
 				}
 				// Pass 0 can be forced to give power-up type 0.
 				if (PlayerCollisions.mainadded_num == 1 && i == 0)
 				{
-					randpowerup = 0;
+					powerupType = 0;
 				}
 				else
 				{
-					randpowerup = Random.Range(1, 5);
+					powerupType = Random.Range(1, 5);
 				}
 				for (int j = 0; j < num_each_power; j++)
 				{
-					if (!all_powers[randpowerup, j].activeInHierarchy)
+					if (!all_powers[powerupType, j].activeInHierarchy)
 					{
-						flypower = all_powers[randpowerup, j];
+						powerup = all_powers[powerupType, j];
 						break;
 					}
 				}
 				if (i == 0)
 				{
-					flypower.transform.SetParent(currenv.transform);
+					powerup.transform.SetParent(currenv.transform);
 				}
 				else if (i == 1)
 				{
-					flypower.transform.SetParent(env.transform);
+					powerup.transform.SetParent(env.transform);
 				}
 				// Chooses which obstacle slot carries the power-up.
-				randZpower = Random.Range(0, num_to_add);
+				powerupSlot = Random.Range(0, num_to_add);
 			}
 			zpos = 15f;
 			for (int k = 0; k < num_to_add; k++)
 			{
 				// The power-up sits 10 units in front of that slot's obstacle.
-				if (k == randZpower && powerupallowed == 1)
+				if (k == powerupSlot && powerupRoll == 1)
 				{
 					powerupZ = zpos - 10f;
-					flypower.transform.localPosition = new Vector3(flyx, 1.5f, powerupZ);
-					flypower.SetActive(true);
+					powerup.transform.localPosition = new Vector3(powerupX, 1.5f, powerupZ);
+					powerup.SetActive(true);
 				}
 				if (currenv.tag == "market")
 				{
@@ -291,12 +291,12 @@ public class ObstaclePooler : MonoBehaviour
 				{
 					brickz = zpos + 7f;
 				}
-				randbrick = Random.Range(1, 4);
-				if (randbrick == 1)
+				brickLane = Random.Range(1, 4);
+				if (brickLane == 1)
 				{
 					brickx = -3.5f;
 				}
-				else if (randbrick == 2)
+				else if (brickLane == 2)
 				{
 					brickx = 0f;
 				}
@@ -312,20 +312,20 @@ public class ObstaclePooler : MonoBehaviour
 					{
 						if (!brickpool[n].activeInHierarchy)
 						{
-							temp1 = brickpool[n];
+							pooledBrick = brickpool[n];
 							break;
 						}
 					}
 					if (i == 0)
 					{
-						temp1.transform.SetParent(currenv.transform);
+						pooledBrick.transform.SetParent(currenv.transform);
 					}
 					else if (i == 1)
 					{
-						temp1.transform.SetParent(env.transform);
+						pooledBrick.transform.SetParent(env.transform);
 					}
-					temp1.transform.localPosition = new Vector3(brickx, bricky, brickz);
-					temp1.SetActive(true);
+					pooledBrick.transform.localPosition = new Vector3(brickx, bricky, brickz);
+					pooledBrick.SetActive(true);
 					brickz += 2f;
 				}
 				poschoice = Random.Range(1, 4);
@@ -368,20 +368,20 @@ public class ObstaclePooler : MonoBehaviour
 				{
 					if (!all_obs[obschoice, m].activeInHierarchy)
 					{
-						temp = all_obs[obschoice, m];
+						obstacle = all_obs[obschoice, m];
 						break;
 					}
 				}
 				if (i == 0)
 				{
-					temp.transform.SetParent(currenv.transform);
+					obstacle.transform.SetParent(currenv.transform);
 				}
 				else if (i == 1)
 				{
-					temp.transform.SetParent(env.transform);
+					obstacle.transform.SetParent(env.transform);
 				}
-				temp.transform.localPosition = new Vector3(xpos, ypos, zpos);
-				temp.SetActive(true);
+				obstacle.transform.localPosition = new Vector3(xpos, ypos, zpos);
+				obstacle.SetActive(true);
 				// The next obstacle comes zspacing further on, e.g. 15, 37, 59 with spacing 22.
 				zpos += zspacing;
 			}
@@ -394,9 +394,9 @@ public class ObstaclePooler : MonoBehaviour
 		isflying = false;
 		// Flying bricks are made fresh rather than pooled, and destroyed one second after the fly
 		// time ends.
-		GameObject obj = Object.Instantiate(bricksflyprefab);
-		obj.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, -20f);
-		Object.Destroy(obj, PlayerPrefs.GetInt("flyTime", 5) + 1);
+		GameObject flyBricks = Object.Instantiate(bricksflyprefab);
+		flyBricks.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, -20f);
+		Object.Destroy(flyBricks, PlayerPrefs.GetInt("flyTime", 5) + 1);
 	}
 
 	private void Magnetcollect()
@@ -520,9 +520,9 @@ public class ObstaclePooler : MonoBehaviour
 		// 60 bricks; each pass places up to 3 per obstacle, so large counts can run out.
 		for (int j = 0; j < 60; j++)
 		{
-			temp1 = Object.Instantiate(brick);
-			temp1.SetActive(false);
-			brickpool.Add(temp1);
+			pooledBrick = Object.Instantiate(brick);
+			pooledBrick.SetActive(false);
+			brickpool.Add(pooledBrick);
 		}
 		for (int k = 0; k < num_each_power; k++)
 		{

@@ -84,7 +84,7 @@ public class Track : MonoBehaviour
             {
                  for (int i = 0; i < TransformPositions.Count; i++)
                 {
-                    GameObject self = TransformPositions[i].transform.parent.gameObject;
+                    GameObject spawnParent = TransformPositions[i].transform.parent.gameObject;
                     Debug.Log(TransformPositions[i].transform.parent.gameObject.name);
                     box = Instantiate(TrackManager.instance.mysterbox_prefab);
                     boxes.Add(box);
@@ -92,7 +92,7 @@ public class Track : MonoBehaviour
                     Debug.Log("boxpos before "+ box.gameObject.transform.localPosition);  
                     // The box is parented to the spawn point's parent and given the point's local
                     // position, so it lands at that point inside the track.
-                    box.transform.parent = self.transform;
+                    box.transform.parent = spawnParent.transform;
                     box.transform.localPosition = TransformPositions[i].transform.localPosition;
                     Debug.Log("boxpos after "+ box.gameObject.transform.localPosition);  
                 }

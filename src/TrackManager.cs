@@ -54,19 +54,19 @@ public class TrackManager : MonoBehaviour
         // are.
         levelTracks.ForEach(x =>
         {
-            GameObject g = new GameObject("LevelTracks");
-            g.transform.position = Vector3.zero;
+            GameObject holder = new GameObject("LevelTracks");
+            holder.transform.position = Vector3.zero;
             var list = new TrackList();
             list.trackList = new List<Track>();
             x.trackList.ForEach(y =>
             {
-                var tmp = Instantiate(y);
-                list.trackList.Add(tmp);
+                var copy = Instantiate(y);
+                list.trackList.Add(copy);
                 // Hidden pieces are pushed 1000 units along x so they sit off the road while
                 // parked.
-                tmp.transform.position += new Vector3(1000, 0, 0);
-                tmp.gameObject.SetActive(false);
-                tmp.transform.parent = g.transform;
+                copy.transform.position += new Vector3(1000, 0, 0);
+                copy.gameObject.SetActive(false);
+                copy.transform.parent = holder.transform;
             });
             _levelTracks.Add(list);
         });
@@ -76,17 +76,17 @@ public class TrackManager : MonoBehaviour
     {
         foreach (var x in levelTracks)
         {
-            GameObject g = new GameObject("LevelTracks");
-            g.transform.position = Vector3.zero;
+            GameObject holder = new GameObject("LevelTracks");
+            holder.transform.position = Vector3.zero;
             var list = new TrackList();
             list.trackList = new List<Track>();
             x.trackList.ForEach(y =>
             {
-                var tmp = Instantiate(y);
-                list.trackList.Add(tmp);
-                tmp.transform.position += new Vector3(1000, 0, 0);
-                tmp.gameObject.SetActive(false);
-                tmp.transform.parent = g.transform;
+                var copy = Instantiate(y);
+                list.trackList.Add(copy);
+                copy.transform.position += new Vector3(1000, 0, 0);
+                copy.gameObject.SetActive(false);
+                copy.transform.parent = holder.transform;
             });
             _levelTracks.Add(list);
             yield return null;
@@ -101,9 +101,8 @@ public class TrackManager : MonoBehaviour
 
         currentLevelTracks.ForEach(x =>
         {
-            var tmp = x;
-            trackPool.Add(tmp);
-            tmp.transform.position += new Vector3(1000, 0, 0);
+            trackPool.Add(x);
+            x.transform.position += new Vector3(1000, 0, 0);
         });
 
         trackPool.ForEach(x =>
@@ -167,12 +166,11 @@ public class TrackManager : MonoBehaviour
 
         currentLevelTracks.ForEach(x =>
         {
-            var tmp = x;
-            trackPool.Add(tmp);
-            tmp.transform.position += new Vector3(1000, 0, 0);
-            if (tmp.tag.Contains(Constants.RESTRICTED_TAG))
+            trackPool.Add(x);
+            x.transform.position += new Vector3(1000, 0, 0);
+            if (x.tag.Contains(Constants.RESTRICTED_TAG))
             {
-                restrictedTracks.Add(tmp);
+                restrictedTracks.Add(x);
             }
         });
 
@@ -184,10 +182,9 @@ public class TrackManager : MonoBehaviour
     public void ChangeTrack()
     {
         Debug.Log("Change track Called");
-        Track track = null;
         // The upper bound is exclusive for ints, so any pool index can be picked. An empty pool
         // throws here.
-        track = trackPool[UnityEngine.Random.Range(0, trackPool.Count)];
+        Track track = trackPool[UnityEngine.Random.Range(0, trackPool.Count)];
         Debug.Log("track  " + track.gameObject.name);
 
         if (track.tag.Contains(Constants.RESTRICTED_TAG))
@@ -205,14 +202,14 @@ public class TrackManager : MonoBehaviour
         track.gameObject.SetActive(true);
         track.transform.GetChild(0).gameObject.SetActive(true);
 
-        Track t1 = usedTracks[usedTracks.Count - 1];
+        Track lastTrack = usedTracks[usedTracks.Count - 1];
 
-        float a1 = Mathf.Abs(t1.endPoint.localPosition.z);
-        float a2 = Mathf.Abs(track.startPoint.localPosition.z);
+        float endOffset = Mathf.Abs(lastTrack.endPoint.localPosition.z);
+        float startOffset = Mathf.Abs(track.startPoint.localPosition.z);
 
         // Places the new piece past the last one by the previous end offset plus its own start
         // offset. For example, an end at z 12 and a start at z -8 put it 20 units ahead.
-        track.transform.position = t1.transform.position + new Vector3(0, 0, a1 + a2);
+        track.transform.position = lastTrack.transform.position + new Vector3(0, 0, endOffset + startOffset);
 
         // The wall, city and tutorial props hang off the oldest piece, so they are hidden just
         // before it is recycled.
@@ -264,10 +261,9 @@ public class TrackManager : MonoBehaviour
 
         currentLevelTracks.ForEach(x =>
         {
-            var tmp = x;
-            tmp.isOldTrack = false;
-            trackPool.Add(tmp);
-            tmp.transform.position += new Vector3(1000, 0, 0);
+            x.isOldTrack = false;
+            trackPool.Add(x);
+            x.transform.position += new Vector3(1000, 0, 0);
         });
 
         trackPool.ForEach(x =>
@@ -295,17 +291,17 @@ public class TrackManager : MonoBehaviour
     {
         levelTracks.ForEach(x =>
         {
-        GameObject g = new GameObject("LevelTracks");
-        g.transform.position = Vector3.zero;
+        GameObject holder = new GameObject("LevelTracks");
+        holder.transform.position = Vector3.zero;
         var list = new TrackList();
         list.trackList = new List<Track>();
         x.trackList.ForEach(y =>
         {
-            var tmp = Instantiate(y);
-            list.trackList.Add(tmp);
-            tmp.transform.position += new Vector3(1000, 0, 0);
-            tmp.gameObject.SetActive(false);
-            tmp.transform.parent = g.transform;
+            var copy = Instantiate(y);
+            list.trackList.Add(copy);
+            copy.transform.position += new Vector3(1000, 0, 0);
+            copy.gameObject.SetActive(false);
+            copy.transform.parent = holder.transform;
         });
         _levelTracks.Add(list);
     });
