@@ -28,52 +28,50 @@ public class CurveRoadAnimator : MonoBehaviour
 	}
 	private void Randomize()
 	{
-		CurvedWorld_Controller cw = GetComponent<CurvedWorld_Controller>();
+		CurvedWorld_Controller curvedWorld = GetComponent<CurvedWorld_Controller>();
 		Debug.Log("Curve happening");
-		float f = -2f, g = 2;
-		int num = UnityEngine.Random.Range(0, 3);
-		switch (num)
+		float bendX = -2f, bendY = 2;
+		switch (UnityEngine.Random.Range(0, 3))
 		{
 			case 0:
-				f = -2;
+				bendX = -2;
 				break;
 			case 1:
-				f = -2;
+				bendX = -2;
 				break;
 
 		}
-		// Range(0, 3) yields 0 to 2, and 2 keeps the initial value, so g is 2 in two of three
+		// Range(0, 3) yields 0 to 2, and 2 keeps the initial value, so bendY is 2 in two of three
 		// draws.
 		switch (UnityEngine.Random.Range(0, 3))
 		{
 			case 0:
-				g = 2;
+				bendY = 2;
 				break;
 			case 1:
-				g = -2;
+				bendY = -2;
 				break;
 		}
 
-		var xVal= cw.GetBend();
-		Vector3 endX = xVal;
+		Vector3 bend = curvedWorld.GetBend();
 		
 		// This tweens a local copy, so OnUpdate must push each step into the controller.
-		DOTween.To(() => endX,
-		   x => endX = x,
-		   new Vector3(f, g, 0), 15)
+		DOTween.To(() => bend,
+		   x => bend = x,
+		   new Vector3(bendX, bendY, 0), 15)
 		  .OnUpdate(() =>
 		   {
-			   cw.SetBend(endX);
+			   curvedWorld.SetBend(bend);
 		   });
 	}
 	IEnumerator _startLevelProgressionCounter(float timeOfLevel, Action callback = null)
 	{
-		float _x = 0;
-		float _t = 0;
-		while (_t < timeOfLevel)
+		float progress = 0;
+		float elapsed = 0;
+		while (elapsed < timeOfLevel)
 		{
-			_x = Mathf.Lerp(0f, 1f, _t / timeOfLevel);
-			_t += Time.deltaTime;
+			progress = Mathf.Lerp(0f, 1f, elapsed / timeOfLevel);
+			elapsed += Time.deltaTime;
 			yield return null;
 		}
 		if (callback != null)

@@ -41,14 +41,14 @@ public class GameOver : UIPanel
     public void OnSharePressed()
     {
         Debug.Log("!!!!!!!!!Share Called");
-        String curr_score = "My Highest Score is: " + PlayerPrefs.GetInt("HighScore") + "Come and Play !!!! Bruhhhhh";
+        String shareText = "My Highest Score is: " + PlayerPrefs.GetInt("HighScore") + "Come and Play !!!! Bruhhhhh";
 
        
 
-        Uri uri = new Uri("https://play.google.com/store/apps/details?id=com.dorlarel.sardaarg&hl=en");
+        Uri storeUri = new Uri("https://play.google.com/store/apps/details?id=com.dorlarel.sardaarg&hl=en");
 
-        Uri uri1 = new Uri("https://www.google.com/search?q=saradarji+game+photos&source=lnms&tbm=isch&sa=X&ved=0ahUKEwifjpDT-tXfAhXDuo8KHTZzDY8Q_AUIDigB&biw=1333&bih=554#imgrc=uyPXvLoDMvvlZM:");
-        FB.ShareLink(uri, "Hey !! I am Playing SardarJi", curr_score, uri1, null);
+        Uri photoUri = new Uri("https://www.google.com/search?q=saradarji+game+photos&source=lnms&tbm=isch&sa=X&ved=0ahUKEwifjpDT-tXfAhXDuo8KHTZzDY8Q_AUIDigB&biw=1333&bih=554#imgrc=uyPXvLoDMvvlZM:");
+        FB.ShareLink(storeUri, "Hey !! I am Playing SardarJi", shareText, photoUri, null);
 
 
     }

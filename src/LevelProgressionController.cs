@@ -9,7 +9,7 @@ public delegate void LevelProgressionEvent(int level);
 /// </summary>
 public class LevelProgressionController : MonoBehaviour
 {
-	private PlayerController p;
+	private PlayerController player;
 
 	private IEnumerator currentRoutine;
 
@@ -19,24 +19,24 @@ public class LevelProgressionController : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if (p == null)
+		if (player == null)
 		{
-			p = GetComponent<PlayerController>();
+			player = GetComponent<PlayerController>();
 		}
 		// Subscriptions are mirrored in OnDisable so a disabled controller never hears game
 		// events.
-		p.OnGameStarted += OnGameStarted;
-		p.OnGameEnded += OnGameEnded;
+		player.OnGameStarted += OnGameStarted;
+		player.OnGameEnded += OnGameEnded;
 	}
 
 	private void OnDisable()
 	{
-		if (p == null)
+		if (player == null)
 		{
-			p = GetComponent<PlayerController>();
+			player = GetComponent<PlayerController>();
 		}
-		p.OnGameStarted -= OnGameStarted;
-		p.OnGameEnded -= OnGameEnded;
+		player.OnGameStarted -= OnGameStarted;
+		player.OnGameEnded -= OnGameEnded;
 	}
 
 	private void OnGameStarted()
@@ -68,13 +68,13 @@ public class LevelProgressionController : MonoBehaviour
 
 	private IEnumerator _startLevelProgressionCounter(float timeOfLevel, Action callback = null)
 	{
-		float _x = 0f;
-		float _t = 0f;
-		while (_t < timeOfLevel)
+		float progress = 0f;
+		float elapsed = 0f;
+		while (elapsed < timeOfLevel)
 		{
 			// The normalised progress is computed but not read by anyone.
-			_x = Mathf.Lerp(0f, 1f, _t / timeOfLevel);
-			_t += Time.deltaTime;
+			progress = Mathf.Lerp(0f, 1f, elapsed / timeOfLevel);
+			elapsed += Time.deltaTime;
 			yield return null;
 		}
 		if (callback != null)

@@ -844,8 +844,8 @@ public class PlayerController : MonoBehaviour
 			isJumping = true;
 			// Counts jumps in a saved counter that the missions read.
 			PlayerPrefs.SetInt("mis_jump", PlayerPrefs.GetInt("mis_jump") + 1);
-            float progress = 0;
-			DOTween.To(() => progress, x => progress = x, 1f, m_Animation[Constants.JUMP_HURDLE].length / animationSpeed)
+            float timer = 0;
+			DOTween.To(() => timer, x => timer = x, 1f, m_Animation[Constants.JUMP_HURDLE].length / animationSpeed)
                 .SetUpdate(true)
                 .OnComplete(() =>
 			{
@@ -877,9 +877,9 @@ public class PlayerController : MonoBehaviour
 		AudioManager.Instance.playAudio(AudioManager.Instance.DownSwipeSound, 1f);
 		isSliding = true;
 		PlayerPrefs.SetInt("mis_slide", PlayerPrefs.GetInt("mis_slide") + 1);
-        float progress = 0;
+        float timer = 0;
 
-		DOTween.To(() => progress, x => progress = x, 1f, m_Animation[Constants.SLIDE].length/animationSpeed).SetUpdate(true)
+		DOTween.To(() => timer, x => timer = x, 1f, m_Animation[Constants.SLIDE].length/animationSpeed).SetUpdate(true)
 		       .SetId("Swipe")
 		       .OnComplete(() =>
 		       {
@@ -1112,11 +1112,11 @@ public class PlayerController : MonoBehaviour
 		AudioManager.Instance.playAudio(AudioManager.Instance.deathsound, 1f);
 		TrackManager.instance.shouldMove = false;
 
-		var progress = 0;
+		var timer = 0;
 
 		// Waits for the death clip plus gameOverPauseTime on unscaled time, then offers the
 		// revive.
-		DOTween.To(() => progress, x => progress = x, 1, m_Animation[Constants.HIT_DIE].length + gameOverPauseTime).SetUpdate(true)
+		DOTween.To(() => timer, x => timer = x, 1, m_Animation[Constants.HIT_DIE].length + gameOverPauseTime).SetUpdate(true)
 		       .OnComplete(() =>
 		       {
 			       reviveModeRoutine = StartCoroutine(ActivateReviveMode());
@@ -1294,8 +1294,8 @@ public class PlayerController : MonoBehaviour
 		else
 		{
 			m_Animation.CrossFade(Constants.BUMP_LEFT);
-			var progress = 0;
-			DOTween.To(() => progress, x => progress = x, 1, m_Animation[Constants.BUMP_LEFT].length / animationSpeed).SetUpdate(true).OnComplete(() =>
+			var timer = 0;
+			DOTween.To(() => timer, x => timer = x, 1, m_Animation[Constants.BUMP_LEFT].length / animationSpeed).SetUpdate(true).OnComplete(() =>
 			{
 				if (!isJumping && !isSliding)
 					m_Animation.CrossFade(Constants.RUN);
@@ -1355,8 +1355,8 @@ public class PlayerController : MonoBehaviour
 		else
 		{
 			m_Animation.CrossFade(Constants.BUMP_RIGHT);
-			var progress = 0;
-			DOTween.To(() => progress, x => progress = x, 1, m_Animation[Constants.BUMP_RIGHT].length / animationSpeed).SetUpdate(true).OnComplete(() =>
+			var timer = 0;
+			DOTween.To(() => timer, x => timer = x, 1, m_Animation[Constants.BUMP_RIGHT].length / animationSpeed).SetUpdate(true).OnComplete(() =>
 			{
 				if (!isJumping && !isSliding)
 					m_Animation.CrossFade(Constants.RUN);

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class Splash : MonoBehaviour
 {
     public Image fillImg;
-    private AsyncOperation _a;
+    private AsyncOperation sceneLoad;
 
     IEnumerator Start()
     {
@@ -19,15 +19,15 @@ public class Splash : MonoBehaviour
             yield return null;
         }
         
-        _a = SceneManager.LoadSceneAsync(1);
+        sceneLoad = SceneManager.LoadSceneAsync(1);
         // The scene loads in the background but is held back until the fill tween finishes.
-        _a.allowSceneActivation = false;
+        sceneLoad.allowSceneActivation = false;
         
         // The bar takes 10 seconds to fill whatever the real load progress, and the scene
         // activates only after that.
         fillImg.DOFillAmount(1, 10).OnComplete(() =>
         {
-            _a.allowSceneActivation = true;
+            sceneLoad.allowSceneActivation = true;
         });
     }
 }

@@ -34,10 +34,10 @@ public class UIPanel : MonoBehaviour
     {
         animationComponents.ForEach(x => x.DOPlayBackwards());
 
-        float _t = 0;
+        float timer = 0;
         // Tweens a throwaway float purely as a timer; SetUpdate(true) uses unscaled time, so
         // hiding still happens while timeScale is zero.
-        DOTween.To(() => _t, x => _t = x, 1, panelCloseTime).OnComplete(() =>
+        DOTween.To(() => timer, x => timer = x, 1, panelCloseTime).OnComplete(() =>
         {
             OnContentClosed();
             Debug.Log("Panel disabled");

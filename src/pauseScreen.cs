@@ -79,8 +79,8 @@ public class pauseScreen : UIPanel {
 	/// "progress/target", otherwise only the target. An index outside 0 to 10 leaves the previous
 	/// text unchanged.
 	/// </summary>
-	public void displayMission1(int m){
-		switch (m) {
+	public void displayMission1(int missionType){
+		switch (missionType) {
 		case 0:
 			// A counter that has never been saved reads as 0, so a new mission shows "collect 0/N
 			// coins".
@@ -157,8 +157,8 @@ public class pauseScreen : UIPanel {
 	/// Same mapping as displayMission1 but written to Mis2. A change to the text or the keys has to
 	/// be made in all three methods to keep the slots consistent.
 	/// </summary>
-	public void displayMission2(int m){
-		switch (m)
+	public void displayMission2(int missionType){
+		switch (missionType)
 		{
 		case 0:
 			if (PlayerPrefs.GetInt ("mis_Coin") < missions.MisInstancse.MissionList [0])
@@ -230,8 +230,8 @@ public class pauseScreen : UIPanel {
 	/// <summary>
 	/// Same mapping as displayMission1 but written to Mis3.
 	/// </summary>
-	public void displayMission3(int m){
-		switch (m)
+	public void displayMission3(int missionType){
+		switch (missionType)
 		{
 		case 0:
 			if (PlayerPrefs.GetInt ("mis_Coin") < missions.MisInstancse.MissionList [0])
