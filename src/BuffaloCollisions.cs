@@ -76,7 +76,7 @@ public class BuffaloCollisions : MonoBehaviour {
 
             // Slow motion for the smash; timeScale stays at 0.3 unless restored elsewhere.
             Time.timeScale = 0.3f;
-            Camera.main.transform.parent.transform.DOPlay();
+            Camera.main.transform.parent.DOPlay();
           
             // Uses real time, so bricks freeze two seconds after impact regardless of the slow
             // motion.

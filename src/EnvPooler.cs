@@ -32,7 +32,7 @@ public class EnvPooler : MonoBehaviour
 
     int randenv;
     int savedenvtype; //for saving the environment type being displayed continously
-    int savedtransenv; //for saving the environment type being displayed continously
+    int savedtransenv; //for saving the transition type being displayed continously
     [Header("Initial Env for cinematic sq")]
     public GameObject Initcurr;
     public GameObject Initnext;
@@ -147,12 +147,12 @@ public class EnvPooler : MonoBehaviour
             if (i == 0)
             {
                 nextenv2 = piece;
-                nextenv2.transform.position = nextenv.transform.Find("End").transform.position;
+                nextenv2.transform.position = nextenv.transform.Find("End").position;
             }
             else if (i == 1)
             {
                 nextenv3 = piece;
-                nextenv3.transform.position = nextenv2.transform.Find("End").transform.position;
+                nextenv3.transform.position = nextenv2.transform.Find("End").position;
             }
         piece.SetActive(true);
         }
@@ -191,12 +191,12 @@ public class EnvPooler : MonoBehaviour
             if (i == 0)
             {
                 nextenv2 = piece;
-                nextenv2.transform.position = nextenv.transform.Find("End").transform.position;
+                nextenv2.transform.position = nextenv.transform.Find("End").position;
             }
             else if (i == 1)
             {
                 nextenv3 = piece;
-                nextenv3.transform.position = nextenv2.transform.Find("End").transform.position;
+                nextenv3.transform.position = nextenv2.transform.Find("End").position;
             }
             piece.SetActive(true);
         }

@@ -172,7 +172,7 @@ public class GamePlayUIController : MonoBehaviour
     void didCacheInterstitial(CBLocation location)
     {
         if (location == null)
-            videonotfound.gameObject.SetActive(true);
+            videonotfound.SetActive(true);
     }
 
     /// <summary>

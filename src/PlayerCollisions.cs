@@ -719,7 +719,7 @@ public class PlayerCollisions : MonoBehaviour {
 
                 AudioManager.Instance.playAudio(AudioManager.Instance.flyupsound, 1f);
                 sardar.transform.DOMoveY(15f, 0.5f);
-                Camera.main.transform.parent.DOMoveY(Camera.main.transform.parent.transform.position.y + 15f, 0.5f);
+                Camera.main.transform.parent.DOMoveY(Camera.main.transform.parent.position.y + 15f, 0.5f);
                 anims.CrossFadeQueued("Fly_Idle");
 
 
@@ -926,7 +926,7 @@ public class PlayerCollisions : MonoBehaviour {
         AudioManager.Instance.playAudio(AudioManager.Instance.flydownsound, 1f);
 
         sardar.transform.DOMoveY(0f, 0.5f);
-        Camera.main.transform.parent.DOMoveY(Camera.main.transform.parent.transform.position.y - 15, 0.5f);
+        Camera.main.transform.parent.DOMoveY(Camera.main.transform.parent.position.y - 15, 0.5f);
 
         anims.Play("From_fly");
         anims.CrossFadeQueued("Run");

@@ -44,12 +44,12 @@ public class PlayerCollisionsNew : MonoBehaviour
 			// A shield only turns a gate collision into a fade; other obstacles hit under shield
 			// fall to the else below and only set the mission flag, so the player never dies with
 			// the shield on.
-			if (PlayerController.instance.isShieldActive && (other.transform).name.Contains("gatecollider")) {
+			if (PlayerController.instance.isShieldActive && other.transform.name.Contains("gatecollider")) {
 
 				PlayerController.instance.FadeFunction(); 
 			}  else {
 
-				if (base.gameObject.CompareTag ("Buffalo") && (other.transform).name.Contains ("gatecollider")) {
+				if (base.gameObject.CompareTag ("Buffalo") && other.transform.name.Contains ("gatecollider")) {
 
 
 					// Kill the camera tweens first so a running tween cannot overwrite the reset
@@ -67,7 +67,7 @@ public class PlayerCollisionsNew : MonoBehaviour
 				} 
 				if (!PlayerController.instance.isShieldActive) {
 					VehicleName = other.transform.name;
-					PlayerController.instance.lastColObject = (other.gameObject);
+					PlayerController.instance.lastColObject = other.gameObject;
 					HitDirection hitDirectionFirst = ReturnDirection (other.gameObject, base.gameObject);
 					// These always kill the player, whatever the hit direction.
 					if (VehicleName.Contains ("4 legs") || other.CompareTag ("combo_obs")) {
@@ -144,7 +144,7 @@ public class PlayerCollisionsNew : MonoBehaviour
 		{
 			// parent.parent is read only when the parent's name lacks "Gate5", so such triggers
 			// need two ancestors.
-			if ((other.transform.parent.transform.name.Contains ("Gate5") || other.transform.parent.transform.parent.gameObject.CompareTag("underpassred"))) {
+			if (other.transform.parent.name.Contains ("Gate5") || other.transform.parent.parent.CompareTag("underpassred")) {
 				PlayerController.instance.UnderpassDetected (true);
 			} else {
 				PlayerController.instance.UnderpassDetected (false);

@@ -107,7 +107,7 @@ public class PlayerController : MonoBehaviour
     public Ease downEase;
 
 	public float Score = 0;
-	private int scoreMultiplyer = 1;
+	private int scoreMultiplier = 1;
 	public int levelCounter = 1;
 	private bool reviveUsed = false;
 	// The running ActivateReviveMode, so that a revive or an ad can stop it.
@@ -1425,7 +1425,7 @@ public class PlayerController : MonoBehaviour
 	{
 		if (GamePlayUIController.instance.pausePanelScreen.gameObject.activeInHierarchy)
 			return;
-		Score += Time.deltaTime + (levelCounter * scoreMultiplyer / 1.5f) * Time.deltaTime;
+		Score += Time.deltaTime + (levelCounter * scoreMultiplier / 1.5f) * Time.deltaTime;
 		PlayerPrefs.SetFloat("mis_score", Score);
 		GamePlayUIController.instance.score.text = string.Empty + (int)Score;
 		// highscore is only read when the game loads, so once beaten the saved high score is

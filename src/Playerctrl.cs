@@ -631,7 +631,7 @@ public class Playerctrl : MonoBehaviour
         TrackManager.instance.shouldMove = true;
         // Input stays off for one second while the camera moves into place.
         StartCoroutine(Timescalecorrect());
-        Camera.main.transform.parent.transform.DOKill();
+        Camera.main.transform.parent.DOKill();
         anim["Jump_flip"].speed = 1f;
         buffanims["Buff_run"].speed = 1f;
         EnvPooler.speed = -18;
@@ -641,10 +641,10 @@ public class Playerctrl : MonoBehaviour
         Co_globalspeeder = StartCoroutine(SpeedwithTime());
         // The buffalo drops back after 2 s. Riding becomes possible only when that tween ends.
         co_buffout = StartCoroutine(Buffalo_out(2f));
-        Camera.main.transform.parent.transform.DOMove(new Vector3(0f, 7f, -11f), 2f);
+        Camera.main.transform.parent.DOMove(new Vector3(0f, 7f, -11f), 2f);
         // DORotate to 360 degrees on Y gives a full turn in 2 s. It ends facing the same way as 0
         // degrees.
-        Camera.main.transform.parent.transform.DORotate(new Vector3(0f, 360f, 0f), 2f);
+        Camera.main.transform.parent.DORotate(new Vector3(0f, 360f, 0f), 2f);
     }
     IEnumerator Timescalecorrect()
     {

@@ -161,17 +161,17 @@ public class PowerUps : MonoBehaviour
 		{
 		case 0:
 			Debug.Log("you got 200 coins");
-			coinMsgpanel.gameObject.SetActive(true);
+			coinMsgpanel.SetActive(true);
 			PlayerPrefs.SetInt("totalCoin",PlayerPrefs.GetInt("totalCoin",0)+200);
 			break;
 		case 1:
 			Debug.Log("you got 3 diamonds");
-			diamondMsgPanel.gameObject.SetActive(true);
+			diamondMsgPanel.SetActive(true);
 			PlayerPrefs.SetInt("totalDiamond",PlayerPrefs.GetInt("totalDiamond",3)+3);
 			break;
 		case 2:
 			Debug.Log("you got 1 Life");
-			lifeMsgPanel.gameObject.SetActive(true);
+			lifeMsgPanel.SetActive(true);
 			PlayerPrefs.SetInt("totalHeart",PlayerPrefs.GetInt("totalHeart",3)+1);
 			break;
 		}
@@ -526,8 +526,8 @@ public class PowerUps : MonoBehaviour
 		// Splits timeDiff into h:m:s, e.g. 3725 gives 1 hour, 2 minutes, 5 seconds.
 		int hours = Mathf.RoundToInt(timeDiff) /3600 ;
 		int r = Mathf.RoundToInt(timeDiff) % 3600 ;
-		int mins = Mathf.RoundToInt(r) / 60 ;
-		int secs = Mathf.RoundToInt(r) % 60 ;
+		int mins = r / 60 ;
+		int secs = r % 60 ;
 
 		Debug.Log("hours"+hours);
 		Debug.Log("mins"+mins);
@@ -590,15 +590,15 @@ public class PowerUps : MonoBehaviour
 		if (PlayerPrefs.GetInt ("totalHeart", 3) < lifeNeeded) {
 			// purchase
 			GamePlayUIController.instance.revivingPopupScreen.gameObject.SetActive (true);
-			GamePlayUIController.instance.revivePopup.gameObject.SetActive (false);
-			GamePlayUIController.instance.reviveAdsPopup.gameObject.SetActive (true);
+			GamePlayUIController.instance.revivePopup.SetActive (false);
+			GamePlayUIController.instance.reviveAdsPopup.SetActive (true);
 			GamePlayUIController.instance.hearttimerFiller = GamePlayUIController.instance.videofiller;
 		} else {
 			// use heart
 			GamePlayUIController.instance.revivingPopupScreen.gameObject.SetActive (true);
-			GamePlayUIController.instance.revivePopup.gameObject.SetActive (true);
+			GamePlayUIController.instance.revivePopup.SetActive (true);
 			GamePlayUIController.instance.hearttimerFiller = GamePlayUIController.instance.lifefiller;
-			GamePlayUIController.instance.reviveAdsPopup.gameObject.SetActive (false);
+			GamePlayUIController.instance.reviveAdsPopup.SetActive (false);
 			GamePlayUIController.instance.heartNeeded.text = string.Empty + lifeNeeded;
 		}
 	}

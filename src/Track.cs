@@ -85,16 +85,16 @@ public class Track : MonoBehaviour
                  for (int i = 0; i < TransformPositions.Count; i++)
                 {
                     GameObject spawnParent = TransformPositions[i].transform.parent.gameObject;
-                    Debug.Log(TransformPositions[i].transform.parent.gameObject.name);
+                    Debug.Log(spawnParent.name);
                     box = Instantiate(TrackManager.instance.mysterbox_prefab);
                     boxes.Add(box);
                     box.transform.localPosition = box.transform.localPosition + new Vector3(1000f,0,0);
-                    Debug.Log("boxpos before "+ box.gameObject.transform.localPosition);  
+                    Debug.Log("boxpos before "+ box.transform.localPosition);  
                     // The box is parented to the spawn point's parent and given the point's local
                     // position, so it lands at that point inside the track.
                     box.transform.parent = spawnParent.transform;
                     box.transform.localPosition = TransformPositions[i].transform.localPosition;
-                    Debug.Log("boxpos after "+ box.gameObject.transform.localPosition);  
+                    Debug.Log("boxpos after "+ box.transform.localPosition);  
                 }
             }                   
         }        
