@@ -62,7 +62,7 @@ public class AudioManager : MonoBehaviour
         }
     }
 
-    public void PlaySound(AudioSource audio, float mPitch = 1)
+    public void PlaySound(AudioSource audio, float pitch = 1)
     {
         if (audio == null)
         {
@@ -79,7 +79,7 @@ public class AudioManager : MonoBehaviour
                 audio.Stop();
             }
       
-            audio.pitch = mPitch;
+            audio.pitch = pitch;
             audio.Play();
         }
     }
@@ -88,15 +88,15 @@ public class AudioManager : MonoBehaviour
     /// <summary>
     /// Makes a throwaway object per clip so effects can overlap; clip must not be null.
     /// </summary>
-    public void playAudio(AudioClip clip, float mPitch = 1)
+    public void playAudio(AudioClip clip, float pitch = 1)
     {
-        GameObject mNewGameObject = new GameObject("AudioObject");
-        AudioSource m_Audio = mNewGameObject.AddComponent<AudioSource>();
-        m_Audio.clip = clip;
-        PlaySound(m_Audio, mPitch);
+        GameObject audioObject = new GameObject("AudioObject");
+        AudioSource source = audioObject.AddComponent<AudioSource>();
+        source.clip = clip;
+        PlaySound(source, pitch);
         // Destroyed after clip.length seconds even if volume is off and nothing played; a pitch
         // above 1 finishes earlier than this.
-        Destroy(mNewGameObject, clip.length);
+        Destroy(audioObject, clip.length);
     }
 
 
