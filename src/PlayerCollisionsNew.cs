@@ -55,7 +55,7 @@ public class PlayerCollisionsNew : MonoBehaviour
 					// Kill the camera tweens first so a running tween cannot overwrite the reset
 					// position or the shake.
 					Camera.main.transform.DOKill (); 
-					Camera.main.transform.localPosition = new Vector3(0f, 0f, 0f); 
+					Camera.main.transform.localPosition = Vector3.zero; 
 
 					Camera.main.DOShakeRotation (0.3f, 5f, 50,90f); 
 

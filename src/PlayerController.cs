@@ -1541,7 +1541,7 @@ public class PlayerController : MonoBehaviour
 	}
 	public void resetTransfom()
     {
-		transform.rotation = Quaternion.Euler(0, 0, 0);
+		transform.rotation = Quaternion.identity;
         missions.MisInstancse.missionMsg.transform.position = missions.MisInstancse.MsgInitPos.position;
 		missions.MisInstancse.missionMsg.gameObject.SetActive(false);
 		alreadyhit = false;
@@ -1693,7 +1693,7 @@ public class PlayerController : MonoBehaviour
 		fadingCanvas.DOFade(0, 2f).SetUpdate(true).SetAutoKill(true);
 		resetTransfom();
 		resetpoitions();
-		Camera.main.transform.localPosition = new Vector3(0, 0, 0);
+		Camera.main.transform.localPosition = Vector3.zero;
 		shieldEffect.SetActive(false);
         samosaEffect.SetActive(false);
         burgerEffect.SetActive(false);
@@ -1732,7 +1732,7 @@ public class PlayerController : MonoBehaviour
 		CameraObject.parent = null;
         SetAnimationSpeeds();
 		isGameStarted = true;
-		Tutobstacles.transform.position = new Vector3(0, 0, 0);
+		Tutobstacles.transform.position = Vector3.zero;
 	}
 	public void playercontrAwake()
     {

@@ -700,7 +700,7 @@ public class Playerctrl : MonoBehaviour
         // replace any running tween on the same value.
         gameObject.transform.DOMoveZ(0, 0.0001f);
         gameObject.transform.DOMoveY(0, 0.0001f);
-        transform.DORotate(new Vector3(0, 0, 0), 0.0001f);
+        transform.DORotate(Vector3.zero, 0.0001f);
         // Riding is allowed again only once the buffalo is back at its chase distance.
         buffalo.transform.DOMoveZ(-11, 2f).OnComplete(delegate { isBuffallowed = true; });
         buffanims.Play("Buff_run");
