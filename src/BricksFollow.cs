@@ -12,8 +12,7 @@ public class BricksFollow : MonoBehaviour {
     {
         if(followPlayer)
         {
-            Vector3 followpos;
-            followpos = PlayerController.instance.m_Animation.transform.position;
+            Vector3 followpos = PlayerController.instance.m_Animation.transform.position;
             // Target sits one unit above and one unit behind the runner.
             followpos.y = followpos.y + 1f;
 
